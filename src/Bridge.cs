@@ -1,0 +1,58 @@
+using UnityEngine;
+
+
+public class Bridge : MonoBehaviour 
+{
+    public Transform Obj;
+    public Transform StateOpen;
+    public Transform StateClose;
+
+    public float Speed;
+    public float DurationOpen;
+    public float DurationClose;
+
+
+    int State;
+
+    Vector3 NewEuler;
+
+    void Start()
+    {
+        // OpenIt sets State to 1 and schedules the close, but State is then set to 0. The bridge
+        // starts closing right away and opens at the DurationClose call... no, it opens when
+        // CloseIt runs after DurationOpen and later swaps.
+        OpenIt();
+
+        State = 0; //close
+    }
+
+    void Update()
+    {
+        NewEuler = Obj.transform.localEulerAngles;
+
+        if (State == 1)
+        {
+            // MoveTowardsAngle takes the shorter way around, so crossing 0/360 does not spin it
+            // the long way.
+            NewEuler.z = Mathf.MoveTowardsAngle(NewEuler.z, StateOpen.localEulerAngles.z, Speed * Time.deltaTime);
+        }
+        else
+        {
+            NewEuler.z = Mathf.MoveTowardsAngle(NewEuler.z, StateClose.localEulerAngles.z, Speed * Time.deltaTime);
+        }
+
+        Obj.transform.localEulerAngles = NewEuler;
+    }
+
+    void OpenIt()
+    {
+        State = 1;
+        Invoke("CloseIt", DurationOpen);
+    }
+
+    void CloseIt()
+    {
+        State = 0;
+        Invoke("OpenIt", DurationClose);
+    }
+}

@@ -1,0 +1,119 @@
+using UnityEngine;
+
+
+public class MovingPlatforms : MonoBehaviour 
+{
+    public Transform Platform1;
+    public Transform Platform2;
+
+    public float X_Default;
+    public float X_Left;
+    public float X_Right;
+
+    public float Speed;
+
+    /// <summary>
+    /// The two platforms always move opposite ways: when one goes left the other goes right, then
+    /// both return to X_Default.
+    /// </summary>
+    int State_1; //0=default, -1=left, 1=right;
+    int State_2;
+    int Count;
+
+    public float DelayDefault;
+    public float DelayState;
+
+	void Start () 
+    {
+        State_1 = 0;
+        State_2 = 0;
+
+        // -1 makes the first side move State_Left after DelayDefault. Count then swaps the side
+        // each cycle.
+        Count = -1; //start with left
+
+        DefaultState();
+	}
+	
+	void Update () 
+    {
+        //Platform 1==================================
+        Vector3 V2 = Platform1.localPosition;
+
+        if (State_1 == 1)
+        {
+            V2.x = Mathf.MoveTowards(V2.x, X_Right, Speed * Time.deltaTime);
+        }
+
+        else if (State_1 == -1)
+        {
+            V2.x = Mathf.MoveTowards(V2.x, X_Left, Speed * Time.deltaTime);
+        }
+
+        else
+        {
+            V2.x = Mathf.MoveTowards(V2.x, X_Default, Speed * Time.deltaTime);
+        }
+
+        Platform1.localPosition = V2;
+
+
+        //Platform 2=====================================
+        Vector3 V3 = Platform2.localPosition;
+
+        if (State_2 == -1)
+        {
+            V3.x = Mathf.MoveTowards(V3.x, X_Left, Speed * Time.deltaTime);
+        }
+        else if (State_2 == 1)
+        {
+            V3.x = Mathf.MoveTowards(V3.x, X_Right, Speed * Time.deltaTime);
+        }
+
+        else
+        {
+            V3.x = Mathf.MoveTowards(V3.x, X_Default, Speed * Time.deltaTime);
+        }
+
+        Platform2.localPosition = V3;
+	}
+
+    /// <summary>
+    /// The cycle is default, then DelayDefault, then a side, then DelayState, then default again,
+    /// with the sides taken in turn.
+    /// </summary>
+    void DefaultState()
+    {
+        State_1 = 0;
+        State_2 = 0;
+
+        if (Count == -1)
+        {
+            Invoke("State_Left", DelayDefault);
+        }
+        else
+        {
+            Invoke("State_Right", DelayDefault);
+        }
+    }
+
+    void State_Left()
+    {
+        State_1 = -1;
+        State_2 = 1;
+
+        Count = 1;
+
+        Invoke("DefaultState", DelayState);
+    }
+
+    void State_Right()
+    {
+        State_1 = 1;
+        State_2 = -1;
+
+        Count = -1;
+
+        Invoke("DefaultState", DelayState);
+    }
+}

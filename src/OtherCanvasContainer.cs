@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; both Unity callbacks are empty.
+/// </summary>
+public class OtherCanvasContainer : MonoBehaviour {
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PreTranslated_Russian : MonoBehaviour
+{
+    /// <summary>
+    /// Entries must follow the same index order as every other language list.
+    /// </summary>
+    public string[] ListTextData;
+}

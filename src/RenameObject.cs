@@ -1,0 +1,24 @@
+using UnityEngine;
+[ExecuteInEditMode]
+public class RenameObject : MonoBehaviour 
+{
+	public string ReplaceFrom;
+	public string ReplaceTo;
+
+	void Start () 
+	{
+		this.enabled = false;
+	}
+
+
+	/// <summary>
+	/// Replaces text in the object's name once, then removes this component.
+	/// </summary>
+	void Update () 
+	{
+		string tempName = this.name;
+		tempName = tempName.Replace (ReplaceFrom, ReplaceTo);
+		this.name = tempName;
+		DestroyImmediate (this);
+	}
+}

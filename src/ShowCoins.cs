@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ShowCoins : MonoBehaviour {
+    public Text TCredits;
+    public int TotalCoins;
+
+    void Update () {
+
+
+        // Reads the pref every frame so the label follows any change to "Credits".
+        TotalCoins = PlayerPrefs.GetInt("Credits", 0);
+
+
+        TCredits.text = TotalCoins.ToString();
+    }
+
+
+}

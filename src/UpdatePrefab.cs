@@ -1,0 +1,96 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+[ExecuteInEditMode]
+public class UpdatePrefab : MonoBehaviour 
+{
+    public GameObject TargetPrefab;
+
+    List<Transform> T = new List<Transform>();
+    /// <summary>
+    /// Runs once per enable in the editor. It ends by removing this component, or it disables
+    /// itself when no prefab is set.
+    /// </summary>
+    void Update()
+    {
+        if (TargetPrefab != null)
+        {
+            int A = transform.childCount;
+
+            for (int i = 0; i < A; i++)
+            {
+                T.Add(transform.GetChild(i));
+            }
+
+            // Children are gathered first and then destroyed, because destroying while indexing
+            // the hierarchy would shift the indices.
+            foreach (Transform t in T)
+            {
+                if (t.name == "Start")
+                {
+                    DestroyImmediate(t.gameObject);
+                }
+            }
+
+            T.Clear();
+
+
+            // The old mesh components go before the prefab copy is added, so its own mesh parts
+            // are the only ones left.
+            if (GetComponent<MeshFilter>())
+            {
+                DestroyImmediate(GetComponent<MeshFilter>());
+            }
+
+            if (GetComponent<MeshRenderer>())
+            {
+                DestroyImmediate(GetComponent<MeshRenderer>());
+            }
+
+            if (GetComponent<MeshCollider>())
+            {
+                DestroyImmediate(GetComponent<MeshCollider>());
+            }
+
+            GameObject G = Instantiate(TargetPrefab) as GameObject;
+            G.transform.SetParent(transform);
+            G.transform.localEulerAngles = Vector3.zero;
+            G.transform.localPosition = Vector3.zero;
+            // The copy is scaled by 100 relative to this object.
+            G.transform.localScale = Vector3.one * 100.0f;
+
+
+            A = G.transform.childCount;
+
+            for (int i = 0; i < A; i++)
+            {
+                T.Add(G.transform.GetChild(i));
+            }
+
+            // The copy's children are moved up to this object. The copy is then removed only if it
+            // is left empty, so a copy with its own mesh stays.
+            foreach (Transform t in T)
+            {
+                t.SetParent(transform);
+            }
+
+            if (G.transform.childCount == 0)
+            {
+                DestroyImmediate(G);
+            }
+
+            TargetPrefab = null;
+
+            // Destroys this component only, not the GameObject.
+            DestroyImmediate(this);
+
+        }
+
+
+        else
+        {
+            this.enabled = false;
+        }
+    }
+
+}
