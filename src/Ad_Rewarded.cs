@@ -222,6 +222,18 @@ public class Ad_Rewarded : MonoBehaviour
 
             Invoke("GiveReward_ContinueTimeTrial", 0.3f);
         }
+        else if (RewardType == "LevelSkip")
+        {
+            Invoke("GiveReward_SkipLevel", 0.3f);
+        }
+        else if (RewardType == "LevelSkip_LS")
+        {
+            Invoke("GiveReward_SkipLevel_LS", 0.3f);
+        }
+        else if (RewardType == "RandomOffer")
+        {
+            Invoke("GiveReward_RandomOffer", 0.3f);
+        }
 
         // This clears the slot and queues another reload right after a reward. OnAdClosed then
         // does the same, so two reloads are queued.
@@ -273,6 +285,21 @@ public class Ad_Rewarded : MonoBehaviour
     void GiveReward_ContinueTimeTrial()
     {
         FindObjectOfType<VideoAd_For_ContinueWith_Time>().GiveReward_ContinueWith();
+    }
+
+    void GiveReward_SkipLevel()
+    {
+        FindObjectOfType<VideoAd_For_LevelSkip>().GiveReward_SkipLevel();
+    }
+
+    void GiveReward_SkipLevel_LS()
+    {
+        FindObjectOfType<VideoAd_For_LevelSkip_LevelSelection>().GiveReward_SkipLevel();
+    }
+
+    void GiveReward_RandomOffer()
+    {
+        FindObjectOfType<RandomOffer>().GiveReward_RandomOffer();
     }
 
     void ReauestRewardedVideoNow_Overall()

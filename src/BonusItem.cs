@@ -84,7 +84,7 @@ public class BonusItem : MonoBehaviour
         {
             UM.CollectedPPs += myValue;
             UM.CollectedCollectables++;
-            PlayerPrefs.SetInt("TotalLaser", PlayerPrefs.GetInt("TotalLaser") + myValue);
+            PlayerPrefs.SetInt("TotalLasers", PlayerPrefs.GetInt("TotalLasers") + myValue);
             PlayerPrefs.Save();
             AnalyticsManager.LogEvent_GA("Bonus_Level", "Collected_Laser", myValue.ToString());
 

@@ -15,5 +15,13 @@ public class ShowCoins : MonoBehaviour {
         TCredits.text = TotalCoins.ToString();
     }
 
+    /// <summary>
+    /// Refreshes the label at once, without waiting for the next Update.
+    /// </summary>
+    public void GetCoinsIncreament () {
+        TotalCoins = PlayerPrefs.GetInt("Credits", 0);
+        TCredits.text = TotalCoins.ToString();
+    }
+
 
 }

@@ -4,6 +4,7 @@ public class SmartCamera : MonoBehaviour {
 
 	public bool ScreenTouch;
 	public Transform VectorObj;
+	public Transform EndHolePos;
 	public Transform CameraTransform;
 	public float Speed;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Assets.SimpleAndroidNotifications;
-using Holoville.HOTween;
 #pragma warning disable 108, 114
 
 public class Solution : MonoBehaviour {

@@ -336,6 +336,12 @@ public class StoreManager : MonoBehaviour
 	// Tell script if level or menu scene needed to be loaded when back button is pressed
 	public static bool Level_Request;
 
+	// Set by the menu's offers before they load the store; Start opens this section and tab once
+	public enum ShowDefaultSection { GolfBalls, Flags };
+	public enum ShowDefaultCategory { Nature, Animals, Halloween, Christmas, Country, Flags };
+	public static ShowDefaultSection? DefaultSection;
+	public static ShowDefaultCategory? DefaultCategory;
+
 	// Reference to the popup that is shown when no enough coins to purchase an item
 	public GameObject Popup_Coins;
 
@@ -644,6 +650,25 @@ public class StoreManager : MonoBehaviour
 			CurrentFlag = 1;
 		}
 
+		// The offers' request is read after the flag restore, because SelectSection_Flags shows
+		// CurrentFlag. It overrides the front pane chosen above and is cleared for one visit only.
+		if (DefaultSection == ShowDefaultSection.Flags)
+		{
+			SelectSection_Flags();
+		}
+		else if (DefaultSection == ShowDefaultSection.GolfBalls)
+		{
+			SelectSection_Ball();
+			if (DefaultCategory == ShowDefaultCategory.Nature)
+				Tab_Nature();
+			else if (DefaultCategory == ShowDefaultCategory.Animals)
+				Tab_Animal();
+			else if (DefaultCategory == ShowDefaultCategory.Country)
+				Tab_Country();
+		}
+		DefaultSection = null;
+		DefaultCategory = null;
+
 		// Let the achievement manager know they landed on the store - Successful connection may result from returining from advertisements
 		AH.AM.SubmitAchievement_FirstOpen_Store();
 
@@ -768,7 +793,7 @@ public class StoreManager : MonoBehaviour
 	// This function marks powerups instructions panel as seen so as to not show it again
 	public void CompleteShowingPowerups()
 	{
-		PlayerPrefs.SetInt("PowerupInstructions", 1);
+		PlayerPrefs.SetInt("PowerUpInstructions", 1);
 		PlayerPrefs.Save();
 	}
 
@@ -1306,7 +1331,7 @@ public class StoreManager : MonoBehaviour
 	void ShowBall()
 	{
 		// Use the golf mesh or the sports mesh depending on the ball
-		if(SKC.meshType[CurrentBall] == MeshType.Golf)
+		if(SKC.meshType[CurrentBall] == Skins_Container.MeshType.MeshGolf)
 		{
 			// The MeshFilter is taken from Ball_Renderer's object, not from the MF field.
 			Ball_Renderer.GetComponent<MeshFilter>().mesh = MeshGolf;

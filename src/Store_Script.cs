@@ -148,7 +148,7 @@ public class Store_Script : MonoBehaviour
 		
 		ShowTrack();
 
-        SelectedFlag = PlayerPrefs.GetInt("SelectedFlag", 0);
+        SelectedFlag = PlayerPrefs.GetInt("Selected_Flag", 0);
         CurrentFlag = SelectedFlag;
         PowerUpPopup.SetActive(false);
         // Sending an achievement for opening the store
@@ -203,7 +203,7 @@ public class Store_Script : MonoBehaviour
     /// </summary>
     public void CompleteShowingPowerups()
     {
-        PlayerPrefs.SetInt("PowerupInstructions", 1);
+        PlayerPrefs.SetInt("PowerUpInstructions", 1);
         PlayerPrefs.Save();
     }
 
@@ -451,7 +451,7 @@ public class Store_Script : MonoBehaviour
     public void OnSelect_Flag()
     {
         SelectedFlag = CurrentFlag;
-        PlayerPrefs.SetInt("SelectedFlag", CurrentFlag);
+        PlayerPrefs.SetInt("Selected_Flag", CurrentFlag);
         PlayerPrefs.Save();
 
         // The label is 1-based; flag index 0 is logged as "Flag_1".

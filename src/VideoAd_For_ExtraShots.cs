@@ -6,7 +6,7 @@ public class VideoAd_For_ExtraShots : MonoBehaviour {
 	public Transform ParticlePos;
 	
 	public void ShowVideoAd(){
-		if (Ad_Rewarded.instance.rewardBasedVideo_Overall.IsLoaded ()) {
+		if (Ad_Rewarded.instance.rewardBasedVideo_2_Shots.IsLoaded ()) {
 			print ("Going from here");
 			Ad_Rewarded.instance.Show_AdMobRewardedVideo_2_Shots("Shots");
 		}

@@ -1,0 +1,148 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class LoadingTests
+{
+    readonly Loading_Manager LM;
+    readonly Ad_Interstitial AI;
+
+    public LoadingTests()
+    {
+        Engine.Reset();
+
+        // The splash scene's persistent part: Loading_Manager with its overlays, and the
+        // interstitial manager linked to it.
+        GameObject managers = new GameObject("Managers");
+        managers.SetActive(false);
+        managers.AddComponent<DontDestroy_OnLoad>();
+        LM = Engine.Fill(managers.AddComponent<Loading_Manager>());
+        AI = managers.AddComponent<Ad_Interstitial>();
+        AI.LM = LM;
+        AI.EnableLogs = true;
+        Engine.Fill(AI);
+        managers.SetActive(true);
+        LM.Loading_Screen.SetActive(false);
+        LM.Black_Screen.SetActive(false);
+    }
+
+    // A level scene's UI_Manager, for its ad step only. The rest of the level is not built: the
+    // blank scripts it refers to stay inactive, and its own Start does not run.
+    static UI_Manager MakeLevelUI(UI_Manager.Screen_Type screen, UI_Manager.Button_Clicked button)
+    {
+        GameObject g = new GameObject("UI_Manager");
+        g.SetActive(false);
+        UI_Manager UM = g.AddComponent<UI_Manager>();
+        UM.PS = new List<GameObject>();
+        Engine.Fill(UM);
+        foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true))
+            if (mb != UM) mb.gameObject.SetActive(false);
+        UM.enabled = false;
+        g.SetActive(true);
+        UM.ScreenType = screen;
+        UM.ButtonClicked = button;
+        return UM;
+    }
+
+    void LoadAndWait(int scene, float delay, bool a, bool b)
+    {
+        LM.Load_Level(scene, delay, a, b);
+        Engine.Run(delay + 0.1f);
+    }
+
+    static int InterstitialsAsked(Ad_Interstitial AI)
+    {
+        return Regex.Matches(AI.T.text, "Show Interstitial called").Count;
+    }
+
+    [Fact]
+    public void Load_Level_GoesToTheStore_AndFromALevelBackToTheMenu_HidingTheOverlays()
+    {
+        LoadAndWait(1, 0.7f, false, false);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+
+        // Menu to store: Loading_Screen covers the load and is hidden once scene 2 is up.
+        LM.Load_Level(2, 0.1f, false, false);
+        bool covered = false;
+        for (int frame = 0; frame < 50 && SceneManager.GetActiveScene().buildIndex != 2; frame++)
+        {
+            Engine.Step();
+            covered |= LM.Loading_Screen.activeSelf;
+        }
+        Assert.True(covered);
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.False(LM.Loading_Screen.activeSelf);
+
+        // Store back to the menu, then into level scene 3 (callers pass its index minus one).
+        LoadAndWait(1, 0.1f, false, false);
+        LoadAndWait(2, 0.5f, true, true);
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+
+        // Restart reloads the level by its own index minus one.
+        LoadAndWait(SceneManager.GetActiveScene().buildIndex - 1, 0.5f, true, true);
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+
+        // Level to menu after an ad raised Black_Screen.
+        LM.Black_Screen.SetActive(true);
+        LoadAndWait(1, 0.5f, false, true);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.False(LM.Loading_Screen.activeSelf);
+        Assert.False(LM.Black_Screen.activeSelf);
+        Assert.True(LM);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void WinCadence_AsksForAnInterstitialAtTheTarget_ThenSwitchesTheTarget()
+    {
+        PlayerPrefs.SetInt("FirstAdShown", 1);
+        UI_Manager UM = MakeLevelUI(UI_Manager.Screen_Type.LevelComplete, UI_Manager.Button_Clicked.NextLevel);
+        int first = LM.TotalPlayWin1, second = LM.TotalPlayWin2;
+        Assert.Equal(first, LM.TargetTotalPlayWin);
+
+        for (int win = 1; win < first; win++)
+        {
+            UM.On_Click_Next_Level();
+        }
+        Assert.Equal(0, InterstitialsAsked(AI));
+
+        UM.On_Click_Next_Level();
+        Assert.Equal(1, InterstitialsAsked(AI));
+        Assert.Equal(second, LM.TargetTotalPlayWin);
+        Assert.Equal(0, LM.CurrentTotalPlayWin);
+
+        for (int win = 1; win <= second; win++)
+        {
+            UM.On_Click_Next_Level();
+        }
+        Assert.Equal(2, InterstitialsAsked(AI));
+        Assert.Equal(first, LM.TargetTotalPlayWin);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void SkippableVideo_WithNoAdLoaded_EndsInOnAdClosed()
+    {
+        AdsStandIn.LoadFails = true;
+        Engine.Run(0.1f);
+        LoadAndWait(2, 0.5f, true, true);
+
+        PlayerPrefs.SetInt("FirstAdShown", 1);
+        UI_Manager UM = MakeLevelUI(UI_Manager.Screen_Type.LevelComplete, UI_Manager.Button_Clicked.Store);
+        LM.AdType = Loading_Manager.Ad_Type.Skippable_Video;
+        LM.CurrentTotalPlayWin = LM.TargetTotalPlayWin - 1;
+
+        UM.On_Click_Store();
+        Assert.Equal(Loading_Manager.Ad_Type.Interstitial, LM.AdType);
+        Assert.Equal(0, InterstitialsAsked(AI));
+
+        // OnAdClosed ran the Store action: the store scene loads.
+        Engine.Run(0.6f);
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.False(LM.Loading_Screen.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
+}

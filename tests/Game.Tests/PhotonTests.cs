@@ -1,0 +1,326 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class PhotonTests : System.IDisposable
+{
+    PhotonMultiplayerManager pmm;
+    PhotonPingCalculator ppc;
+    Skins_Container sc;
+
+    public PhotonTests()
+    {
+        Engine.Reset();
+        Ball_Container.Ball_Opponent = null;
+        SyncBall.isStarted = false;
+        PlayerPrefs.SetInt("GameType", 1);
+    }
+
+    public void Dispose()
+    {
+        Ball_Container.Ball_Opponent = null;
+        SyncBall.isStarted = false;
+    }
+
+    // Camera.main's translation list, which DynamicTranslation reads for every status text.
+    static void Translations()
+    {
+        GameObject texts = new GameObject("Translation_Manager");
+        texts.SetActive(false);
+        Translation_Manager tm = texts.AddComponent<Translation_Manager>();
+        tm.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
+
+        GameObject cam = new GameObject("Main Camera");
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        TranslationElementsList tel = cam.AddComponent<TranslationElementsList>();
+        tel.ElementList = new Translation_ID[0];
+        tel.TM = tm;
+        Object.DontDestroyOnLoad(cam);
+    }
+
+    static Sprite NewSprite()
+    {
+        return Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0, 0));
+    }
+
+    // The networked ball prefab that PhotonNetwork.Instantiate looks up under Resources.
+    void RegisterBallPrefab()
+    {
+        GameObject ball = new GameObject("Ball_1_Prefab");
+        Engine.RegisterResource("Ball_1_Prefab", ball);
+        ball.AddComponent<PhotonView>();
+        ball.AddComponent<Rigidbody>();
+        ball.AddComponent<MeshFilter>();
+        ball.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+        SyncBall sync = ball.AddComponent<SyncBall>();
+        sync.SC = sc;
+        sync.UpdateSpeed = 1f;
+    }
+
+    // The menu scene's multiplayer objects: the ping calculator and the manager live beside the
+    // Loading_Manager, which keeps them across scene loads.
+    void BuildScene()
+    {
+        Translations();
+        new GameObject("GPGS_Manager").AddComponent<GPGS_Manager>();
+
+        sc = new GameObject("Skins_Container").AddComponent<Skins_Container>();
+        sc.TexturesBall = new Texture[] { new Texture2D(2, 2), new Texture2D(2, 2), new Texture2D(2, 2), new Texture2D(2, 2) };
+        sc.meshType = new[] { Skins_Container.MeshType.MeshGolf, Skins_Container.MeshType.MeshSports, Skins_Container.MeshType.MeshGolf, Skins_Container.MeshType.MeshSports };
+        sc.MeshGolf = new Mesh();
+        sc.MeshSports = new Mesh();
+        Object.DontDestroyOnLoad(sc);
+        RegisterBallPrefab();
+
+        GameObject managers = new GameObject("Managers");
+        Engine.Fill(managers.AddComponent<Loading_Manager>());
+        ppc = managers.AddComponent<PhotonPingCalculator>();
+        // Its Start probes the internet with a WWW, which fails here; the tests connect the way it
+        // does once the probe passes.
+        ppc.enabled = false;
+        managers.AddComponent<PhotonView>();
+        pmm = managers.AddComponent<PhotonMultiplayerManager>();
+        pmm.SC = sc;
+        pmm.FC = new GameObject("FlagsContainer").AddComponent<FlagsContainer>();
+        pmm.FC.Flags = new Texture[] { new Texture2D(2, 2) };
+        pmm.ProfilePics = new[] { NewSprite(), NewSprite() };
+        pmm.S_List = new List<Sprite> { NewSprite(), NewSprite() };
+        pmm.SequenceDelay = 0.5f;
+        pmm.DisconnectTime = 10;
+        pmm.QuitTimeOut = 10;
+        pmm.AllowMatchMaking = true;
+        pmm.LM = managers.GetComponent<Loading_Manager>();
+        // UI_Manager and ChatManager register themselves with the manager when the match scene
+        // loads; the menu scene leaves them unset.
+        GameObject matchOnly = new GameObject("match scene only");
+        matchOnly.SetActive(false);
+        pmm.UM = matchOnly.AddComponent<UI_Manager>();
+        pmm.CM = matchOnly.AddComponent<ChatManager>();
+        Engine.Fill(pmm);
+        pmm.UM = null;
+        pmm.CM = null;
+        Object.Destroy(matchOnly);
+        Engine.Step();
+
+        ppc.SendMessage("ConnectToBestRegion");
+        Engine.Step();
+        Assert.True(PhotonNetwork.connected);
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.ReadyInLobby, pmm.Status);
+    }
+
+    // What Function_JoinOrCreateRoomAdvance invokes once its internet probe passes.
+    void FindOpponent()
+    {
+        pmm.SendMessage("OnConnectionChecked_ForMatchmaking");
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.ConnectingToRoom, pmm.Status);
+    }
+
+    // A room made by this client, joined by the opponent, both balls spawned in the loaded match
+    // scene and the match on (the status Loading_Manager sets once both have loaded).
+    GameObject MatchInProgress()
+    {
+        BuildScene();
+        FindOpponent();
+        Engine.Step();
+        Engine.Step();
+        PhotonServer.OpponentJoins();
+        Engine.Step();
+        Engine.Run(5f);
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        GameObject opponentBall = PhotonServer.OpponentInstantiates("Ball_1_Prefab", Vector3.zero, Quaternion.identity);
+        pmm.Status = PhotonMultiplayerManager.MultiplayerStatus.Playing;
+        Engine.Step();
+        Assert.True(pmm.IsOpponentConnected);
+        return opponentBall;
+    }
+
+    static PhotonServer.SentRpc LastSent(string method)
+    {
+        return PhotonServer.SentRpcs.Last(r => r.Method == method);
+    }
+
+    [Fact]
+    public void NoOpenRoom_CreatesRoom_OpponentJoins_MatchSceneLoads()
+    {
+        BuildScene();
+        FindOpponent();
+        Engine.Step();
+        Engine.Step();
+
+        Assert.True(PhotonNetwork.inRoom);
+        Assert.True(PhotonNetwork.isMasterClient);
+        Assert.True(pmm.isMaster);
+        Assert.Equal(1, PhotonNetwork.room.PlayerCount);
+        Assert.Equal(PhotonNetwork.room.Name, pmm.CurrentRoomName);
+        Assert.Equal(PhotonNetwork.player.UserId, pmm.CurrentPlayerID);
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.WaitingForOpponent, pmm.Status);
+
+        PhotonServer.OpponentJoins("rival");
+        Engine.Step();
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.Loading, pmm.Status);
+        Assert.Equal(2, PhotonNetwork.room.PlayerCount);
+        Assert.False(PhotonNetwork.room.IsVisible);
+        Assert.Equal(PhotonTargets.Others, LastSent("OnOpponentDetailReceived").Target);
+
+        // The opponent's details reach the master, which picks a level both players have.
+        PhotonServer.OpponentSendsRpc("OnOpponentDetailReceived", "Rival", "", 18, 2);
+        Engine.Step();
+        Assert.Equal("Rival", pmm.Name_Opponent);
+        Assert.Equal(2, PlayerPrefs.GetInt("OpponentFlag"));
+        int level = (int)LastSent("SyncLevelIndex").Args[0];
+        Assert.InRange(level, 11, 18);
+        Assert.Equal(level, PlayerPrefs.GetInt("Selected_Level"));
+
+        Engine.Run(5f);
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        GameObject ball = GameObject.Find("Ball_Player");
+        Assert.NotNull(ball);
+        Assert.True(ball.GetComponent<PhotonView>().isMine);
+        Assert.Equal(PhotonTargets.Others, LastSent("OnOpponentsLevelLoaded").Target);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void SkinSync_RoundTrip_BetweenStartGameAndOpponent()
+    {
+        BuildScene();
+        PhotonServer.OpenRoom("duel");
+        FindOpponent();
+        Engine.Step();
+        Assert.True(PhotonNetwork.inRoom);
+        Assert.Equal("duel", PhotonNetwork.room.Name);
+        Assert.False(PhotonNetwork.isMasterClient);
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.Loading, pmm.Status);
+
+        GameObject opponentBall = PhotonServer.OpponentInstantiates("Ball_1_Prefab", Vector3.zero, Quaternion.identity);
+        Assert.False(opponentBall.GetComponent<PhotonView>().isMine);
+        Assert.Equal("Ball_Opponent", opponentBall.name);
+        Assert.Same(opponentBall, Ball_Container.Ball_Opponent);
+
+        GameObject level = new GameObject("Start_Game");
+        level.AddComponent<PhotonView>();
+        Start_Game sg = level.AddComponent<Start_Game>();
+        sg.SC = sc;
+        PlayerPrefs.SetInt("Selected_Ball", 3);
+        sg.SyncSkinsAmongPlayers();
+        PhotonServer.SentRpc sent = LastSent("ApplySkinToOpponentBall");
+        Assert.Equal(PhotonTargets.Others, sent.Target);
+        Assert.Equal(new object[] { 2 }, sent.Args);
+        Assert.Same(level.GetComponent<PhotonView>(), sent.View);
+
+        PhotonServer.OpponentSendsRpc("ApplySkinToOpponentBall", 1);
+        Engine.Step();
+        Assert.Equal(1, PlayerPrefs.GetInt("OpponentSkin"));
+        Assert.Same(sc.MeshSports, opponentBall.GetComponent<MeshFilter>().mesh);
+        Assert.Same(sc.TexturesBall[1], opponentBall.GetComponent<Renderer>().material.mainTexture);
+
+        // Once syncing has started, the opponent's streamed position moves its ball here.
+        SyncBall.isStarted = true;
+        PhotonServer.OpponentSendsStream(new Vector3(1, 2, 3), Quaternion.identity);
+        Engine.Step();
+        Assert.Equal(new Vector3(1, 2, 3), opponentBall.transform.position);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void OpponentLeavesMidMatch_GraceRunsOut_RoomIsLeft()
+    {
+        GameObject opponentBall = MatchInProgress();
+        Room room = PhotonNetwork.room;
+
+        GameObject rematch = new GameObject("RematchButton");
+        rematch.SetActive(false);
+        RematchButton rb = rematch.AddComponent<RematchButton>();
+        Engine.Fill(rb);
+        Engine.Fill(rb.SS);
+        rematch.SetActive(true);
+        Engine.Step();
+        Assert.True(rb.CG.interactable);
+
+        PhotonServer.OpponentLeaves();
+        Engine.Step();
+        Assert.False(pmm.IsOpponentConnected);
+        Assert.Equal(1, PhotonNetwork.room.PlayerCount);
+        Assert.True(PhotonNetwork.isMasterClient);
+        Assert.False(opponentBall);
+        Assert.False(rb.CG.interactable);
+        Assert.Equal("Opponent Disconnected", rb.T_Status.text);
+
+        Engine.Run(11f);
+        Assert.False(PhotonNetwork.inRoom);
+        Assert.False(room.IsOpen);
+        Assert.True(PhotonNetwork.connected);
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.Playing, pmm.Status);
+        Assert.Equal(string.Empty, pmm.CurrentRoomName);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void NetworkOff_DisconnectsDuringMatch_AndConnectsFail()
+    {
+        BuildScene();
+        FindOpponent();
+        Engine.Step();
+        Engine.Step();
+        PhotonServer.OpponentJoins();
+        Engine.Step();
+        // The match is on, as StartGameNow and Loading_Manager leave it; the rejoin below spawns
+        // the ball again, which in the menu scene needs no match scene objects.
+        pmm.Status = PhotonMultiplayerManager.MultiplayerStatus.Playing;
+        pmm.IsOpponentConnected = true;
+
+        PhotonServer.NetworkOn = false;
+        Assert.False(PhotonNetwork.connected);
+        Engine.Step();
+        Assert.True(pmm.OverlayRematch.activeSelf);
+        Assert.Equal(PhotonPingCalculator.ProcessStatus.Disconnected, ppc.Status);
+
+        Assert.True(PhotonNetwork.Reconnect());
+        Engine.Step();
+        Assert.False(PhotonNetwork.connected);
+
+        // Back online, the reconnect lands in the same room, where the opponent still is.
+        PhotonServer.NetworkOn = true;
+        string roomName = pmm.CurrentRoomName;
+        Assert.True(PhotonNetwork.Reconnect());
+        Engine.Step();
+        Engine.Step();
+        Assert.True(PhotonNetwork.inRoom);
+        Assert.Equal(roomName, PhotonNetwork.room.Name);
+        Assert.Equal(2, PhotonNetwork.room.PlayerCount);
+        Assert.Equal("OnStatusRequestedByOpponent", PhotonServer.SentRpcs.Last().Method);
+        Assert.True(GameObject.Find("Ball_Player").GetComponent<PhotonView>().isMine);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void InputToEvent_DragMovesOwnedClickAndDragObject()
+    {
+        BuildScene();
+        FindOpponent();
+        Engine.Step();
+        Engine.Step();
+        InputToEvent itev = Camera.main.gameObject.AddComponent<InputToEvent>();
+        GameObject box = new GameObject("Box");
+        box.AddComponent<PhotonView>();
+        box.AddComponent<ClickAndDrag>();
+        Assert.True(box.GetComponent<PhotonView>().isMine);
+
+        Engine.SetMouse(new Vector3(200, 300, 0), true);
+        Engine.Step();
+        Engine.SetMouse(new Vector3(300, 300, 0), true);
+        Engine.Run(1f);
+        Assert.True(itev.Dragging);
+        Assert.Equal(new Vector2(100, 0), itev.DragVector);
+        Assert.True(box.transform.position.x > 0f);
+
+        Engine.SetMouse(new Vector3(300, 300, 0), false);
+        Engine.Step();
+        Assert.False(itev.Dragging);
+        Assert.Empty(Engine.Errors);
+    }
+}
