@@ -139,7 +139,11 @@ public class Loading_Manager : MonoBehaviour
 			PMM.Status = PhotonMultiplayerManager.MultiplayerStatus.Playing;
 			// As after a rematch: 1 s later the ball is released, Loading_Screen goes and the
 			// countdown starts.
-			FindObjectOfType<UI_Manager> ().Invoke ("Enable_Match_Now", 1);
+			UI_Manager UM = FindObjectOfType<UI_Manager> ();
+			if (UM)
+			{
+				UM.Invoke ("Enable_Match_Now", 1);
+			}
 		}
 	}
 

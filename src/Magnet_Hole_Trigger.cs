@@ -6,9 +6,11 @@ using UnityEngine;
 /// </summary>
 public class Magnet_Hole_Trigger : MonoBehaviour
 {
-    public float ForceValue;
+    public float ForceValue = 5f;
 
-    void Start()
+    // Awake runs as End_Trigger instantiates it, so it is registered even if the ball is holed
+    // before its first frame.
+    void Awake()
     {
         UI_Manager UM = FindObjectOfType<UI_Manager>();
         if (UM)

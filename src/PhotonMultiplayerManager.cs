@@ -186,6 +186,7 @@ public class PhotonMultiplayerManager : MonoBehaviour {
 	public void Function_JoinOrCreateRoomAdvance()
 	{
 		ResetOpponentDetails ();
+		isBotPlaying = false;
 		T_Status.text = DynamicTranslation.TranslateTextOnIndex(85);
 		CheckConnection_ForMatchMaking();
 	}
@@ -325,6 +326,15 @@ public class PhotonMultiplayerManager : MonoBehaviour {
 	}
 	void Update()
 	{
+		if (isWaitingForBot && isFindingOpponent && Status == MultiplayerStatus.WaitingForOpponent)
+		{
+			T_Bot += Time.deltaTime;
+			if (T_Bot >= RandomWaits[BotWaitingIndex])
+			{
+				StartBotMatch ();
+			}
+		}
+
 		if (iSQuitSitation)
 		{
 			if (T_QUit > 0)

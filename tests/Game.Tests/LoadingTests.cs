@@ -145,4 +145,69 @@ public class LoadingTests
         Assert.False(LM.Loading_Screen.activeSelf);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void SkippableVideo_ShownAndClosed_EndsInOnAdClosed_AndTheLoadHidesBlackScreen()
+    {
+        Engine.Run(0.1f);
+        LoadAndWait(2, 0.5f, true, true);
+        Assert.True(LM.Skippable_Video.IsLoaded());
+
+        PlayerPrefs.SetInt("FirstAdShown", 1);
+        UI_Manager UM = MakeLevelUI(UI_Manager.Screen_Type.LevelComplete, UI_Manager.Button_Clicked.Store);
+        LM.AdType = Loading_Manager.Ad_Type.Skippable_Video;
+        LM.CurrentTotalPlayWin = LM.TargetTotalPlayWin - 1;
+
+        UM.On_Click_Store();
+        Assert.True(LM.Black_Screen.activeSelf);
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+
+        Engine.Run(1f);
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.False(LM.Black_Screen.activeSelf);
+        Assert.False(LM.Loading_Screen.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void MatchScene_StaysCovered_UntilTheOpponentHasLoaded_ThenStartsLikeARematch()
+    {
+        PlayerPrefs.SetInt("GameType", 1);
+        // The multiplayer manager beside Loading_Manager; its menu-side Start is not run.
+        GameObject managers = LM.gameObject;
+        managers.AddComponent<PhotonPingCalculator>().enabled = false;
+        managers.AddComponent<PhotonView>();
+        PhotonMultiplayerManager PMM = managers.AddComponent<PhotonMultiplayerManager>();
+        PMM.enabled = false;
+        PMM.LM = LM;
+        PMM.Status = PhotonMultiplayerManager.MultiplayerStatus.Loading;
+
+        LoadAndWait(3, 0.5f, true, true);
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        Assert.True(LM.Loading_Screen.activeSelf);
+
+        // The match scene: its UI_Manager with the countdown, and the player's ball.
+        UI_Manager UM = MakeLevelUI(UI_Manager.Screen_Type.Multiplayer, UI_Manager.Button_Clicked.MainMenuMultiplayer);
+        CountDown CD = Engine.Fill(UM.CD);
+        foreach (Counter_Fade CF in new[] { CD.T1, CD.T2, CD.T3, CD.T4 })
+            Engine.Fill(CF);
+        CD.gameObject.SetActive(true);
+        CD.CanvasCounter.SetActive(false);
+        GameObject ball = new GameObject("Ball_Player");
+        ball.AddComponent<Rigidbody>().isKinematic = true;
+        ball.AddComponent<Ball_Fall_Control>().enabled = false;
+        Ball_Container.Ball = ball;
+
+        // The opponent's acknowledgement, through the manager's RPC.
+        PMM.SendMessage("OnOpponentsLevelLoaded", true);
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.Playing, PMM.Status);
+        Assert.True(LM.Loading_Screen.activeSelf);
+
+        Engine.Run(1.1f);
+        Assert.False(LM.Loading_Screen.activeSelf);
+        Assert.False(ball.GetComponent<Rigidbody>().isKinematic);
+        Assert.True(ball.GetComponent<Ball_Fall_Control>().isStarted);
+        Assert.True(CD.CanvasCounter.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 public class PhotonTests : System.IDisposable
@@ -32,6 +31,7 @@ public class PhotonTests : System.IDisposable
         texts.SetActive(false);
         Translation_Manager tm = texts.AddComponent<Translation_Manager>();
         tm.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
+        Object.DontDestroyOnLoad(texts);
 
         GameObject cam = new GameObject("Main Camera");
         cam.tag = "MainCamera";
@@ -119,8 +119,8 @@ public class PhotonTests : System.IDisposable
         Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.ConnectingToRoom, pmm.Status);
     }
 
-    // A room made by this client, joined by the opponent, both balls spawned in the loaded match
-    // scene and the match on (the status Loading_Manager sets once both have loaded).
+    // A room made by this client and joined by the opponent, the match scene loaded, both balls
+    // spawned and the match on (the status Loading_Manager sets once both sides have loaded).
     GameObject MatchInProgress()
     {
         BuildScene();
@@ -260,7 +260,7 @@ public class PhotonTests : System.IDisposable
     }
 
     [Fact]
-    public void NetworkOff_DisconnectsDuringMatch_AndConnectsFail()
+    public void NetworkOff_DropsTheMatch_ConnectsFail_ThenRejoinsTheRoom()
     {
         BuildScene();
         FindOpponent();
@@ -279,6 +279,7 @@ public class PhotonTests : System.IDisposable
         Assert.True(pmm.OverlayRematch.activeSelf);
         Assert.Equal(PhotonPingCalculator.ProcessStatus.Disconnected, ppc.Status);
 
+        // PhotonPingCalculator reconnects once its internet probe passes; here the test does.
         Assert.True(PhotonNetwork.Reconnect());
         Engine.Step();
         Assert.False(PhotonNetwork.connected);
