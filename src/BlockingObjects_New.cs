@@ -47,9 +47,7 @@ public class BlockingObjects_New : MonoBehaviour
         if (M)
         {
             M.shader = BPr.STrans;
-            // Checks the shader just set, so the Diff branch runs only if STrans is the same as
-            // Diff.
-            if (M.shader == BPr.Diff)
+            if (Sh_Default == BPr.Diff)
             {
                 C = Col_Default;
                 C.a = BPr.CTrans.a;

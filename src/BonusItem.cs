@@ -112,8 +112,8 @@ public class BonusItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Each item adds one to the total and its value to the coin or power-up pool, e.g. two Coins
-    /// items worth 50 give CollectableCoins 100.
+    /// Each item adds one to the total and its value to the coin or power-up pool (shots go to
+    /// neither), e.g. two Coins items worth 50 give CollectableCoins 100.
     /// </summary>
     void AddInCollection()
     {
@@ -122,7 +122,7 @@ public class BonusItem : MonoBehaviour
         {
             UM.CollectableCoins += myValue;
         }
-        else
+        else if (ItemType != BonusItemManager.Item_Types.Shots)
         {
             UM.CollectablePPs += myValue;
         }

@@ -5,13 +5,6 @@ public class BringPanelInFront : MonoBehaviour
 	public Transform Obj;
 	public Transform Target;
 
-	void Awake()
-	{
-		// Disabled in Awake, yet Start still runs once, because Unity calls Start only on enabled
-		// components.
-		this.enabled = false;
-	}
-
 	void Start () 
 	{
 		// Unparenting and reparenting moves Obj to the last sibling slot, so it draws in front of

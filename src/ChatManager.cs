@@ -41,6 +41,10 @@ public class ChatManager : MonoBehaviour
         CG_OpponentMessage.alpha = 0;
         CG_PlayerMessage.alpha = 0;
         PanelChat.SetActive(false);
+
+        // The bot chats only in a bot match.
+        if (BCM)
+            BCM.enabled = PhotonMultiplayerManager.isBotPlaying && PlayerPrefs.GetInt("GameType", 0) == 1;
     }
 
 
@@ -88,7 +92,10 @@ public class ChatManager : MonoBehaviour
     public void SendMessageToOpponent(int Indx)
     {
         PanelChat.SetActive(false);
-        PMM.SendChatMessage(Indx);
+        if (PhotonMultiplayerManager.isBotPlaying)
+            BCM.OnPlayerMessageArrived(Indx);
+        else
+            PMM.SendChatMessage(Indx);
         ShowPlayerMessage(Indx);
     }
     // Update is called once per frame

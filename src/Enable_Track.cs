@@ -19,7 +19,12 @@ public class Enable_Track : MonoBehaviour
 	{
 		Selected_Track = PlayerPrefs.GetInt ("Selected_Level", 1);
 
-		if (PlayerPrefs.GetInt ("GameType", 0) == 0) 
+		if (Main_Menu_UI.isBonusLevel)
+		{
+			BM.CalculateBonusLevel ();
+			GO = FindObjectOfType<BonusVariations> ().gameObject;
+		}
+		else if (PlayerPrefs.GetInt ("GameType", 0) == 0) 
 		{
 			// Single-player path; the prefab must be named "Track_" plus the level number, e.g.
 			// level 3 loads "Track_3".

@@ -559,7 +559,7 @@ public class Input_Control : MonoBehaviour {
 					
 					// The extra-shots offer appears only in game type 0, once the count reaches 2,
 					// when no continue has been used and a rewarded video is loaded.
-					if(UM.Shots_Left == 2 && !ContinueAfterFail && !IsCompleted && PlayerPrefs.GetInt("GameType", 0) == 0 && Ad_Rewarded.instance.rewardBasedVideo_2_Shots.IsLoaded()){
+					if(UM.Shots_Left == 2 && !ContinueAfterFail && !IsCompleted && PlayerPrefs.GetInt("GameType", 0) == 0 && Ad_Rewarded.instance.rewardBasedVideo_2_Shots != null && Ad_Rewarded.instance.rewardBasedVideo_2_Shots.IsLoaded()){
 						AnalyticsManager.LogEvent_GA("Popups", "Only_2_Shots_Left", "Shown");
 						ExtraShotsPrompt.SetActive(true);
 					}

@@ -471,12 +471,37 @@ public class PhotonMultiplayerManager : MonoBehaviour {
             ScreenMatchMaking.SetActive (false);
 		    PlayerPrefs.SetInt("FirstControls",1);
             // Each client spawns its own networked ball, one ball per player.
-            GameObject NT = PhotonNetwork.Instantiate ("Ball_1_Prefab", Vector3.zero, Quaternion.identity, 0);
+            GameObject NT = isBotPlaying ? Instantiate (Resources.Load ("Ball_1_Prefab")) as GameObject : PhotonNetwork.Instantiate ("Ball_1_Prefab", Vector3.zero, Quaternion.identity, 0);
+            if (isBotPlaying)
+            {
+                // The player's ball is made while this side still owns the room, so it stays this
+                // side's ball; the bot's, made after leaving, is the opponent's.
+                LeaveRoomManually (false);
+                GameObject BB = Instantiate (BallBot);
+                BB.GetComponent<MeshFilter> ().mesh = SC.meshType [BotSkin] == Skins_Container.MeshType.MeshGolf ? SC.MeshGolf : SC.MeshSports;
+                BB.GetComponent<Renderer> ().material.mainTexture = SC.TexturesBall [BotSkin];
+            }
             FindObjectOfType<Loading_Manager>().Load_Level(3 , 0.5f, true, true);
             IsOpponentConnected = true;
             Invoke("CheckMyPing" , 2);
 
 		}
+	}
+
+	/// <summary>
+	/// No opponent came within the wait: a bot's details arrive as an opponent's would, and the
+	/// match starts as when an opponent joins.
+	/// </summary>
+	void StartBotMatch()
+	{
+		isBotPlaying = true;
+		BotNameIndex = RDN.GiveNextPicIndex ();
+		BotSkin = Random.Range (0, TotalSkins);
+		BotFlag = Random.Range (0, FC.TotalFlags);
+		OnOpponentDetailReceived (RDN.Names [BotNameIndex], string.Empty, MaxMultiplayerLevels, BotFlag);
+		CancelInvoke ("SetRandomPicForOpponent");
+		SetOpponentPic (RDN.ProfilePics [BotNameIndex]);
+		OnPhotonPlayerConnected (null);
 	}
 
 	void OnCreatedRoom()
@@ -539,6 +564,11 @@ public class PhotonMultiplayerManager : MonoBehaviour {
                 isMaster = true;
                 Status = MultiplayerStatus.WaitingForOpponent;
                 CheckBackButton();
+                // With no wait set there is no bot.
+                T_Bot = 0;
+                isWaitingForBot = RandomWaits != null && RandomWaits.Length > 0;
+                if (isWaitingForBot)
+                    BotWaitingIndex = Random.Range (0, RandomWaits.Length);
             }
 		}
 		else if (Status == MultiplayerStatus.Playing) 
@@ -627,6 +657,7 @@ public class PhotonMultiplayerManager : MonoBehaviour {
 		{
 			ImMatchMaking.gameObject.SetActive (false);
 			isFindingOpponent = false;
+			isWaitingForBot = false;
 			T_Status.text = DynamicTranslation.TranslateTextOnIndex(103);
 			Status = MultiplayerStatus.Loading;
 			PhotonNetwork.room.IsVisible = false;
@@ -721,8 +752,9 @@ public class PhotonMultiplayerManager : MonoBehaviour {
 	{
 		print ("room left");
 		// During play the Playing status is kept, so OnReConnected can rejoin CurrentRoomName.
-		// This is the name saved before LeaveRoomManually clears it.
-		if (Status != MultiplayerStatus.Playing) 
+		// This is the name saved before LeaveRoomManually clears it. A bot match goes on outside
+		// the room.
+		if (Status != MultiplayerStatus.Playing && !isBotPlaying) 
 		{
 			if (PhotonNetwork.connected) 
 			{
@@ -894,7 +926,11 @@ public class PhotonMultiplayerManager : MonoBehaviour {
 
 	public void SendLevelLoadAcknowledgement()
 	{
-		GetComponent<PhotonView> ().RPC ("OnOpponentsLevelLoaded" , PhotonTargets.Others , true);
+		// A bot has its level loaded at once.
+		if (isBotPlaying)
+			OnOpponentsLevelLoaded (true);
+		else
+			GetComponent<PhotonView> ().RPC ("OnOpponentsLevelLoaded" , PhotonTargets.Others , true);
 	}
 
 	[PunRPC]
@@ -936,6 +972,10 @@ public class PhotonMultiplayerManager : MonoBehaviour {
 	{
 		GetComponent<PhotonView> ().RPC ("OnRematchRequestedByOpponent",PhotonTargets.Others);				
 		AnalyticsManager.LogEvent_GA ("Multiplayer", "Rematch", "Requesting");
+		if (isBotPlaying)
+		{
+			Invoke ("OnRematchAcceptedByOpponent", RematchRespondTime);
+		}
     }
 
 	public void OnRematch_Accepting()

@@ -16,6 +16,11 @@ public class RematchButton : MonoBehaviour
     // Use this for initialization
     void OnEnable()
     {
+        // A bot match is played outside any room and a bot can always rematch.
+        if (PhotonMultiplayerManager.isBotPlaying)
+        {
+            return;
+        }
         if (!PhotonNetwork.connected)
         {
             DisableMe();

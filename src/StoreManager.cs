@@ -673,9 +673,9 @@ public class StoreManager : MonoBehaviour
 		AH.AM.SubmitAchievement_FirstOpen_Store();
 
 		// Auto check if user already purchased a ball by searching all ball index in local memory
-		for (i=1; i<=SKC.TexturesBall.Length - 1; i++) 
+		for (i=1; i<=SKC.TexturesBall.Length; i++) 
 		{
-			// This counts keys Ball_1 up to Ball_(Length-1). Ball_1 is always owned, so a count
+			// This counts keys Ball_1 up to Ball_(Length). Ball_1 is always owned, so a count
 			// above 1 means at least one ball was bought or unlocked.
 			if(PlayerPrefs.GetInt("Ball_"+(i).ToString()+"_Status", 0) == 1)
 			{
@@ -773,8 +773,8 @@ public class StoreManager : MonoBehaviour
 	// This function checks if the player has all golf balls so as to status an achievement
 	private void CheckAchievements_Ball ()
 	{
-		// Because of the counting range in Start, at most Length-1 keys can be counted there.
-		// Purchases add to the same counter later.
+		// The counter is filled in Start; a purchase does not add to it, so a ball bought now is
+		// counted on the next visit.
 		if (TotalBallsPurchased>=SKC.TexturesBall.Length)
 		{
 			AH.AM.SubmitAchievement_BallSkinPurchase_All();

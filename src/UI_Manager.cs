@@ -964,6 +964,11 @@ public class UI_Manager : MonoBehaviour {
 
          RB.ReEnableMe();
 
+        if (PhotonMultiplayerManager.isBotPlaying)
+        {
+            PBGP.OnBotRematchDone();
+        }
+
         // The ball stays kinematic until Enable_Match_Now runs 1 s later, behind the loading
         // screen. This gives both sides time to place the ball.
         Invoke("Enable_Match_Now", 1);
@@ -1553,7 +1558,7 @@ public class UI_Manager : MonoBehaviour {
             if(PlayerPrefs.GetInt("DoubleRewards", 0) == 1)
             {
                 T_Level_Credits.text = (Level_Credits*2).ToString() + " " + DynamicTranslation.TranslateTextOnIndex(115);
-                PlayerPrefs.SetInt("Credits", Total_Credits*2);
+                PlayerPrefs.SetInt("Credits", Total_Credits + Level_Credits);
                 PlayerPrefs.Save();
             }
             else

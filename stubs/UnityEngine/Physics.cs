@@ -15,7 +15,9 @@ namespace UnityEngine
 
         public Vector3 velocity { get { return v; } set { v = value; sleeping = false; } }
         public Vector3 angularVelocity { get { return av; } set { av = value; sleeping = false; } }
-        public bool isKinematic { get; set; }
+        bool kinematic;
+        // As in Unity, a body made kinematic loses its velocity.
+        public bool isKinematic { get { return kinematic; } set { kinematic = value; if (value) { v = new Vector3(0f, 0f, 0f); av = new Vector3(0f, 0f, 0f); } } }
         public bool useGravity { get; set; } = true;
         public float mass { get; set; } = 1f;
         public float drag { get; set; }

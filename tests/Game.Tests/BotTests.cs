@@ -1,0 +1,314 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class BotTests : IDisposable
+{
+    PhotonMultiplayerManager pmm;
+    Skins_Container sc;
+    Random_DP_Names rdn;
+    UI_Manager um;
+
+    public BotTests()
+    {
+        Engine.Reset();
+        PhotonMultiplayerManager.isBotPlaying = false;
+        Ball_Container.Ball = null;
+        Ball_Container.Ball_Opponent = null;
+        SyncBall.isStarted = false;
+        PlayerPrefs.SetInt("GameType", 1);
+        BuildMenuScene();
+    }
+
+    public void Dispose()
+    {
+        PhotonMultiplayerManager.isBotPlaying = false;
+    }
+
+    // Camera.main's translation list, which DynamicTranslation reads for every status text.
+    static void Translations()
+    {
+        GameObject texts = new GameObject("Translation_Manager");
+        texts.SetActive(false);
+        Translation_Manager tm = texts.AddComponent<Translation_Manager>();
+        tm.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
+
+        GameObject cam = new GameObject("Main Camera");
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        TranslationElementsList tel = cam.AddComponent<TranslationElementsList>();
+        tel.ElementList = new Translation_ID[0];
+        tel.TM = tm;
+        Object.DontDestroyOnLoad(cam);
+    }
+
+    static Sprite NewSprite()
+    {
+        return Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0, 0));
+    }
+
+    static Text NewText(string s)
+    {
+        Text t = new GameObject(s).AddComponent<Text>();
+        t.text = s;
+        return t;
+    }
+
+    // A ball prefab: the networked ball the game spawns for the player, and the bot's ball.
+    GameObject BallPrefab(string path)
+    {
+        GameObject ball = new GameObject(path);
+        Engine.RegisterResource(path, ball);
+        ball.AddComponent<PhotonView>();
+        ball.AddComponent<Rigidbody>();
+        ball.AddComponent<MeshFilter>();
+        ball.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+        ball.AddComponent<SyncBall>().SC = sc;
+        return ball;
+    }
+
+    // The menu scene's multiplayer objects (the manager lives beside the Loading_Manager, which
+    // keeps them across scene loads), connected to the server as the ping calculator leaves it.
+    void BuildMenuScene()
+    {
+        Translations();
+        new GameObject("GPGS_Manager").AddComponent<GPGS_Manager>();
+
+        sc = new GameObject("Skins_Container").AddComponent<Skins_Container>();
+        sc.TexturesBall = new Texture[] { new Texture2D(2, 2), new Texture2D(2, 2), new Texture2D(2, 2) };
+        sc.meshType = new[] { Skins_Container.MeshType.MeshGolf, Skins_Container.MeshType.MeshSports, Skins_Container.MeshType.MeshGolf };
+        sc.MeshGolf = new Mesh();
+        sc.MeshSports = new Mesh();
+
+        GameObject player = BallPrefab("Ball_1_Prefab");
+        player.tag = "Ball_1";
+        player.AddComponent<Ball_Fall_Control>().enabled = false;
+        GameObject bot = BallPrefab("Ball_Bot_Prefab");
+        bot.AddComponent<AssignBotBall>();
+
+        rdn = new GameObject("Random_DP_Names").AddComponent<Random_DP_Names>();
+        rdn.Names = new[] { "Ava", "Ben" };
+        rdn.ProfilePics = new[] { NewSprite(), NewSprite() };
+        rdn.TotalDPs = 2;
+
+        GameObject managers = new GameObject("Managers");
+        Engine.Fill(managers.AddComponent<Loading_Manager>());
+        PhotonPingCalculator ppc = managers.AddComponent<PhotonPingCalculator>();
+        // Its Start probes the internet with a WWW, which fails here; the test connects the way it
+        // does once the probe passes.
+        ppc.enabled = false;
+        managers.AddComponent<PhotonView>();
+        pmm = managers.AddComponent<PhotonMultiplayerManager>();
+        pmm.SC = sc;
+        pmm.FC = new GameObject("FlagsContainer").AddComponent<FlagsContainer>();
+        pmm.FC.Flags = new Texture[] { new Texture2D(2, 2), new Texture2D(2, 2), new Texture2D(2, 2) };
+        pmm.RDN = rdn;
+        pmm.BallBot = bot;
+        pmm.RandomWaits = new[] { 3 };
+        pmm.ProfilePics = new[] { NewSprite(), NewSprite() };
+        pmm.S_List = new List<Sprite> { NewSprite(), NewSprite() };
+        pmm.SequenceDelay = 0.5f;
+        pmm.DisconnectTime = 10;
+        pmm.QuitTimeOut = 10;
+        pmm.AllowMatchMaking = true;
+        pmm.LM = managers.GetComponent<Loading_Manager>();
+        GameObject matchOnly = new GameObject("match scene only");
+        matchOnly.SetActive(false);
+        pmm.UM = matchOnly.AddComponent<UI_Manager>();
+        pmm.CM = matchOnly.AddComponent<ChatManager>();
+        Engine.Fill(pmm);
+        pmm.UM = null;
+        pmm.CM = null;
+        Object.Destroy(matchOnly);
+        um = MatchUI();
+        Engine.Step();
+
+        ppc.SendMessage("ConnectToBestRegion");
+        Engine.Step();
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.ReadyInLobby, pmm.Status);
+    }
+
+    // The match scene's UI_Manager. Loading_Manager looks it up in the frame the match scene comes
+    // up, before a test can add that scene's objects, so it is made beforehand and kept across the
+    // load. Its blank scripts stay inactive, the countdown is not built and its own Start does not
+    // run.
+    static UI_Manager MatchUI()
+    {
+        GameObject g = new GameObject("UI_Manager");
+        g.SetActive(false);
+        UI_Manager UM = g.AddComponent<UI_Manager>();
+        UM.PS = new List<GameObject>();
+        Engine.Fill(UM);
+        foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true))
+            if (mb != UM) mb.gameObject.SetActive(false);
+        UM.CD = null;
+        UM.enabled = false;
+        g.SetActive(true);
+        Object.DontDestroyOnLoad(g);
+        return UM;
+    }
+
+    // What the match scene holds for the bot: chat, the tee, the recorded game and its player.
+    PlayBot_GamePlay BuildMatchScene(out BotGamePlay recording, out ChatManager cm)
+    {
+        // Ball_Container's part: the player's ball kept from the menu.
+        Ball_Container.Ball = GameObject.FindWithTag("Ball_1");
+
+        GameObject chat = new GameObject("Chat");
+        chat.SetActive(false);
+        cm = chat.AddComponent<ChatManager>();
+        cm.PMM = pmm;
+        cm.ChatList = new[] { NewText("Hi"), NewText("Good luck"), NewText("Nice shot") };
+        cm.MsgDurationOpponent = 3;
+        cm.FadeSpeed = 1;
+        BotChatManager bcm = cm.BCM = chat.AddComponent<BotChatManager>();
+        bcm.CM = cm;
+        bcm.WillRequest = new[] { false };
+        bcm.WillRespond = new[] { true };
+        bcm.DelaysRequest = new[] { 60 };
+        bcm.DelaysResponse = new[] { 1 };
+        bcm.RequestChatIndex = new[] { 0 };
+        bcm.ResponseChatIndex = new[] { 2, 1, 0 };
+        Engine.Fill(cm);
+        chat.SetActive(true);
+
+        GameObject level = new GameObject("Start_Game");
+        level.AddComponent<PhotonView>();
+        Start_Game sg = level.AddComponent<Start_Game>();
+        sg.CM = cm;
+        sg.SC = sc;
+        sg.Start_Pos = new GameObject("startposition").transform;
+        sg.Start_Pos.position = new Vector3(5, 0, 2);
+        Engine.Fill(sg);
+
+        recording = Recording();
+        BotGameplayList bgl = new GameObject("BotGameplayList").AddComponent<BotGameplayList>();
+        bgl.Bots = new[] { recording };
+        bgl.LevelNumber = PlayerPrefs.GetInt("Selected_Level");
+
+        GameObject bots = new GameObject("Bots");
+        RecordBot_GamePlay rbgp = bots.AddComponent<RecordBot_GamePlay>();
+        rbgp.enabled = false;
+        rbgp.FPS = 10;
+        RandomDelays rd = bots.AddComponent<RandomDelays>();
+        rd.Delays = new[] { 1 };
+        rd.TotalDelays = 1;
+        PlayBot_GamePlay pb = bots.AddComponent<PlayBot_GamePlay>();
+        pb.SG = sg;
+        pb.RD = rd;
+        pb.RBGP = rbgp;
+        pb.UM = um;
+        pb.LerpSpeed = 60;
+        return pb;
+    }
+
+    // Two shots, the first ended by the end-of-shot marker, as RecordBot_GamePlay records them.
+    static BotGamePlay Recording()
+    {
+        BotGamePlay bgp = new GameObject("BotGamePlay").AddComponent<BotGamePlay>();
+        bgp.Positions = new List<Vector3> { new Vector3(0, 0, 0.5f), new Vector3(0, 0, 1), new Vector3(0, 0, 1.5f), Vector3.one * 80, new Vector3(0.5f, 0, 2), new Vector3(1, 0, 2.5f) };
+        bgp.Rotations = new List<Vector3> { Vector3.zero, new Vector3(90, 0, 0), new Vector3(180, 0, 0), Vector3.one * 80, new Vector3(0, 90, 0), new Vector3(0, 180, 0) };
+        bgp.TotalFrames = 6;
+        bgp.TotalShots = 2;
+        return bgp;
+    }
+
+    // What Function_JoinOrCreateRoomAdvance invokes once its internet probe passes: no open room,
+    // so the manager makes one and waits in it.
+    void WaitInARoom()
+    {
+        pmm.SendMessage("OnConnectionChecked_ForMatchmaking");
+        Engine.Step();
+        Engine.Step();
+        Assert.True(PhotonNetwork.inRoom);
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.WaitingForOpponent, pmm.Status);
+        Assert.True(pmm.isWaitingForBot);
+    }
+
+    [Fact]
+    public void NoOpponentWithinTheWait_StartsABotMatch_TheBotReplaysItsRecording()
+    {
+        WaitInARoom();
+        Engine.Run(2.9f);
+        Assert.False(PhotonMultiplayerManager.isBotPlaying);
+        Engine.Run(0.2f);
+
+        // The wait is over: the bot comes in as the opponent.
+        Assert.True(PhotonMultiplayerManager.isBotPlaying);
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.Loading, pmm.Status);
+        Assert.Equal(rdn.Names[pmm.BotNameIndex], pmm.Name_Opponent);
+        Assert.Equal(pmm.Name_Opponent, pmm.T_OpponentName.text);
+        Engine.Run(1.1f);
+        Assert.Same(rdn.ProfilePics[pmm.BotNameIndex], pmm.Im_Opponent.sprite);
+        Assert.Equal(pmm.BotFlag, PlayerPrefs.GetInt("OpponentFlag"));
+        Assert.InRange(PlayerPrefs.GetInt("Selected_Level"), 11, 25);
+
+        // The match level loads as for a real opponent, outside the room.
+        for (int frame = 0; frame < 300 && SceneManager.GetActiveScene().buildIndex != 4; frame++)
+            Engine.Step();
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        Assert.False(PhotonNetwork.inRoom);
+        Assert.True(PhotonNetwork.connected);
+        GameObject player = GameObject.Find("Ball_Player");
+        GameObject bot = GameObject.Find("Ball_Opponent");
+        Assert.Equal("Ball_1", player.tag);
+        Assert.Equal("Ball_2", bot.tag);
+        Assert.Same(bot, Ball_Container.Ball_Opponent);
+        Assert.Same(sc.TexturesBall[pmm.BotSkin], bot.GetComponent<Renderer>().material.mainTexture);
+        // With no opponent to wait for, the match starts at once.
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.Playing, pmm.Status);
+
+        PlayBot_GamePlay pb = BuildMatchScene(out BotGamePlay recording, out ChatManager cm);
+        Engine.Run(1.1f);
+        Assert.False(pmm.LM.Loading_Screen.activeSelf);
+        Assert.False(player.GetComponent<Rigidbody>().isKinematic);
+
+        // The bot answers the player's chat.
+        Assert.True(cm.BCM.enabled);
+        cm.SendMessageToOpponent(1);
+        Engine.Run(1.1f);
+        Assert.Equal("Good luck", cm.T_OpponentMessage.text);
+
+        // The bot ball moves through its recorded frames from the tee.
+        List<Vector3> seen = new List<Vector3>();
+        for (int frame = 0; frame < 600 && !(pb.CurrentFrameIndex >= recording.TotalFrames && !pb.isPlayStarted); frame++)
+        {
+            Engine.Step();
+            seen.Add(bot.transform.localPosition);
+        }
+        Assert.Same(pb.SG.Start_Pos, bot.transform.parent);
+        foreach (Vector3 p in recording.Positions.Where(p => p.y != 80))
+            Assert.Contains(seen, s => Vector3.Distance(s, p) < 0.001f);
+        Assert.True(Vector3.Distance(new Vector3(6, 0, 4.5f), bot.transform.position) < 0.001f);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void OpponentJoiningWithinTheWait_GivesANormalMatch()
+    {
+        WaitInARoom();
+        Engine.Run(2f);
+        PhotonServer.OpponentJoins("rival");
+        Engine.Step();
+        Assert.False(pmm.isWaitingForBot);
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.Loading, pmm.Status);
+
+        // Past the bot's wait and the start of the match.
+        Engine.Run(5.5f);
+        Assert.False(PhotonMultiplayerManager.isBotPlaying);
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        Assert.True(PhotonNetwork.inRoom);
+        Assert.Equal(2, PhotonNetwork.room.PlayerCount);
+        Assert.True(GameObject.Find("Ball_Player").GetComponent<PhotonView>().isMine);
+        Assert.Null(GameObject.Find("Ball_Opponent"));
+        Assert.Contains(PhotonServer.SentRpcs, r => r.Method == "OnOpponentsLevelLoaded");
+        // The match waits for the opponent's level.
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.Loading, pmm.Status);
+        Assert.Empty(Engine.Errors);
+    }
+}
