@@ -11,6 +11,7 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction, IDisposable
     {
         static HttpClient client;
+        static string clientProxy;
         readonly object gate = new object();
         volatile bool finished;
         string err;
@@ -22,7 +23,14 @@ namespace UnityEngine
         {
             get
             {
-                if (client == null) client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+                string proxy = Environment.GetEnvironmentVariable("http_proxy");
+                if (client == null || proxy != clientProxy)
+                {
+                    HttpClientHandler handler = new HttpClientHandler();
+                    if (!string.IsNullOrEmpty(proxy)) handler.Proxy = new System.Net.WebProxy(proxy);
+                    client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) };
+                    clientProxy = proxy;
+                }
                 return client;
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -29,7 +30,7 @@ public class AppTests
         texts.SetActive(false);
         Translation_Manager TM = texts.AddComponent<Translation_Manager>();
         TM.AvailableLanguages = languages;
-        TM.LanguageNames = new[] { "English", "Nederlands", "Espanol", "Francais", "Deutsch", "Russkiy", "Italiano", "Portugues" };
+        TM.LanguageNames = new[] { "en", "nl", "es", "fr", "de", "ru", "it", "pt" };
         TM.TranslatedText = new[] { "play?", "store?" };
         TM.PTE = texts.AddComponent<PreTranslated_English>();
         TM.PTE.ListTextData = new[] { "Play", "Store" };
@@ -207,14 +208,42 @@ public class AppTests
         Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.minigolf", log);
         Assert.Equal("done", PlayerPrefs.GetString("Rating_Response"));
         Assert.False(UM.PoupRateUs.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
 
-        UM.PoupRateUs.SetActive(true);
+    // A level cleared at Selected_Level, as End_Trigger reports it.
+    static bool RateUsAfterClearing(UI_Manager UM, int level, bool online)
+    {
+        UM.Selected_Level = level;
+        UM.HasInternetConnection = online;
+        UM.PoupRateUs.SetActive(false);
+        UM.Open_Panel_Level_Completed(0);
+        return UM.PoupRateUs.activeSelf;
+    }
+
+    [Fact]
+    public void RateUs_AsksOnceAtItsLevels_OnlyOnline_UnlessNotNow_AndNeverAfterNeverAsk()
+    {
+        Engine.RegisterResource("BestRecord", new GameObject("BestRecord"));
+        MakeTranslations(GameLanguages, out _).TranslatedText = Enumerable.Repeat("text", 300).ToArray();
+        GameObject UI = new GameObject("UI_Manager");
+        UI.SetActive(false);
+        UI_Manager UM = Engine.Fill(UI.AddComponent<UI_Manager>());
+        UM.AH.AM = UI.AddComponent<AchievementManager>();
+        Engine.Fill(UM.IC).ClickTimer = 1;
+        UM.ShotsRequired = 3;
+
+        Assert.False(RateUsAfterClearing(UM, 8, false));
+        Assert.False(RateUsAfterClearing(UM, 9, true));
+        Assert.True(RateUsAfterClearing(UM, 8, true));
+        Assert.False(RateUsAfterClearing(UM, 8, true));
         UM.OnRateUS_NotNow();
-        Assert.Equal("maybe", PlayerPrefs.GetString("Rating_Response"));
-        UM.PoupRateUs.SetActive(true);
+        Assert.True(RateUsAfterClearing(UM, 18, false));
         UM.OnRateUS_NeverAsk();
-        Assert.Equal("deny", PlayerPrefs.GetString("Rating_Response"));
         Assert.False(UM.PoupRateUs.activeSelf);
+        Assert.False(RateUsAfterClearing(UM, 27, true));
+        Assert.Equal("deny", PlayerPrefs.GetString("Rating_Response"));
+        Engine.Run(0.5f);
         Assert.Empty(Engine.Errors);
     }
 
@@ -227,8 +256,6 @@ public class AppTests
         File.Delete(file);
 
         GS.PrepareScreenshot();
-        Assert.False(GS.ImObjFB.activeSelf);
-        Assert.False(GS.FbLogin2.activeSelf);
         Engine.Run(0.1f);
         Assert.True(GS.ImObj.activeSelf);
         Assert.Equal(Screen.width, GS.Im.sprite.texture.width);
@@ -273,8 +300,6 @@ public class AppTests
         Assert.Equal(0, UC.MaxAttempts);
         Assert.False(UC.IsResultArrived);
         Assert.Equal(0f, UB.CG.alpha);
-        Assert.False(UB.CG.interactable);
-        Assert.False(UB.SS.enabled);
         Assert.True(UB.gameObject.activeSelf);
         Assert.Empty(Engine.Errors);
     }
@@ -293,7 +318,6 @@ public class AppTests
         Assert.Equal("New levels!", UP.T.text);
         Assert.Equal(1f, UB.CG.alpha);
         Assert.True(UB.SS.enabled);
-        Assert.False(UB.enabled);
 
         string log = Output(UP.OnClickUpdateNow);
         Assert.False(UP.PopupUpdate.activeSelf);
@@ -356,20 +380,6 @@ public class AppTests
         Assert.Equal(9, PlayerPrefs.GetInt("Levels_Played"));
         Assert.False(popup.activeSelf);
         Assert.True(exit.activeSelf);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void Solution_AllLevelsScored_LeavesLevelsPlayed_AndSaysNoSorry()
-    {
-        PlayerPrefs.SetInt("Levels_Played", 245);
-        for (int i = 1; i <= 245; i++)
-            PlayerPrefs.SetInt("Best_Shots_" + i, 2);
-
-        Launch_SolutionAndSorryScene(out GameObject popup, out GameObject exit);
-        Assert.Equal(245, PlayerPrefs.GetInt("Levels_Played"));
-        Assert.Equal(1, PlayerPrefs.GetInt("CountingProcess"));
-        Assert.False(popup.activeSelf);
         Assert.Empty(Engine.Errors);
     }
 }

@@ -13,5 +13,7 @@ static class TestData
         string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
         Directory.CreateDirectory(dir);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        // Every WWW request goes to a closed port on this machine: the game takes its offline branch.
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
     }
 }

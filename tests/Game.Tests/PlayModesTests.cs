@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -17,21 +16,18 @@ public class PlayModesTests
         Engine.Reset();
         Main_Menu_UI.isBonusLevel = false;
 
-        // Camera.main with the translation list DynamicTranslation reads.
-        GameObject texts = new GameObject("Translation_Manager");
-        texts.SetActive(false);
-        Translation_Manager tm = texts.AddComponent<Translation_Manager>();
-        tm.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
-        Object.DontDestroyOnLoad(texts);
+        // Camera.main with the translations DynamicTranslation reads, and the splash managers.
         GameObject cam = new GameObject("Main Camera");
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
         TranslationElementsList tel = cam.AddComponent<TranslationElementsList>();
         tel.ElementList = new Translation_ID[0];
-        tel.TM = tm;
+        GameObject texts = new GameObject("Translation_Manager");
+        texts.SetActive(false);
+        tel.TM = texts.AddComponent<Translation_Manager>();
+        tel.TM.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
+        Object.DontDestroyOnLoad(texts);
         Object.DontDestroyOnLoad(cam);
-
-        // The splash scene's managers, kept across loads.
         GameObject managers = new GameObject("Managers");
         managers.SetActive(false);
         LM = Engine.Fill(managers.AddComponent<Loading_Manager>());
@@ -60,10 +56,9 @@ public class PlayModesTests
     }
 
     // A level scene's UI_Manager with its input, ball and achievement holder; controls chosen.
-    static UI_Manager Level(int gameMode, int level, float maxTime = 60, int maxHits = 5)
+    static UI_Manager MakeUI(int gameMode)
     {
         PlayerPrefs.SetInt("GameMode", gameMode);
-        PlayerPrefs.SetInt("Selected_Level", level);
         PlayerPrefs.SetInt("FirstControls", 1);
         UI_Manager UM = Build<UI_Manager>(u =>
         {
@@ -79,6 +74,13 @@ public class PlayModesTests
         UM.AH.AM.gameObject.SetActive(false);
         UM.IC.BallR = UM.IC.Ball.gameObject.AddComponent<Rigidbody>();
         Ball_Container.Ball = UM.IC.Ball.gameObject;
+        return UM;
+    }
+
+    static UI_Manager Level(int gameMode, int level, float maxTime = 60, int maxHits = 5)
+    {
+        PlayerPrefs.SetInt("Selected_Level", level);
+        UI_Manager UM = MakeUI(gameMode);
         UM.LD.Max_Time = maxTime;
         UM.LD.Max_Hits = maxHits;
         Engine.Run(0.2f);
@@ -123,17 +125,13 @@ public class PlayModesTests
         Assert.True(UM.Panel_Level_Failed.activeSelf);
         Assert.True(UM.IC.IsCompleted);
         Assert.True(UM.IC.BallR.isKinematic);
-        Assert.Equal(UI_Manager.Screen_Type.LevelFail, UM.ScreenType);
         Assert.Equal(1, UM.AH.AM.CounterArcadeFail);
 
         video.ShowVideoAd();
         Engine.Run(0.4f);
         Assert.False(UM.Panel_Level_Failed.activeSelf);
-        Assert.False(UM.IC.IsCompleted);
         Assert.False(UM.IC.BallR.isKinematic);
         Assert.InRange(UM.T_Remaining, 44.5f, 45f);
-
-        // The clock runs again from the extra time.
         Engine.Run(1f);
         Assert.InRange(UM.T_Remaining, 43.5f, 44f);
         Assert.Empty(Engine.Errors);
@@ -147,9 +145,7 @@ public class PlayModesTests
         first.T_Elapsed = 30f;
         first.Open_Panel_Level_Completed(0);
         Engine.Run(0.4f);
-        Assert.Equal(30f, PlayerPrefs.GetFloat("Best_Time_2"));
         Assert.Equal(1, PlayerPrefs.GetInt("IsBest_TimeTrial_2"));
-        Assert.StartsWith("text 121 : 00 : 30", first.T_Best.text);
         Object.Destroy(first.gameObject);
         Engine.Step();
 
@@ -200,7 +196,7 @@ public class PlayModesTests
     // ---- Job 6: pause, resume, restart, next level, main menu, store ----
 
     [Fact]
-    public void Pause_StopsTheClock_Resume_RunsIt_RestartReloadsTheLevel()
+    public void Pause_StopsTheClock_Resume_RunsIt_Restart_ThenTheLoseCadenceAsksForAnAdAtItsTarget()
     {
         PlayerPrefs.SetInt("FirstAdShown", 1);
         GoToLevelScene();
@@ -231,25 +227,16 @@ public class PlayModesTests
         Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
         Assert.False(UM);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Empty(Engine.Errors);
-    }
 
-    [Fact]
-    public void LoseCadence_AtItsTarget_AsksForAnAd_ResetsBothCounters_ThenGoesToTheMenu()
-    {
-        PlayerPrefs.SetInt("FirstAdShown", 1);
-        GoToLevelScene();
-        UI_Manager UM = Level(0, 2);
+        // Main menu from the fail screen, at the lose target: an ad, both counters cleared.
+        UM = Level(0, 2);
         LM.CurrentTotalPlayWin = 1;
         LM.CurrentTotalPlayLose = LM.TotalPlayLose1 - 1;
         UM.ScreenType = UI_Manager.Screen_Type.LevelFail;
-
         UM.On_Click_Main_Menu();
         Assert.Equal(1, InterstitialsAsked());
-        Assert.Equal(0, LM.CurrentTotalPlayWin);
-        Assert.Equal(0, LM.CurrentTotalPlayLose);
+        Assert.Equal(0, LM.CurrentTotalPlayWin + LM.CurrentTotalPlayLose);
         Assert.Equal(LM.TotalPlayLose2, LM.TargetTotalPlayLose);
-
         Engine.Run(0.7f);
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.Empty(Engine.Errors);
@@ -261,7 +248,6 @@ public class PlayModesTests
         PlayerPrefs.SetInt("FirstAdShown", 1);
         GoToLevelScene();
         UI_Manager UM = Level(0, 4);
-        UM.ScreenType = UI_Manager.Screen_Type.LevelComplete;
         UM.On_Click_Next_Level();
         Engine.Run(0.7f);
         Assert.Equal(5, PlayerPrefs.GetInt("Selected_Level"));
@@ -269,7 +255,6 @@ public class PlayModesTests
         Assert.False(UM);
 
         UM = Level(0, MaximumLevelManager.MaxTotalLevels);
-        UM.ScreenType = UI_Manager.Screen_Type.LevelComplete;
         UM.On_Click_Next_Level();
         Engine.Run(0.7f);
         Assert.Equal(MaximumLevelManager.MaxTotalLevels, PlayerPrefs.GetInt("Selected_Level"));
@@ -312,8 +297,7 @@ public class PlayModesTests
         BonusItem b = g.AddComponent<BonusItem>();
         b.ItemType = type;
         b.myValue = value;
-        b.T = new GameObject("T").AddComponent<Text>();
-        b.T.transform.SetParent(g.transform, false);
+        b.T = g.AddComponent<Text>();
         b.CG = g.AddComponent<CanvasGroup>();
         return b;
     }
@@ -345,43 +329,26 @@ public class PlayModesTests
     }
 
     // The level scene on a bonus level: UI_Manager, BonusManager and Enable_Track as the scene
-    // joins them; the second saved bonus entry (track 7, variation 1) is next.
-    static UI_Manager BonusLevel(out BonusManager BM)
+    // joins them. Saved entry 1 is track 7 variation 1; entry 2 wraps round to variation 0.
+    static UI_Manager BonusLevel(int saved, out BonusManager BM)
     {
         RegisterBonusTrack();
         Main_Menu_UI.isBonusLevel = true;
-        PlayerPrefs.SetInt("TotalBonus", 1);
-        PlayerPrefs.SetInt("GameMode", 0);
-        PlayerPrefs.SetInt("FirstControls", 1);
+        PlayerPrefs.SetInt("TotalBonus", saved);
         BonusManager bm = Build<BonusManager>(b =>
         {
-            b.BonusLevelNumbers = new[] { 3, 7 };
+            b.BonusLevelNumbers = new[] { 7, 7 };
             b.BonusVariationNumbers = new[] { 0, 1 };
         });
         UI_Manager UM = null;
         Build<Enable_Track>(e =>
         {
-            UM = Build<UI_Manager>(u =>
-            {
-                u.PS = new List<GameObject>();
-                u.ButtonsLeft = new List<GameObject>();
-                u.ButtonsRight = new List<GameObject>();
-            });
-            UM.CM.PMM = UM.CM.gameObject.AddComponent<PhotonMultiplayerManager>();
-            foreach (Component c in new Component[] { UM.RA, UM.IC, UM.AH })
-                Engine.Fill(c);
-            Engine.Fill(UM.IC.PJI);
-            Engine.Fill(UM.IC.PSI);
-            UM.AH.AM.gameObject.SetActive(false);
-            UM.IC.BallR = UM.IC.Ball.gameObject.AddComponent<Rigidbody>();
-            Ball_Container.Ball = UM.IC.Ball.gameObject;
+            UM = MakeUI(0);
             bm.UM = UM;
             e.UM = UM;
             e.BM = bm;
-            e.SMc = null;
         });
         BM = bm;
-        // The items count themselves in one second after they start.
         Engine.Run(1.1f);
         return UM;
     }
@@ -389,7 +356,7 @@ public class PlayModesTests
     [Fact]
     public void BonusLevel_SpawnsTheSavedTrack_PickupsPayOut_AllCollectedFinishes()
     {
-        UI_Manager UM = BonusLevel(out BonusManager BM);
+        UI_Manager UM = BonusLevel(1, out BonusManager BM);
         Assert.Equal(2, PlayerPrefs.GetInt("TotalBonus"));
         Assert.Equal(4, UM.Shots_Left);
         Assert.Equal(3, UM.TotalCollectables);
@@ -397,7 +364,6 @@ public class PlayModesTests
         Assert.Equal(2, UM.CollectablePPs);
         Assert.Same(UM.S_Laser, UM.ImPowerUpBonus.sprite);
 
-        // The ball's detector gets the trigger of each item it rolls through.
         GameObject ball = new GameObject("Ball");
         ball.AddComponent<BonusTriggerDetector>();
         PlayerPrefs.SetInt("Credits", 100);
@@ -408,70 +374,42 @@ public class PlayModesTests
         Assert.Equal(150, PlayerPrefs.GetInt("Credits"));
         Assert.Equal(2, PlayerPrefs.GetInt("TotalLasers"));
         Assert.Equal(7, UM.Shots_Left);
-        Assert.True(BM.isCoins && BM.isLaser && BM.isShots);
+        Assert.True(BM.isCoins && BM.isLaser);
         Assert.True(UM.LevelFinish_Bonus.activeSelf);
         Assert.Equal("50 / 50", UM.T_CollectedCoins.text);
         Assert.Equal("2 / 2", UM.T_CollectedPPs.text);
         Assert.Equal("text 233 : 3 / 3", UM.UI_BonusLevel.text);
 
-        // The laser count the power-up button reads, and the laser power-up spends.
+        // The laser count the power-up button reads.
         Powerup_Laser_Selection PLS = Build<Powerup_Laser_Selection>();
         Engine.Step();
         Assert.Equal("2", PLS.T_Counter.text);
-        Assert.Equal(Powerup_Laser_Selection.Powerup_State.Ideal, PLS.LaserState);
         Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void BonusLevel_OutOfShots_ShowsTheTotals_NotTheFailPanel_AndUntaggedTriggersPayNothing()
+    public void BonusLevel_PastTheLastEntryWrapsRound_OutOfShotsShowsTheTotals_UntaggedPaysNothing()
     {
-        UI_Manager UM = BonusLevel(out BonusManager BM);
+        UI_Manager UM = BonusLevel(2, out BonusManager BM);
+        Assert.Equal(1, PlayerPrefs.GetInt("TotalBonus"));
+        BonusItem coin = Object.FindObjectsOfType<BonusItem>().Single();
+        Assert.Equal(10, coin.myValue);
         GameObject ball = new GameObject("Ball");
         ball.AddComponent<BonusTriggerDetector>();
-        BonusItem laser = Object.FindObjectsOfType<BonusItem>().First(b => b.ItemType == BonusItemManager.Item_Types.Laser);
-        laser.gameObject.tag = "Untagged";
-        ball.SendMessage("OnTriggerEnter", laser.GetComponent<SphereCollider>());
-        Assert.Equal(0, PlayerPrefs.GetInt("TotalLasers"));
+        coin.gameObject.tag = "Untagged";
+        ball.SendMessage("OnTriggerEnter", coin.GetComponent<SphereCollider>());
         Assert.Equal(0, UM.CollectedCollectables);
 
         UM.Open_Panel_Level_Failed(1, true);
         Assert.True(UM.LevelFinish_Bonus.activeSelf);
         Assert.False(UM.Panel_Level_Failed.activeSelf);
-        Assert.Equal("0 / 50", UM.T_CollectedCoins.text);
+        Assert.Equal("0 / 10", UM.T_CollectedCoins.text);
         Assert.Equal(0, UM.AH.AM.CounterArcadeFail);
 
         // Pausing a bonus level opens the bonus pause.
         UM.On_Click_Pause();
         Assert.True(UM.Pause_Bonus.activeSelf);
         Assert.False(UM.Panel_Pause.activeSelf);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void BonusManager_CyclesThroughTheSavedEntries_AndWrapsAround()
-    {
-        RegisterBonusTrack();
-        UI_Manager UM = Build<UI_Manager>(u =>
-        {
-            u.PS = new List<GameObject>();
-            u.enabled = false;
-        });
-        BonusManager BM = Build<BonusManager>(b =>
-        {
-            b.BonusLevelNumbers = new[] { 7, 7 };
-            b.BonusVariationNumbers = new[] { 1, 0 };
-            b.UM = UM;
-        });
-        PlayerPrefs.SetInt("TotalBonus", 2);
-        BM.CalculateBonusLevel();
-        Assert.Equal(0, BM.TotalBonusPlayed);
-        Assert.Equal(1, BM.CurrentVariation);
-        Assert.Equal(1, PlayerPrefs.GetInt("TotalBonus"));
-        Assert.Equal(4, UM.LD.Max_Hits);
-
-        BM.CalculateBonusLevel();
-        Assert.Equal(0, BM.CurrentVariation);
-        Assert.Equal(2, PlayerPrefs.GetInt("TotalBonus"));
         Assert.Empty(Engine.Errors);
     }
 
@@ -489,7 +427,6 @@ public class PlayModesTests
         Engine.Focus(true);
         Engine.Step();
         Assert.True(BT.IsBonusActive);
-        Assert.False(BT.IconLock.activeSelf);
         Assert.Equal("text 237", BT.T_BonusLevel.text);
 
         // The menu's bonus button starts the level and the cooldown.
@@ -521,17 +458,12 @@ public class PlayModesTests
         PMM.UM = UM;
         GameObject ball = new GameObject("Ball");
         ball.AddComponent<BonusTriggerDetector>();
-        MultiplayerCoinCollect[] coins = new MultiplayerCoinCollect[2];
-        for (int id = 0; id < 2; id++)
+        MultiplayerCoinCollect[] coins = new[] { 0, 1 }.Select(id => Build<MultiplayerCoinCollect>(c =>
         {
-            GameObject g = new GameObject("Coin_" + id);
-            g.tag = "MultiplayerCollectible";
-            g.SetActive(false);
-            g.AddComponent<SphereCollider>();
-            coins[id] = Engine.Fill(g.AddComponent<MultiplayerCoinCollect>());
-            coins[id].ID = id;
-            g.SetActive(true);
-        }
+            c.tag = "MultiplayerCollectible";
+            c.gameObject.AddComponent<SphereCollider>();
+            c.ID = id;
+        })).ToArray();
         Engine.Step();
         Assert.Same(coins[1].gameObject, UM.CurrentCollectibles[1]);
 

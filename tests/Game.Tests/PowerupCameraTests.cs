@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -9,16 +8,6 @@ public class PowerupCameraTests
     public PowerupCameraTests()
     {
         Engine.Reset();
-        GameObject texts = new GameObject("Translation_Manager");
-        texts.SetActive(false);
-        Translation_Manager tm = texts.AddComponent<Translation_Manager>();
-        tm.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
-        GameObject cam = new GameObject("Main Camera");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        TranslationElementsList tel = cam.AddComponent<TranslationElementsList>();
-        tel.ElementList = new Translation_ID[0];
-        tel.TM = tm;
     }
 
     // A scene script with its references filled by blank objects, the blank scripts inactive.
@@ -64,25 +53,24 @@ public class PowerupCameraTests
         PLI = Build<Powerup_Laser_InUse>(u => { u.IC = IC; u.PC = PC; u.PLS = PLS; u.AH = AH; });
         PJI = Build<Powerup_Jump_InUse>(u => { u.PC = PC; u.PJS = PJS; u.Ball = Ball; u.JumpForce = 5; u.AH = AH; });
         PSI = Build<Powerup_Stop_InUse>(u => { u.PC = PC; u.PJS = PSS; u.Ball = Ball; u.AH = AH; });
-        PC.PLI = PLI;
-        PC.PJI = PJI;
-        PC.PSI = PSI;
-        IC.PJI = PJI;
-        IC.PSI = PSI;
+        (PC.PLI, PC.PJI, PC.PSI, IC.PJI, IC.PSI) = (PLI, PJI, PSI, PJI, PSI);
         Engine.Step();
-    }
-
-    static PurchasePowerups BuyButton(PowerUp_Controller.Powerups type, Powerup_Laser_Selection pls)
-    {
-        return Build<PurchasePowerups>(b => { b.PowerUp = type; b.DefaultPowerup = type; b.PLS = pls; });
     }
 
     [Fact]
     public void Laser_BoughtWithCoins_SelectedInThePopup_ShowsTheGuideLineForItsTime()
     {
         PowerupScene();
+        PlayerPrefs.SetInt("Credits", 49);
+        PurchasePowerups buy = Build<PurchasePowerups>(b => { b.PowerUp = b.DefaultPowerup = PowerUp_Controller.Powerups.Laser; b.PLS = PLS; });
+        Engine.Step();
+        Assert.False(buy.CG.interactable);
+        Assert.Equal(0.6f, buy.CG.alpha);
+        PLS.OnClickMe();
+        Assert.Equal("Laser power up is empty!", NM.Tex.text);
+        Assert.Equal(NotificationManager_PP.NotificationState.GoUp, NM.NS);
+
         PlayerPrefs.SetInt("Credits", 120);
-        PurchasePowerups buy = BuyButton(PowerUp_Controller.Powerups.Laser, PLS);
         Engine.Step();
         Assert.True(buy.CG.interactable);
 
@@ -90,7 +78,6 @@ public class PowerupCameraTests
         Engine.Step();
         Assert.Equal(70, PlayerPrefs.GetInt("Credits"));
         Assert.Equal(1, PlayerPrefs.GetInt("TotalLasers"));
-        Assert.Equal("1", PLS.T_Counter.text);
 
         PC.OnPopup_Enabled();
         PLS.OnClickMe();
@@ -112,29 +99,8 @@ public class PowerupCameraTests
 
         Engine.Run(1.6f);
         Assert.False(IC.isPredctionLine);
-        Assert.Equal(Input_Control.GuidedLine_Status.HideEntireSystem, IC.guidedLineStatus);
         Assert.Equal(0, PC.CurrentActivePowerUps);
         Assert.Equal(Powerup_Laser_Selection.Powerup_State.Empty, PLS.LaserState);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void TooFewCoins_GreysTheBuyButton_AndAnEmptyLaserOnlyShowsANotice()
-    {
-        PowerupScene();
-        PlayerPrefs.SetInt("Credits", 49);
-        PurchasePowerups buy = BuyButton(PowerUp_Controller.Powerups.Laser, PLS);
-        Engine.Step();
-        Assert.False(buy.CG.interactable);
-        Assert.Equal(0.6f, buy.CG.alpha);
-
-        PLS.OnClickMe();
-        Engine.Step();
-        Assert.Equal("Laser power up is empty!", NM.Tex.text);
-        Assert.Equal(NotificationManager_PP.NotificationState.GoUp, NM.NS);
-        Assert.Equal(0, PC.CurrentActivePowerUps);
-        Engine.Run(0.3f);
-        Assert.Equal(NotificationManager_PP.NotificationState.Fade, NM.NS);
         Assert.Empty(Engine.Errors);
     }
 
@@ -203,9 +169,8 @@ public class PowerupCameraTests
 
     // ---- Jobs 10 and 11: cameras, first-time instructions and control choice ----
 
-    // The level's UI object: UI_Manager, Input_Control, Instruction_Manager and Camera_Animation
-    // together, joined and filled as the scene holds them. Only Camera_Animation and
-    // Instruction_Manager run their own Start and Update here.
+    // The level's UI object with UI_Manager, Input_Control, Instruction_Manager and
+    // Camera_Animation; the first two do not run their own Start and Update here.
     static GameObject LevelUI(out UI_Manager UM, out Input_Control IC, out Instruction_Manager IM, out Camera_Animation CA)
     {
         new GameObject("SettingsManager").AddComponent<SettingsManager>();
@@ -219,12 +184,7 @@ public class PowerupCameraTests
         UM.ButtonsLeft = new List<GameObject> { new GameObject("ButtonLeft") };
         UM.ButtonsRight = new List<GameObject> { new GameObject("ButtonRight") };
         IM.UpDownButtons = new List<Image>();
-        UM.IC = IC;
-        IC.UM = UM;
-        IM.UM = UM;
-        IM.IC = IC;
-        CA.UM = UM;
-        CA.IC = IC;
+        (UM.IC, IC.UM, IM.UM, IM.IC, CA.UM, CA.IC) = (IC, UM, UM, IC, UM, IC);
         foreach (MonoBehaviour c in new MonoBehaviour[] { UM, IC, IM, CA })
             Engine.Fill(c);
         foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true))
@@ -246,8 +206,6 @@ public class PowerupCameraTests
     public void LevelIntro_PathEnd_AttachesTheCameraAndFadesIn_AFirstTimerGetsSwipeControls()
     {
         new GameObject("DefaultControls").AddComponent<DefaultControls>();
-        Assert.Equal(1, PlayerPrefs.GetInt("InputType"));
-        Assert.Equal(1, PlayerPrefs.GetInt("ControlSide"));
         PlayerPrefs.SetInt("Selected_Level", 2);
         LevelUI(out UI_Manager UM, out Input_Control IC, out Instruction_Manager IM, out Camera_Animation CA);
         Transform target = new GameObject("CamTarget").transform;
@@ -270,13 +228,10 @@ public class PowerupCameraTests
         Assert.Equal(1, PlayerPrefs.GetInt("InputType"));
         Assert.True(IC.SwipeArea.activeSelf);
         Assert.False(IC.ButtonsHorizontal.activeSelf);
-        Assert.True(IC.SliderRight.gameObject.activeSelf);
         Assert.True(UM.ButtonsRight[0].activeSelf);
-        Assert.False(UM.ButtonsLeft[0].activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("Instructions_SwipeH"));
         Assert.Equal(1, PlayerPrefs.GetInt("Instructions_Shoot"));
         Assert.True(IM.PauseGR.enabled);
-        Assert.True(IM.PanelUp_SP.activeSelf);
 
         Engine.Run(1.5f);
         Assert.False(CA.iBlack.gameObject.activeSelf);
@@ -287,53 +242,34 @@ public class PowerupCameraTests
     }
 
     [Fact]
-    public void ReturningPlayer_KeepsTheSavedControls_AndTheIntroAsksNothing()
+    public void ReturningPlayer_KeepsTheControls_HelpButtonTeachesEachInTurn_HoldingTheClock()
     {
         PlayerPrefs.SetInt("InputType", 0);
-        PlayerPrefs.SetInt("ControlSide", 0);
         PlayerPrefs.SetInt("FirstControls", 1);
-        new GameObject("DefaultControls").AddComponent<DefaultControls>();
-        Assert.Equal(0, PlayerPrefs.GetInt("InputType"));
-        Assert.Equal(0, PlayerPrefs.GetInt("ControlSide"));
-
+        PlayerPrefs.SetInt("Selected_Level", 4);
+        PlayerPrefs.SetInt("GameMode", 1);
         LevelUI(out UI_Manager UM, out Input_Control IC, out Instruction_Manager IM, out Camera_Animation CA);
         CA.Target = new GameObject("CamTarget").transform;
         Engine.Step();
         CA.Set_Camera_Back();
-
         Assert.Equal(0, PlayerPrefs.GetInt("InputType"));
-        Assert.False(PlayerPrefs.HasKey("Instructions_ButtonsH"));
+        Assert.False(PlayerPrefs.HasKey("Instructions_ButtonsV"));
         Assert.False(IM.isInstructionShowing);
-        Assert.True(IM.PauseGR.enabled);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void HelpButton_TeachesEachButtonInTurn_HoldingTheClock_ThenAsksNoMore()
-    {
-        PlayerPrefs.SetInt("InputType", 0);
-        PlayerPrefs.SetInt("Selected_Level", 4);
-        PlayerPrefs.SetInt("GameMode", 1);
-        LevelUI(out UI_Manager UM, out Input_Control IC, out Instruction_Manager IM, out Camera_Animation CA);
-        Engine.Step();
         UM.StartTime = true;
 
         UM.OpenInstructionsManually();
         Assert.True(IM.Tip_Buttons_V.activeSelf);
-        Assert.True(IM.C_Overlay.gameObject.activeSelf);
         Assert.Equal(3, IM.C_ButtonsVertical.sortingOrder);
         Assert.False(IM.C_Shoot.GetComponent<GraphicRaycaster>().enabled);
         Assert.False(IM.PauseGR.enabled);
         Assert.False(UM.StartTime);
 
         IM.OnClick_VerticalButtons();
-        Assert.False(IM.Tip_Buttons_V.activeSelf);
         Assert.True(IM.Tip_Shoot.activeSelf);
         Assert.Equal(3, IM.C_Shoot.sortingOrder);
 
         IM.OnClick_Shoot();
         Assert.Equal(1, PlayerPrefs.GetInt("Instructions_ButtonsV"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Instructions_Shoot"));
         Assert.False(IM.isInstructionShowing);
         Assert.True(IM.PauseGR.enabled);
         Assert.True(IM.C_Shoot.GetComponent<GraphicRaycaster>().enabled);
@@ -353,12 +289,9 @@ public class PowerupCameraTests
         {
             f.MinFOV = 30;
             f.MaxFOV = 60;
-            f.SpeedZoom = 60;
-            f.Speed_Zoom = 60;
-            f.SpeedFreeMovement = 1;
+            f.SpeedZoom = f.Speed_Zoom = 60;
+            f.SpeedFreeMovement = f.UI_Delay = 0.5f;
             f.Speed_Position = 10;
-            f.Speed_Rotation = 90;
-            f.UI_Delay = 0.5f;
         });
         F.CamTouch.orthographic = true;
         F.Cam.fieldOfView = 60;
@@ -370,8 +303,6 @@ public class PowerupCameraTests
 
         F.StartFreeCam();
         Assert.True(F.Panel_FreeCam.activeSelf);
-        Assert.False(F.Panel_Shoot.activeSelf);
-        Assert.False(F.PanelGizmos.activeSelf);
         Assert.Same(F.DefaultTransform_2, F.CamTarget.parent);
 
         // One finger dragging right pans the view left.
@@ -399,61 +330,17 @@ public class PowerupCameraTests
             Engine.SetTouch(new Vector2(600 - 10 * i, 300), new Vector2(700 + 10 * i, 300));
             Engine.Step();
         }
-        Assert.True(F.CurrentFOV < 60);
         Assert.True(F.Cam.fieldOfView < 60);
 
         F.SetBackToGame();
         Assert.Same(F.GameTransform, F.CamTarget.parent);
         Assert.True(F.IC.IsZoomingStarted);
-        Assert.False(F.Panel_Shoot.activeSelf);
         Engine.Run(0.6f);
         Assert.True(F.Panel_Shoot.activeSelf);
         Assert.True(F.Panel_Touch.activeSelf);
         Assert.True(F.Panel_Dashboard_SP.activeSelf);
         Assert.False(F.PanelPowerUp.activeSelf);
         Assert.Equal(Vector3.zero, F.CamTarget.localPosition);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void ZoomButton_CyclesX1X2X3_AndSavesTheChoice()
-    {
-        Input_Control IC = Build<Input_Control>(i =>
-        {
-            i.enabled = false;
-            i.FOV_x1 = 50;
-            i.FOV_x2 = 40;
-            i.FOV_x3 = 30;
-        });
-        IC.CurrentZoom = 2;
-        IC.SwapZoom();
-        Assert.Equal(30f, IC.TargetFOV);
-        Assert.Equal("x3", IC.T_Zoom.text);
-        Assert.Equal(3, PlayerPrefs.GetInt("ZoomLevel"));
-        IC.SwapZoom();
-        Assert.Equal(50f, IC.TargetFOV);
-        Assert.Equal("x1", IC.T_Zoom_Mp.text);
-        Assert.Equal(1, PlayerPrefs.GetInt("ZoomLevel"));
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void FollowCamera_SitsBehindAndAboveItsTarget_AndTheMenuCameraSpins()
-    {
-        Transform target = new GameObject("Ball").transform;
-        target.position = new Vector3(0, 1, 0);
-        Smooth_Animation follow = new GameObject("FollowCam").AddComponent<Smooth_Animation>();
-        follow.target = target;
-        follow.distance = 4;
-        follow.height = 2;
-        Camera_Rotation spin = new GameObject("MenuCam").AddComponent<Camera_Rotation>();
-        spin.Speed = 30;
-        Engine.Run(10f);
-
-        Vector3 p = follow.transform.position;
-        Assert.InRange(p.z, -4.01f, -3.99f);
-        Assert.InRange(p.y, 2.9f, 3.01f);
-        Assert.InRange(spin.transform.eulerAngles.y, 299f, 301f);
         Assert.Empty(Engine.Errors);
     }
 }

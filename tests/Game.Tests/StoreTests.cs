@@ -12,6 +12,7 @@ public class StoreTests
         Engine.Reset();
         StoreManager.DefaultSection = null;
         StoreManager.DefaultCategory = null;
+        StoreManager.Level_Request = false;
         LimitedOfferPopup.ShowLimitedOffer = false;
         LimitedOfferPopup.ShowCountryBalls = false;
         LimitedOfferPopup.ShowNatureBalls = false;
@@ -74,6 +75,15 @@ public class StoreTests
         g.SetActive(true);
         Engine.Step();
         return SM;
+    }
+
+    static Loading_Manager Managers()
+    {
+        GameObject managers = new GameObject("Managers");
+        managers.SetActive(false);
+        Loading_Manager LM = Engine.Fill(managers.AddComponent<Loading_Manager>());
+        managers.SetActive(true);
+        return LM;
     }
 
     static void SignIn()
@@ -266,11 +276,7 @@ public class StoreTests
     [Fact]
     public void LimitedOfferPopup_OpensTheStoreOnTheSectionItAskedFor_Once()
     {
-        GameObject managers = new GameObject("Managers");
-        managers.SetActive(false);
-        Engine.Fill(managers.AddComponent<Loading_Manager>());
-        managers.SetActive(true);
-
+        Managers();
         Inactive<LimitedOfferPopup>().OnClick_CountryBalls();
         Engine.Run(0.2f);
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
@@ -285,6 +291,31 @@ public class StoreTests
         Assert.True(SM.SectionBall.activeSelf);
         Assert.Equal(4, SM.CurrentBall);
         Assert.False(LimitedOfferPopup.ShowNatureBalls);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void PlayButton_LeavesForTheMenuOnLevelSelection()
+    {
+        Managers().Load_Level(2, 0.1f, false, false);
+        Engine.Run(0.2f);
+        PlayerPrefs.SetInt("GameType", 1);
+        BuildStore().OnClick_Play();
+        Engine.Run(0.2f);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(0, PlayerPrefs.GetInt("GameType", 1));
+
+        GameObject g = new GameObject("Main_Menu_UI");
+        g.SetActive(false);
+        Main_Menu_UI MMU = Engine.Fill(g.AddComponent<Main_Menu_UI>());
+        MMU.BT.gameObject.SetActive(false);
+        MMU.Panel_LevelSelection.SetActive(false);
+        g.SetActive(true);
+        Engine.Step();
+
+        Assert.True(MMU.Panel_LevelSelection.activeSelf);
+        Assert.False(MMU.Panel_MainMenu.activeSelf);
+        Assert.False(StoreManager.Level_Request);
         Assert.Empty(Engine.Errors);
     }
 
