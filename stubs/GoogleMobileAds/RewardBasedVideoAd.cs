@@ -68,7 +68,7 @@ namespace GoogleMobileAds.Api
             loaded = false;
             events.Enqueue(() => OnAdOpening?.Invoke(this, EventArgs.Empty));
             events.Enqueue(() => OnAdStarted?.Invoke(this, EventArgs.Empty));
-            events.Enqueue(() => OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 }));
+            events.Enqueue(() => OnAdRewarded?.Invoke(this, new Reward()));
             events.Enqueue(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
         }
     }

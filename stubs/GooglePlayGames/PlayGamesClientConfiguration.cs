@@ -24,7 +24,6 @@ namespace GooglePlayGames.BasicApi
 
     public enum DataSource
     {
-        ReadCacheOrNetwork,
-        ReadNetworkOnly
+        ReadCacheOrNetwork
     }
 }

@@ -19,7 +19,6 @@ namespace GooglePlayGames
         public static readonly Dictionary<string, double> ReportedProgress = new Dictionary<string, double>();
         public static readonly Dictionary<string, int> IncrementedSteps = new Dictionary<string, int>();
         public static readonly Dictionary<string, byte[]> SavedGames = new Dictionary<string, byte[]>();
-        public static int AchievementsUIShown { get; private set; }
 
         internal static readonly LocalUser User = new LocalUser();
 
@@ -68,10 +67,6 @@ namespace GooglePlayGames
 
         internal static void ShowAchievementsUI()
         {
-            if (User.authenticated)
-            {
-                AchievementsUIShown++;
-            }
             Debug.Log("Play Games achievements UI" + (User.authenticated ? "" : ": not signed in"));
         }
 
@@ -99,7 +94,6 @@ namespace GooglePlayGames
             ReportedProgress.Clear();
             IncrementedSteps.Clear();
             SavedGames.Clear();
-            AchievementsUIShown = 0;
             User.SignOut();
         }
 
@@ -107,7 +101,6 @@ namespace GooglePlayGames
         {
             public bool authenticated { get; private set; }
             public string userName { get; private set; } = string.Empty;
-            public string id { get; private set; } = string.Empty;
 
             public void Authenticate(Action<bool> callback)
             {
@@ -118,7 +111,6 @@ namespace GooglePlayGames
                     {
                         authenticated = true;
                         userName = name;
-                        id = "player_" + name;
                     }
                     callback?.Invoke(name != null);
                 });
@@ -128,7 +120,6 @@ namespace GooglePlayGames
             {
                 authenticated = false;
                 userName = string.Empty;
-                id = string.Empty;
             }
         }
     }

@@ -6,7 +6,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
     public enum SavedGameRequestStatus
     {
         Success = 1,
-        TimeoutError = -1,
         InternalError = -2,
         AuthenticationError = -3,
         BadInputError = -4
@@ -14,9 +13,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     public enum ConflictResolutionStrategy
     {
-        UseLongestPlaytime,
-        UseOriginal,
-        UseUnmerged
+        UseLongestPlaytime
     }
 
     public interface ISavedGameMetadata

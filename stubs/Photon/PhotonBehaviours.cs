@@ -1,12 +1,8 @@
-// Stand-in for Photon PUN classic: the Photon.MonoBehaviour and Photon.PunBehaviour base classes
+// Stand-in for Photon PUN classic: the Photon.MonoBehaviour base class
 namespace Photon
 {
     public class MonoBehaviour : UnityEngine.MonoBehaviour
     {
         public PhotonView photonView { get { return GetComponent<PhotonView>(); } }
-    }
-
-    public class PunBehaviour : MonoBehaviour
-    {
     }
 }

@@ -15,16 +15,9 @@ public static class PhotonServer
         public override string ToString() { return Method + "(" + string.Join(", ", Args) + ") -> " + Target; }
     }
 
-    public sealed class SentStream
-    {
-        public PhotonView View;
-        public object[] Values;
-    }
-
     enum ClientState { Disconnected, Connecting, ConnectedToMaster, Joining, Joined, Leaving }
 
     public const float SendInterval = 0.1f;
-    const int MaxKeptStreams = 200;
 
     static ClientState state;
     static bool networkOn;
@@ -37,7 +30,6 @@ public static class PhotonServer
     static readonly List<Room> rooms = new List<Room>();
     static readonly Queue<Action> pending = new Queue<Action>();
     static readonly List<SentRpc> sentRpcs = new List<SentRpc>();
-    static readonly List<SentStream> sentStreams = new List<SentStream>();
     static readonly List<GameObject> spawned = new List<GameObject>();
 
     internal static bool instantiating;
@@ -63,7 +55,6 @@ public static class PhotonServer
         rooms.Clear();
         pending.Clear();
         sentRpcs.Clear();
-        sentStreams.Clear();
         spawned.Clear();
         instantiating = false;
         instantiatingOwnerId = 0;
@@ -86,14 +77,8 @@ public static class PhotonServer
     /// <summary>What PhotonNetwork.GetPing() answers while connected.</summary>
     public static int Ping { get; set; }
 
-    /// <summary>The opponent in the client's room (or in the room the client last was in), or null.</summary>
-    public static PhotonPlayer Opponent { get { return current != null ? current.opponent : null; } }
-
     /// <summary>The RPCs this client sent to other players, oldest first.</summary>
     public static IReadOnlyList<SentRpc> SentRpcs { get { return sentRpcs; } }
-
-    /// <summary>What this client's views wrote in OnPhotonSerializeView, one entry per view and send (the latest 200).</summary>
-    public static IReadOnlyList<SentStream> SentStreams { get { return sentStreams; } }
 
     /// <summary>An opponent opens a visible room that JoinRandomRoom or JoinRoom(name) finds; the opponent is its master.</summary>
     public static Room OpenRoom(string name, string opponentUserId = "Opponent")
@@ -363,9 +348,6 @@ public static class PhotonServer
             if (!v.isMine || v.Observers().Count == 0) continue;
             PhotonStream s = new PhotonStream(true, null);
             v.Serialize(s);
-            if (s.Count == 0) continue;
-            sentStreams.Add(new SentStream { View = v, Values = s.ToArray() });
-            if (sentStreams.Count > MaxKeptStreams) sentStreams.RemoveAt(0);
         }
     }
 

@@ -18,7 +18,6 @@ public enum PhotonTargets
     Others,
     MasterClient,
     AllBuffered,
-    OthersBuffered,
     AllViaServer,
     AllBufferedViaServer
 }
@@ -133,11 +132,4 @@ public class PhotonStream
         if (readIndex >= values.Count) throw new InvalidOperationException("PhotonStream: no more values to read (" + values.Count + " were sent)");
         return values[readIndex++];
     }
-
-    internal object[] ToArray()
-    {
-        return values.ToArray();
-    }
-
-    internal int Count { get { return values.Count; } }
 }

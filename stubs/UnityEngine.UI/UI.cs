@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.UI controls (values and events, no drawing)
-using UnityEngine.Events;
+// Stand-in for the Unity engine: UnityEngine.UI controls (values, no drawing)
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -53,59 +52,13 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
-        public class ButtonClickedEvent : UnityEvent { }
-
-        ButtonClickedEvent clicked = new ButtonClickedEvent();
-
-        public ButtonClickedEvent onClick
-        {
-            get { return clicked; }
-            set { clicked = value; }
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (!isActiveAndEnabled || !interactable) return;
-            clicked.Invoke();
-        }
     }
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
-
         float current;
-        float min;
-        float max = 1f;
-        SliderEvent changed = new SliderEvent();
-
-        public SliderEvent onValueChanged
-        {
-            get { return changed; }
-            set { changed = value; }
-        }
-
-        public float minValue
-        {
-            get { return min; }
-            set
-            {
-                min = value;
-                Set(current);
-            }
-        }
-
-        public float maxValue
-        {
-            get { return max; }
-            set
-            {
-                max = value;
-                Set(current);
-            }
-        }
 
         public virtual float value
         {
@@ -115,10 +68,7 @@ namespace UnityEngine.UI
 
         void Set(float input)
         {
-            float clamped = min <= max ? Mathf.Clamp(input, min, max) : Mathf.Clamp(input, max, min);
-            if (clamped == current) return;
-            current = clamped;
-            changed.Invoke(clamped);
+            current = Mathf.Clamp01(input);
         }
     }
 

@@ -21,8 +21,6 @@ namespace UnityEngine
             this.className = className;
         }
 
-        internal string ClassName { get { return className; } }
-
         void Record(string what, object[] args)
         {
             string[] parts = new string[args == null ? 0 : args.Length];
@@ -52,11 +50,6 @@ namespace UnityEngine
             return Answer<ReturnType>(className + "." + methodName);
         }
 
-        public void CallStatic(string methodName, params object[] args)
-        {
-            Record(className + "." + methodName, args);
-        }
-
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
         {
             Record(className + "." + methodName, args);
@@ -64,12 +57,6 @@ namespace UnityEngine
         }
 
         public FieldType GetStatic<FieldType>(string fieldName)
-        {
-            Record(className + "." + fieldName, null);
-            return Answer<FieldType>(className + "." + fieldName);
-        }
-
-        public FieldType Get<FieldType>(string fieldName)
         {
             Record(className + "." + fieldName, null);
             return Answer<FieldType>(className + "." + fieldName);

@@ -45,10 +45,8 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        Alpha8 = 1,
         RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5
+        RGBA32 = 4
     }
 
     public class Texture : Object
@@ -74,8 +72,6 @@ namespace UnityEngine
             this.textureFormat = textureFormat;
             Resize(width, height);
         }
-
-        public TextureFormat format { get { return textureFormat; } }
 
         void Resize(int w, int h)
         {
@@ -107,18 +103,6 @@ namespace UnityEngine
             for (int y = 0; y < h; y++)
                 for (int x = 0; x < w; x++)
                     SetPixel(destX + x, destY + y, new Color(0f, 0f, 0f, 1f));
-        }
-
-        public bool LoadImage(byte[] data)
-        {
-            if (data == null || data.Length < 24) return false;
-            byte[] signature = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
-            for (int i = 0; i < signature.Length; i++) if (data[i] != signature[i]) return false;
-            int w = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
-            int h = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
-            if (w <= 0 || h <= 0) return false;
-            Resize(w, h);
-            return true;
         }
 
         public byte[] EncodeToPNG()
@@ -202,8 +186,6 @@ namespace UnityEngine
     public class Sprite : Object
     {
         Texture2D spriteTexture;
-        Rect spriteRect;
-        Vector2 spritePivot;
 
         internal Sprite() { }
 
@@ -211,14 +193,10 @@ namespace UnityEngine
         {
             Sprite s = new Sprite();
             s.spriteTexture = texture;
-            s.spriteRect = rect;
-            s.spritePivot = pivot;
             return s;
         }
 
         public Texture2D texture { get { return spriteTexture; } }
-        public Rect rect { get { return spriteRect; } }
-        public Vector2 pivot { get { return spritePivot; } }
     }
 
     public class Renderer : Component
@@ -270,26 +248,16 @@ namespace UnityEngine
     {
         Vector3[] points = new Vector3[2];
 
-        public int positionCount
-        {
-            get { return points.Length; }
-            set { Array.Resize(ref points, Math.Max(0, value)); }
-        }
-
         public void SetPosition(int index, Vector3 position)
         {
             if (index < 0) return;
             if (index >= points.Length) Array.Resize(ref points, index + 1);
             points[index] = position;
         }
-
-        public Vector3 GetPosition(int index) { return points[index]; }
     }
 
     public class TrailRenderer : Renderer
     {
-        public float time { get; set; } = 5f;
-        public void Clear() { }
     }
 
     public class MeshFilter : Component
@@ -303,8 +271,6 @@ namespace UnityEngine
         public float fieldOfView { get; set; } = 60f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
 
         public float aspect
         {
@@ -332,16 +298,6 @@ namespace UnityEngine
             Vector3 local = new Vector3(nx * halfW, ny * halfH, position.z);
             return transform.position + transform.rotation * local;
         }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float w = Screen.width, h = Screen.height;
-            float halfH = orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * local.z;
-            float halfW = halfH * aspect;
-            if (halfH == 0f) return new Vector3(w * 0.5f, h * 0.5f, local.z);
-            return new Vector3((local.x / halfW + 1f) * 0.5f * w, (local.y / halfH + 1f) * 0.5f * h, local.z);
-        }
     }
 
     public class Canvas : Behaviour
@@ -353,29 +309,13 @@ namespace UnityEngine
     {
         public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
-    }
-
-    public class AudioClip : Object
-    {
-        internal AudioClip() { }
     }
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
-        internal int playCount;
 
-        public void Play()
-        {
-            isPlaying = true;
-            playCount++;
-        }
-
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
     }
 
     public class Cloth : Component

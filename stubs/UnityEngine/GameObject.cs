@@ -22,11 +22,6 @@ namespace UnityEngine
             World.Register(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         public Transform transform { get { return tf; } }
 
         public GameObject gameObject { get { return this; } }
@@ -196,14 +191,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInParent<T>()
-        {
-            List<T> list = new List<T>();
-            for (Transform t = tf; t != null; t = t.parentTf)
-                list.AddRange(t.owner.GetComponents<T>());
-            return list.ToArray();
-        }
-
         public void SendMessage(string methodName)
         {
             foreach (Component c in Live())
@@ -226,16 +213,6 @@ namespace UnityEngine
             foreach (GameObject g in World.ActiveObjects())
                 if (g.tagName == tag) return g;
             return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject g in World.ActiveObjects())
-                if (g.tagName == tag) list.Add(g);
-            return list.ToArray();
         }
     }
 }

@@ -46,11 +46,6 @@ namespace UnityEngine
             return true;
         }
 
-        internal static bool Has(MonoBehaviour mb, string name)
-        {
-            return Find(mb.GetType(), name, null) != null;
-        }
-
         internal static object Call(MonoBehaviour target, string name, params object[] args)
         {
             if (ReferenceEquals(target, null) || target.destroyed) return null;

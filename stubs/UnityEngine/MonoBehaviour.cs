@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: MonoBehaviour (Invoke, coroutines)
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -19,8 +18,6 @@ namespace UnityEngine
         {
             Scheduler.AddInvoke(this, methodName, time, repeatRate);
         }
-
-        public void CancelInvoke() { Scheduler.CancelInvoke(this, null); }
 
         public void CancelInvoke(string methodName) { Scheduler.CancelInvoke(this, methodName); }
 

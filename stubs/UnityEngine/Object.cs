@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: Object (null rule, Instantiate, Destroy, Find)
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -24,8 +23,6 @@ namespace UnityEngine
             o.destroyed = false;
             return o;
         }
-
-        public int GetInstanceID() { return instanceId; }
 
         public override string ToString()
         {

@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
 
-    public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
-
     public class Rigidbody : Component
     {
         bool sleeping;
@@ -20,16 +18,7 @@ namespace UnityEngine
         public bool isKinematic { get { return kinematic; } set { kinematic = value; if (value) { v = new Vector3(0f, 0f, 0f); av = new Vector3(0f, 0f, 0f); } } }
         public bool useGravity { get; set; } = true;
         public float mass { get; set; } = 1f;
-        public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
         public float maxAngularVelocity { get; set; } = 7f;
-        public RigidbodyConstraints constraints { get; set; }
-
-        public Vector3 position
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
@@ -47,26 +36,6 @@ namespace UnityEngine
             sleeping = false;
         }
 
-        public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
-
-        public void AddTorque(Vector3 torque, ForceMode mode)
-        {
-            if (isKinematic) return;
-            float m = mass <= 0f ? 1f : mass;
-            switch (mode)
-            {
-                case ForceMode.Force: av = av + torque * (Time.fixedDeltaTime / m); break;
-                case ForceMode.Acceleration: av = av + torque * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: av = av + torque * (1f / m); break;
-                case ForceMode.VelocityChange: av = av + torque; break;
-            }
-            sleeping = false;
-        }
-
-        public void MovePosition(Vector3 position) { transform.position = position; }
-
-        public void MoveRotation(Quaternion rotation) { transform.rotation = rotation; }
-
         public bool IsSleeping()
         {
             return sleeping || (v.magnitude < 0.005f && av.magnitude < 0.005f);
@@ -78,17 +47,11 @@ namespace UnityEngine
             av = new Vector3(0f, 0f, 0f);
             sleeping = true;
         }
-
-        public void WakeUp() { sleeping = false; }
     }
 
     public class PhysicMaterial : Object
     {
         public PhysicMaterial() { }
-        public PhysicMaterial(string name) { this.name = name; }
-        public float bounciness { get; set; }
-        public float dynamicFriction { get; set; } = 0.6f;
-        public float staticFriction { get; set; } = 0.6f;
     }
 
     public class Collider : Component
@@ -96,8 +59,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public PhysicMaterial material { get; set; }
-        public PhysicMaterial sharedMaterial { get { return material; } set { material = value; } }
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 
         internal virtual bool Intersect(Vector3 o, Vector3 d, out float t, out Vector3 n)
         {
@@ -110,7 +71,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
     }
 
     public class SphereCollider : Collider
@@ -145,9 +105,6 @@ namespace UnityEngine
         public GameObject gameObject { get; set; }
         public Vector3 impulse { get; set; }
         public Vector3 relativeVelocity { get; set; }
-        public Collider collider { get { return gameObject == null ? null : gameObject.GetComponent<Collider>(); } }
-        public Transform transform { get { return gameObject == null ? null : gameObject.transform; } }
-        public Rigidbody rigidbody { get { return gameObject == null ? null : gameObject.GetComponent<Rigidbody>(); } }
     }
 
     public struct RaycastHit
@@ -155,17 +112,11 @@ namespace UnityEngine
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
         public float distance { get; set; }
-        public Collider collider { get; set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~4;
-        public const int IgnoreRaycastLayer = 4;
-
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
         {
@@ -201,7 +152,7 @@ namespace UnityEngine
                 if (m > 0f) wn = wn * (1f / m);
                 best = t;
                 found = true;
-                hitInfo = new RaycastHit { point = origin + dir * t, normal = wn, distance = t, collider = c };
+                hitInfo = new RaycastHit { point = origin + dir * t, normal = wn, distance = t };
             }
             return found;
         }

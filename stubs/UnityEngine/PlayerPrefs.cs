@@ -77,12 +77,6 @@ namespace UnityEngine
             loaded = true;
         }
 
-        internal static void Reload()
-        {
-            values.Clear();
-            loaded = false;
-        }
-
         public static void SetInt(string key, int value) { EnsureLoaded(); values[key] = value; }
         public static void SetFloat(string key, float value) { EnsureLoaded(); values[key] = value; }
         public static void SetString(string key, string value) { EnsureLoaded(); values[key] = value ?? ""; }

@@ -8,10 +8,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(int index) { buildIndex = index; }
 
         public int buildIndex { get; }
-
-        public string name { get { return "Scene" + buildIndex; } }
-
-        public bool isLoaded { get { return true; } }
     }
 
     public static class SceneManager
@@ -47,7 +43,6 @@ namespace UnityEngine.SceneManagement
             pendingOp = null;
             World.UnloadScene();
             active = index;
-            Time.levelLoadTime = Time.exactTime;
             op.done = true;
             Loaded?.Invoke(new Scene(index));
         }

@@ -13,13 +13,10 @@ namespace UnityEngine
 
         public static float time { get { return (float)t; } }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get { return (float)ut; } }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get { return (float)ut; } }
-        public static float timeSinceLevelLoad { get { return (float)(t - levelLoadTime); } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
-        internal static double levelLoadTime;
         internal static double exactTime { get { return t; } }
 
         public static float timeScale
@@ -42,51 +39,34 @@ namespace UnityEngine
             scale = 1f;
             t = ut = 0.0;
             deltaTime = unscaledDeltaTime = 0f;
-            levelLoadTime = 0.0;
             fixedDeltaTime = 0.02f;
             frameCount = 0;
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public enum KeyCode
     {
-        None = 0,
         Backspace = 8,
-        Tab = 9,
         Return = 13,
         Escape = 27,
-        Space = 32,
-        Mouse0 = 323,
-        Mouse1 = 324,
-        Mouse2 = 325
+        Space = 32
     }
 
     public static class Input
     {
         static Touch[] touchList = new Touch[0];
-        static Touch[] nextTouches;
         static Vector3 mouse;
-        static bool mouseHeld, mouseWasHeld;
+        static bool mouseHeld;
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> nextKeys = new HashSet<KeyCode>();
-        static Vector2[] lastTouchPositions = new Vector2[0];
 
         public static bool multiTouchEnabled { get; set; } = true;
 
         public static int touchCount { get { return touchList.Length; } }
-
-        public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 
         public static Touch GetTouch(int index)
         {
@@ -97,11 +77,7 @@ namespace UnityEngine
         public static Vector3 mousePosition { get { return mouse; } }
 
         public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && mouseHeld && !mouseWasHeld; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && !mouseHeld && mouseWasHeld; }
 
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return keys.Contains(key); }
 
         internal static void SetTouches(Vector2[] positions)
@@ -109,27 +85,13 @@ namespace UnityEngine
             positions = positions ?? new Vector2[0];
             Touch[] t = new Touch[positions.Length];
             for (int i = 0; i < positions.Length; i++)
-            {
-                bool had = i < lastTouchPositions.Length;
-                Vector2 delta = had ? new Vector2(positions[i].x - lastTouchPositions[i].x, positions[i].y - lastTouchPositions[i].y) : new Vector2(0f, 0f);
-                t[i] = new Touch
-                {
-                    fingerId = i,
-                    position = positions[i],
-                    deltaPosition = delta,
-                    phase = !had ? TouchPhase.Began : (delta.x != 0f || delta.y != 0f ? TouchPhase.Moved : TouchPhase.Stationary),
-                    tapCount = 1
-                };
-            }
+                t[i] = new Touch { position = positions[i] };
             touchList = t;
-            lastTouchPositions = positions;
-            nextTouches = null;
         }
 
         internal static void SetMouse(Vector3 position, bool buttonDown)
         {
             mouse = position;
-            mouseWasHeld = mouseHeld;
             mouseHeld = buttonDown;
         }
 
@@ -139,16 +101,13 @@ namespace UnityEngine
         {
             keys.Clear();
             if (touchList.Length > 0) touchList = new Touch[0];
-            else lastTouchPositions = new Vector2[0];
-            mouseWasHeld = mouseHeld;
         }
 
         internal static void Clear()
         {
             touchList = new Touch[0];
-            lastTouchPositions = new Vector2[0];
             mouse = new Vector3(0f, 0f, 0f);
-            mouseHeld = mouseWasHeld = false;
+            mouseHeld = false;
             keys.Clear();
             multiTouchEnabled = true;
         }
@@ -156,14 +115,9 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
         WindowsEditor = 7,
-        IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        LinuxPlayer = 13
     }
 
     public enum SystemLanguage
@@ -178,11 +132,9 @@ namespace UnityEngine
     public static class Application
     {
         public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static string version { get { return "1.0"; } }
-        public static int targetFrameRate { get; set; } = -1;
 
         public static string persistentDataPath
         {
@@ -227,34 +179,24 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write("Log", message, null); }
-        public static void Log(object message, Object context) { Write("Log", message, context); }
         public static void LogWarning(object message) { Write("Warning", message, null); }
-        public static void LogWarning(object message, Object context) { Write("Warning", message, context); }
         public static void LogError(object message) { Write("Error", message, null); }
         public static void LogError(object message, Object context) { Write("Error", message, context); }
-        public static void LogException(Exception exception) { Write("Exception", exception, null); }
-        public static void Break() { }
     }
 
     public static class Resources
     {
         public static Object Load(string path) { return Engine.LoadResource(path); }
-
-        public static T Load<T>(string path) where T : Object { return Engine.LoadResource(path) as T; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ExecuteInEditMode : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
         internal readonly Type[] required;
         public RequireComponent(Type requiredComponent) { required = new[] { requiredComponent }; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { required = new[] { requiredComponent, requiredComponent2 }; }
     }
 
     public abstract class PropertyAttribute : Attribute { }
@@ -271,7 +213,6 @@ namespace UnityEngine
     {
         public readonly float height;
         public SpaceAttribute() { height = 8f; }
-        public SpaceAttribute(float height) { this.height = height; }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

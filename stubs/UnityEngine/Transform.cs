@@ -1,13 +1,11 @@
 // Stand-in for the Unity engine: Transform and RectTransform
-using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTf;
         internal readonly List<Transform> children = new List<Transform>();
@@ -49,8 +47,6 @@ namespace UnityEngine
             }
         }
 
-        public Transform root { get { return Root; } }
-
         public Transform parent
         {
             get { return parentTf; }
@@ -88,8 +84,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return children[index]; }
 
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-
         public Transform Find(string n)
         {
             Transform cur = this;
@@ -105,44 +99,10 @@ namespace UnityEngine
             return cur;
         }
 
-        public Transform FindChild(string n) { return Find(n); }
-
-        public int GetSiblingIndex() { return parentTf == null ? 0 : parentTf.children.IndexOf(this); }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (parentTf == null) return;
-            parentTf.children.Remove(this);
-            index = Math.Max(0, Math.Min(index, parentTf.children.Count));
-            parentTf.children.Insert(index, this);
-        }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
-        public void DetachChildren()
-        {
-            foreach (Transform c in children.ToArray()) c.SetParent(null, true);
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentTf)
-                if (t == p) return true;
-            return false;
-        }
-
         public Vector3 localPosition
         {
             get { return localPos; }
             set { localPos = value; }
-        }
-
-        public Quaternion localRotation
-        {
-            get { return localRot; }
-            set { localRot = value; }
         }
 
         public Vector3 localScale
@@ -215,10 +175,6 @@ namespace UnityEngine
             return new Vector3(Div(r.x, localScl.x), Div(r.y, localScl.y), Div(r.z, localScl.z));
         }
 
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
         public void LookAt(Transform target)
         {
             if (target != null) LookAt(target.position);
@@ -239,26 +195,10 @@ namespace UnityEngine
         }
 
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers.x, eulers.y, eulers.z);
-            if (relativeTo == Space.Self) localRot = localRot * q;
-            else rotation = q * rotation;
-        }
-
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; }
-        public Vector2 anchoredPosition
-        {
-            get { return new Vector2(localPosition.x, localPosition.y); }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        }
     }
 }

@@ -39,7 +39,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             Task task = Task.Run(() => Fetch(url));
             lock (pending) pending.Add(task);
         }
@@ -82,12 +81,6 @@ namespace UnityEngine
                 finished = true;
             }
         }
-
-        public string url { get; }
-
-        public bool isDone { get { return finished; } }
-
-        public float progress { get { return finished ? 1f : 0f; } }
 
         public override bool keepWaiting { get { return !finished; } }
 

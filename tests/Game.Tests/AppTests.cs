@@ -120,12 +120,10 @@ public class AppTests
     [Fact]
     public void ClearAllData_EmptiesThePrefs_ClearsAgainAfterASecond_AndQuitsTwoSecondsLater()
     {
-        GameObject G = new GameObject("ClearAllData");
-        G.SetActive(false);
-        ClearAllData CAD = G.AddComponent<ClearAllData>();
-        CAD.T = G.AddComponent<Text>();
+        ClearAllData CAD = Scene.Inactive<ClearAllData>();
+        CAD.T = CAD.gameObject.AddComponent<Text>();
         CAD.B = new GameObject("Button").AddComponent<Button>();
-        G.SetActive(true);
+        CAD.gameObject.SetActive(true);
         Engine.Step();
         Assert.Equal("Click to erase all data & cache", CAD.T.text);
         PlayerPrefs.SetInt("Credits", 500);
@@ -190,9 +188,7 @@ public class AppTests
     {
         GameObject Buttons = new GameObject("Social");
         PointerEventData click = new PointerEventData(null);
-        GameObject UI = new GameObject("UI_Manager");
-        UI.SetActive(false);
-        UI_Manager UM = UI.AddComponent<UI_Manager>();
+        UI_Manager UM = Scene.Inactive<UI_Manager>();
         UM.PoupRateUs = new GameObject("Popup_RateUs");
 
         string log = Output(() =>
@@ -226,10 +222,8 @@ public class AppTests
     {
         Engine.RegisterResource("BestRecord", new GameObject("BestRecord"));
         MakeTranslations(GameLanguages, out _).TranslatedText = Enumerable.Repeat("text", 300).ToArray();
-        GameObject UI = new GameObject("UI_Manager");
-        UI.SetActive(false);
-        UI_Manager UM = Engine.Fill(UI.AddComponent<UI_Manager>());
-        UM.AH.AM = UI.AddComponent<AchievementManager>();
+        UI_Manager UM = Engine.Fill(Scene.Inactive<UI_Manager>());
+        UM.AH.AM = UM.gameObject.AddComponent<AchievementManager>();
         Engine.Fill(UM.IC).ClickTimer = 1;
         UM.ShotsRequired = 3;
 

@@ -30,28 +30,6 @@ public class BotTests : IDisposable
         PhotonMultiplayerManager.isBotPlaying = false;
     }
 
-    // Camera.main's translation list, which DynamicTranslation reads for every status text.
-    static void Translations()
-    {
-        GameObject texts = new GameObject("Translation_Manager");
-        texts.SetActive(false);
-        Translation_Manager tm = texts.AddComponent<Translation_Manager>();
-        tm.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
-
-        GameObject cam = new GameObject("Main Camera");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        TranslationElementsList tel = cam.AddComponent<TranslationElementsList>();
-        tel.ElementList = new Translation_ID[0];
-        tel.TM = tm;
-        Object.DontDestroyOnLoad(cam);
-    }
-
-    static Sprite NewSprite()
-    {
-        return Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0, 0));
-    }
-
     static Text NewText(string s)
     {
         Text t = new GameObject(s).AddComponent<Text>();
@@ -59,24 +37,11 @@ public class BotTests : IDisposable
         return t;
     }
 
-    // A ball prefab: the networked ball the game spawns for the player, and the bot's ball.
-    GameObject BallPrefab(string path)
-    {
-        GameObject ball = new GameObject(path);
-        Engine.RegisterResource(path, ball);
-        ball.AddComponent<PhotonView>();
-        ball.AddComponent<Rigidbody>();
-        ball.AddComponent<MeshFilter>();
-        ball.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
-        ball.AddComponent<SyncBall>().SC = sc;
-        return ball;
-    }
-
     // The menu scene's multiplayer objects (the manager lives beside the Loading_Manager, which
     // keeps them across scene loads), connected to the server as the ping calculator leaves it.
     void BuildMenuScene()
     {
-        Translations();
+        Scene.Translations();
         new GameObject("GPGS_Manager").AddComponent<GPGS_Manager>();
 
         sc = new GameObject("Skins_Container").AddComponent<Skins_Container>();
@@ -85,52 +50,26 @@ public class BotTests : IDisposable
         sc.MeshGolf = new Mesh();
         sc.MeshSports = new Mesh();
 
-        GameObject player = BallPrefab("Ball_1_Prefab");
+        // The networked ball the game spawns for the player, and the bot's ball.
+        GameObject player = Scene.BallPrefab("Ball_1_Prefab", sc).gameObject;
         player.tag = "Ball_1";
         player.AddComponent<Ball_Fall_Control>().enabled = false;
-        GameObject bot = BallPrefab("Ball_Bot_Prefab");
+        GameObject bot = Scene.BallPrefab("Ball_Bot_Prefab", sc).gameObject;
         bot.AddComponent<AssignBotBall>();
 
         rdn = new GameObject("Random_DP_Names").AddComponent<Random_DP_Names>();
         rdn.Names = new[] { "Ava", "Ben" };
-        rdn.ProfilePics = new[] { NewSprite(), NewSprite() };
+        rdn.ProfilePics = new[] { Scene.NewSprite(), Scene.NewSprite() };
         rdn.TotalDPs = 2;
 
-        GameObject managers = new GameObject("Managers");
-        Engine.Fill(managers.AddComponent<Loading_Manager>());
-        PhotonPingCalculator ppc = managers.AddComponent<PhotonPingCalculator>();
-        // Its Start probes the internet with a WWW, which fails here; the test connects the way it
-        // does once the probe passes.
-        ppc.enabled = false;
-        managers.AddComponent<PhotonView>();
-        pmm = managers.AddComponent<PhotonMultiplayerManager>();
-        pmm.SC = sc;
-        pmm.FC = new GameObject("FlagsContainer").AddComponent<FlagsContainer>();
-        pmm.FC.Flags = new Texture[] { new Texture2D(2, 2), new Texture2D(2, 2), new Texture2D(2, 2) };
-        pmm.RDN = rdn;
-        pmm.BallBot = bot;
-        pmm.RandomWaits = new[] { 3 };
-        pmm.ProfilePics = new[] { NewSprite(), NewSprite() };
-        pmm.S_List = new List<Sprite> { NewSprite(), NewSprite() };
-        pmm.SequenceDelay = 0.5f;
-        pmm.DisconnectTime = 10;
-        pmm.QuitTimeOut = 10;
-        pmm.AllowMatchMaking = true;
-        pmm.LM = managers.GetComponent<Loading_Manager>();
-        GameObject matchOnly = new GameObject("match scene only");
-        matchOnly.SetActive(false);
-        pmm.UM = matchOnly.AddComponent<UI_Manager>();
-        pmm.CM = matchOnly.AddComponent<ChatManager>();
-        Engine.Fill(pmm);
-        pmm.UM = null;
-        pmm.CM = null;
-        Object.Destroy(matchOnly);
+        pmm = Scene.OnlineManager(sc, 3, 2, p =>
+        {
+            p.RDN = rdn;
+            p.BallBot = bot;
+            p.RandomWaits = new[] { 3 };
+        });
         um = MatchUI();
-        Engine.Step();
-
-        ppc.SendMessage("ConnectToBestRegion");
-        Engine.Step();
-        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.ReadyInLobby, pmm.Status);
+        Scene.Connect(pmm);
     }
 
     // The match scene's UI_Manager. Loading_Manager looks it up in the frame the match scene comes
@@ -139,17 +78,9 @@ public class BotTests : IDisposable
     // run.
     static UI_Manager MatchUI()
     {
-        GameObject g = new GameObject("UI_Manager");
-        g.SetActive(false);
-        UI_Manager UM = g.AddComponent<UI_Manager>();
-        UM.PS = new List<GameObject>();
-        Engine.Fill(UM);
-        foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true))
-            if (mb != UM) mb.gameObject.SetActive(false);
+        UI_Manager UM = Scene.UI();
         UM.CD = null;
-        UM.enabled = false;
-        g.SetActive(true);
-        Object.DontDestroyOnLoad(g);
+        Object.DontDestroyOnLoad(UM);
         return UM;
     }
 
@@ -222,11 +153,8 @@ public class BotTests : IDisposable
     // so the manager makes one and waits in it.
     void WaitInARoom()
     {
-        pmm.SendMessage("OnConnectionChecked_ForMatchmaking");
-        Engine.Step();
-        Engine.Step();
+        Scene.WaitInARoom(pmm);
         Assert.True(PhotonNetwork.inRoom);
-        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.WaitingForOpponent, pmm.Status);
         Assert.True(pmm.isWaitingForBot);
     }
 

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -16,32 +15,15 @@ public class LoadingTests
 
         // The splash scene's persistent part: Loading_Manager with its overlays, and the
         // interstitial manager linked to it.
-        GameObject managers = new GameObject("Managers");
-        managers.SetActive(false);
-        managers.AddComponent<DontDestroy_OnLoad>();
-        LM = Engine.Fill(managers.AddComponent<Loading_Manager>());
-        AI = managers.AddComponent<Ad_Interstitial>();
-        AI.LM = LM;
-        AI.EnableLogs = true;
-        Engine.Fill(AI);
-        managers.SetActive(true);
-        LM.Loading_Screen.SetActive(false);
-        LM.Black_Screen.SetActive(false);
+        LM = Scene.AdManagers(out AI);
+        LM.gameObject.AddComponent<DontDestroy_OnLoad>();
     }
 
     // A level scene's UI_Manager, for its ad step only. The rest of the level is not built: the
     // blank scripts it refers to stay inactive, and its own Start does not run.
     static UI_Manager MakeLevelUI(UI_Manager.Screen_Type screen, UI_Manager.Button_Clicked button)
     {
-        GameObject g = new GameObject("UI_Manager");
-        g.SetActive(false);
-        UI_Manager UM = g.AddComponent<UI_Manager>();
-        UM.PS = new List<GameObject>();
-        Engine.Fill(UM);
-        foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true))
-            if (mb != UM) mb.gameObject.SetActive(false);
-        UM.enabled = false;
-        g.SetActive(true);
+        UI_Manager UM = Scene.UI();
         UM.ScreenType = screen;
         UM.ButtonClicked = button;
         return UM;

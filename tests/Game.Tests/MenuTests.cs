@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -17,30 +16,9 @@ public class MenuTests
         StoreManager.DefaultSection = null;
         StoreManager.DefaultCategory = null;
 
-        Translations();
-        GameObject managers = new GameObject("Managers");
-        managers.SetActive(false);
-        LM = Engine.Fill(managers.AddComponent<Loading_Manager>());
-        managers.SetActive(true);
+        Scene.Translations();
+        LM = Scene.Managers();
         LoadAndWait(1, 0.1f, false, false);
-    }
-
-    // Camera.main's translation list, which DynamicTranslation reads.
-    static void Translations()
-    {
-        GameObject texts = new GameObject("Translation_Manager");
-        texts.SetActive(false);
-        Translation_Manager tm = texts.AddComponent<Translation_Manager>();
-        tm.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
-        Object.DontDestroyOnLoad(texts);
-
-        GameObject cam = new GameObject("Main Camera");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        TranslationElementsList tel = cam.AddComponent<TranslationElementsList>();
-        tel.ElementList = new Translation_ID[0];
-        tel.TM = tm;
-        Object.DontDestroyOnLoad(cam);
     }
 
     void LoadAndWait(int scene, float delay, bool a, bool b)
@@ -56,31 +34,9 @@ public class MenuTests
         Assert.Equal(scene, SceneManager.GetActiveScene().buildIndex);
     }
 
-    // A scene script with its references filled by blank objects, as a scene would hand them
-    // in. The blank scripts it refers to stay inactive. before runs ahead of Awake.
-    static T Build<T>(System.Action<T> before = null) where T : MonoBehaviour
-    {
-        GameObject g = new GameObject(typeof(T).Name);
-        g.SetActive(false);
-        T c = g.AddComponent<T>();
-        before?.Invoke(c);
-        Engine.Fill(c);
-        foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true))
-            if (mb != c) mb.gameObject.SetActive(false);
-        g.SetActive(true);
-        return c;
-    }
-
-    static T Inactive<T>() where T : MonoBehaviour
-    {
-        GameObject g = new GameObject(typeof(T).Name);
-        g.SetActive(false);
-        return g.AddComponent<T>();
-    }
-
     static Main_Menu_UI BuildMenu()
     {
-        Main_Menu_UI MMU = Build<Main_Menu_UI>();
+        Main_Menu_UI MMU = Scene.Build<Main_Menu_UI>();
         MMU.Panel_LevelSelection.SetActive(false);
         return MMU;
     }
@@ -88,7 +44,7 @@ public class MenuTests
     // The store scene: seven balls, one of each category, in the order of Balls_Category.
     static StoreManager BuildStore()
     {
-        StoreManager SM = Build<StoreManager>(s =>
+        StoreManager SM = Scene.Build<StoreManager>(s =>
         {
             s.IDs_Country = new[] { 0 };
             s.IDs_Special = new[] { 1 };
@@ -97,16 +53,16 @@ public class MenuTests
             s.IDs_Alphabet = new[] { 4 };
             s.IDs_Nature = new[] { 5 };
             s.IDs_Animal = new[] { 6 };
-            s.SKC = Inactive<Skins_Container>();
+            s.SKC = Scene.Inactive<Skins_Container>();
             s.SKC.TexturesBall = Enumerable.Range(0, 7).Select(i => (Texture)new Texture2D(2, 2)).ToArray();
             s.SKC.TexturesTrack = new Texture[] { new Texture2D(2, 2) };
             s.SKC.BallCategory = Enumerable.Range(0, 7).Select(i => (StoreManager.Balls_Category)i).ToArray();
             s.SKC.BallsIncluded = Enumerable.Repeat(true, 7).ToArray();
             s.SKC.meshType = new Skins_Container.MeshType[7];
-            s.FC = Inactive<FlagsContainer>();
+            s.FC = Scene.Inactive<FlagsContainer>();
             s.FC.Flags = new Texture[] { new Texture2D(2, 2), new Texture2D(2, 2) };
-            s.AH = Inactive<AchievementHolder>();
-            s.AH.AM = Inactive<AchievementManager>();
+            s.AH = Scene.Inactive<AchievementHolder>();
+            s.AH.AM = Scene.Inactive<AchievementManager>();
         });
         foreach (Renderer r in new[] { SM.Ball_Renderer, SM.R1, SM.R2, SM.R3, SM.R4, SM.R_Flag })
             r.sharedMaterial = new Material((Shader)null);
@@ -118,7 +74,7 @@ public class MenuTests
     public void AnOffer_OpensTheStoreOnTheSectionAndTabItAskedFor()
     {
         // The menu's every-day offer: only its Nature button runs.
-        Inactive<EveryDayOffers>().OnButtonClick_Nature();
+        Scene.Inactive<EveryDayOffers>().OnButtonClick_Nature();
         RunUntilScene(2);
 
         StoreManager SM = BuildStore();
@@ -135,15 +91,15 @@ public class MenuTests
     public void NextMatchRequested_StartsMatchmakingWhenTheMenuLoads()
     {
         new GameObject("GPGS_Manager").AddComponent<GPGS_Manager>();
-        PhotonMultiplayerManager PMM = Build<PhotonMultiplayerManager>(p =>
+        PhotonMultiplayerManager PMM = Scene.Build<PhotonMultiplayerManager>(p =>
         {
             p.gameObject.AddComponent<PhotonPingCalculator>().enabled = false;
             p.gameObject.AddComponent<PhotonView>();
-            p.SC = Inactive<Skins_Container>();
+            p.SC = Scene.Inactive<Skins_Container>();
             p.SC.TexturesBall = new Texture[] { new Texture2D(2, 2) };
-            p.ProfilePics = new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) };
-            p.UM = Inactive<UI_Manager>();
-            p.CM = Inactive<ChatManager>();
+            p.ProfilePics = new[] { Scene.NewSprite() };
+            p.UM = Scene.Inactive<UI_Manager>();
+            p.CM = Scene.Inactive<ChatManager>();
             p.LM = Object.FindObjectOfType<Loading_Manager>();
             Object.DontDestroyOnLoad(p.gameObject);
         });
@@ -153,11 +109,7 @@ public class MenuTests
 
         // The result screen of an online match: Next Match leaves for the menu.
         PlayerPrefs.SetInt("GameType", 1);
-        UI_Manager UM = Build<UI_Manager>(u =>
-        {
-            u.PS = new List<GameObject>();
-            u.enabled = false;
-        });
+        UI_Manager UM = Scene.UI();
         UM.CM.PMM = PMM;
         UM.On_Click_NextMatch_Multiplayer();
         Assert.True(Main_Menu_UI.NextMatchRequested);
@@ -178,7 +130,7 @@ public class MenuTests
     {
         PlayerPrefs.SetInt("Levels_Played", 2);
         Main_Menu_UI MMU = BuildMenu();
-        VideoAd_For_LevelSkip_LevelSelection video = Inactive<VideoAd_For_LevelSkip_LevelSelection>();
+        VideoAd_For_LevelSkip_LevelSelection video = Scene.Inactive<VideoAd_For_LevelSkip_LevelSelection>();
         video.MMU = MMU;
         Engine.Step();
 
@@ -208,13 +160,8 @@ public class MenuTests
 
         // The level scene's UI_Manager, its controls chosen already.
         PlayerPrefs.SetInt("FirstControls", 1);
-        UI_Manager UM = Build<UI_Manager>(u =>
-        {
-            u.PS = new List<GameObject>();
-            u.ButtonsLeft = new List<GameObject>();
-            u.ButtonsRight = new List<GameObject>();
-        });
-        UM.CM.PMM = Inactive<PhotonMultiplayerManager>();
+        UI_Manager UM = Scene.LevelUI();
+        UM.CM.PMM = Scene.Inactive<PhotonMultiplayerManager>();
         Engine.Fill(UM.RA);
         UM.LD.Max_Time = 60;
         Engine.Run(0.2f);

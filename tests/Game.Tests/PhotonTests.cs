@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -24,48 +23,11 @@ public class PhotonTests : System.IDisposable
         SyncBall.isStarted = false;
     }
 
-    // Camera.main's translation list, which DynamicTranslation reads for every status text.
-    static void Translations()
-    {
-        GameObject texts = new GameObject("Translation_Manager");
-        texts.SetActive(false);
-        Translation_Manager tm = texts.AddComponent<Translation_Manager>();
-        tm.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
-        Object.DontDestroyOnLoad(texts);
-
-        GameObject cam = new GameObject("Main Camera");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        TranslationElementsList tel = cam.AddComponent<TranslationElementsList>();
-        tel.ElementList = new Translation_ID[0];
-        tel.TM = tm;
-        Object.DontDestroyOnLoad(cam);
-    }
-
-    static Sprite NewSprite()
-    {
-        return Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0, 0));
-    }
-
-    // The networked ball prefab that PhotonNetwork.Instantiate looks up under Resources.
-    void RegisterBallPrefab()
-    {
-        GameObject ball = new GameObject("Ball_1_Prefab");
-        Engine.RegisterResource("Ball_1_Prefab", ball);
-        ball.AddComponent<PhotonView>();
-        ball.AddComponent<Rigidbody>();
-        ball.AddComponent<MeshFilter>();
-        ball.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
-        SyncBall sync = ball.AddComponent<SyncBall>();
-        sync.SC = sc;
-        sync.UpdateSpeed = 1f;
-    }
-
     // The menu scene's multiplayer objects: the ping calculator and the manager live beside the
     // Loading_Manager, which keeps them across scene loads.
     void BuildScene()
     {
-        Translations();
+        Scene.Translations();
         new GameObject("GPGS_Manager").AddComponent<GPGS_Manager>();
 
         sc = new GameObject("Skins_Container").AddComponent<Skins_Container>();
@@ -74,42 +36,12 @@ public class PhotonTests : System.IDisposable
         sc.MeshGolf = new Mesh();
         sc.MeshSports = new Mesh();
         Object.DontDestroyOnLoad(sc);
-        RegisterBallPrefab();
+        Scene.BallPrefab("Ball_1_Prefab", sc).UpdateSpeed = 1f;
 
-        GameObject managers = new GameObject("Managers");
-        Engine.Fill(managers.AddComponent<Loading_Manager>());
-        ppc = managers.AddComponent<PhotonPingCalculator>();
-        // Its Start probes the internet with a WWW, which fails here; the tests connect the way it
-        // does once the probe passes.
-        ppc.enabled = false;
-        managers.AddComponent<PhotonView>();
-        pmm = managers.AddComponent<PhotonMultiplayerManager>();
-        pmm.SC = sc;
-        pmm.FC = new GameObject("FlagsContainer").AddComponent<FlagsContainer>();
-        pmm.FC.Flags = new Texture[] { new Texture2D(2, 2) };
-        pmm.ProfilePics = new[] { NewSprite(), NewSprite() };
-        pmm.S_List = new List<Sprite> { NewSprite(), NewSprite() };
-        pmm.SequenceDelay = 0.5f;
-        pmm.DisconnectTime = 10;
-        pmm.QuitTimeOut = 10;
-        pmm.AllowMatchMaking = true;
-        pmm.LM = managers.GetComponent<Loading_Manager>();
-        // UI_Manager and ChatManager register themselves with the manager when the match scene
-        // loads; the menu scene leaves them unset.
-        GameObject matchOnly = new GameObject("match scene only");
-        matchOnly.SetActive(false);
-        pmm.UM = matchOnly.AddComponent<UI_Manager>();
-        pmm.CM = matchOnly.AddComponent<ChatManager>();
-        Engine.Fill(pmm);
-        pmm.UM = null;
-        pmm.CM = null;
-        Object.Destroy(matchOnly);
-        Engine.Step();
-
-        ppc.SendMessage("ConnectToBestRegion");
-        Engine.Step();
+        pmm = Scene.OnlineManager(sc, 1, 2);
+        ppc = pmm.GetComponent<PhotonPingCalculator>();
+        Scene.Connect(pmm);
         Assert.True(PhotonNetwork.connected);
-        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.ReadyInLobby, pmm.Status);
     }
 
     // What Function_JoinOrCreateRoomAdvance invokes once its internet probe passes.
@@ -232,12 +164,9 @@ public class PhotonTests : System.IDisposable
         GameObject opponentBall = MatchInProgress();
         Room room = PhotonNetwork.room;
 
-        GameObject rematch = new GameObject("RematchButton");
-        rematch.SetActive(false);
-        RematchButton rb = rematch.AddComponent<RematchButton>();
-        Engine.Fill(rb);
+        RematchButton rb = Engine.Fill(Scene.Inactive<RematchButton>());
         Engine.Fill(rb.SS);
-        rematch.SetActive(true);
+        rb.gameObject.SetActive(true);
         Engine.Step();
         Assert.True(rb.CG.interactable);
 

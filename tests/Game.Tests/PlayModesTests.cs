@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -17,42 +16,9 @@ public class PlayModesTests
         Main_Menu_UI.isBonusLevel = false;
 
         // Camera.main with the translations DynamicTranslation reads, and the splash managers.
-        GameObject cam = new GameObject("Main Camera");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        TranslationElementsList tel = cam.AddComponent<TranslationElementsList>();
-        tel.ElementList = new Translation_ID[0];
-        GameObject texts = new GameObject("Translation_Manager");
-        texts.SetActive(false);
-        tel.TM = texts.AddComponent<Translation_Manager>();
-        tel.TM.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
-        Object.DontDestroyOnLoad(texts);
-        Object.DontDestroyOnLoad(cam);
-        GameObject managers = new GameObject("Managers");
-        managers.SetActive(false);
-        LM = Engine.Fill(managers.AddComponent<Loading_Manager>());
-        AI = managers.AddComponent<Ad_Interstitial>();
-        AI.LM = LM;
-        AI.EnableLogs = true;
-        Engine.Fill(AI);
-        managers.SetActive(true);
-        LM.Loading_Screen.SetActive(false);
-        LM.Black_Screen.SetActive(false);
+        Scene.Translations();
+        LM = Scene.AdManagers(out AI);
         Engine.RegisterResource("BestRecord", new GameObject("BestRecord"));
-    }
-
-    // A scene script with its references filled by blank objects, the blank scripts inactive.
-    static T Build<T>(System.Action<T> before = null) where T : MonoBehaviour
-    {
-        GameObject g = new GameObject(typeof(T).Name);
-        g.SetActive(false);
-        T c = g.AddComponent<T>();
-        before?.Invoke(c);
-        Engine.Fill(c);
-        foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true))
-            if (mb != c) mb.gameObject.SetActive(false);
-        g.SetActive(true);
-        return c;
     }
 
     // A level scene's UI_Manager with its input, ball and achievement holder; controls chosen.
@@ -60,12 +26,7 @@ public class PlayModesTests
     {
         PlayerPrefs.SetInt("GameMode", gameMode);
         PlayerPrefs.SetInt("FirstControls", 1);
-        UI_Manager UM = Build<UI_Manager>(u =>
-        {
-            u.PS = new List<GameObject>();
-            u.ButtonsLeft = new List<GameObject>();
-            u.ButtonsRight = new List<GameObject>();
-        });
+        UI_Manager UM = Scene.LevelUI();
         UM.CM.PMM = UM.CM.gameObject.AddComponent<PhotonMultiplayerManager>();
         foreach (Component c in new Component[] { UM.RA, UM.IC, UM.AH, UM.PC })
             Engine.Fill(c);
@@ -335,13 +296,13 @@ public class PlayModesTests
         RegisterBonusTrack();
         Main_Menu_UI.isBonusLevel = true;
         PlayerPrefs.SetInt("TotalBonus", saved);
-        BonusManager bm = Build<BonusManager>(b =>
+        BonusManager bm = Scene.Build<BonusManager>(b =>
         {
             b.BonusLevelNumbers = new[] { 7, 7 };
             b.BonusVariationNumbers = new[] { 0, 1 };
         });
         UI_Manager UM = null;
-        Build<Enable_Track>(e =>
+        Scene.Build<Enable_Track>(e =>
         {
             UM = MakeUI(0);
             bm.UM = UM;
@@ -381,7 +342,7 @@ public class PlayModesTests
         Assert.Equal("text 233 : 3 / 3", UM.UI_BonusLevel.text);
 
         // The laser count the power-up button reads.
-        Powerup_Laser_Selection PLS = Build<Powerup_Laser_Selection>();
+        Powerup_Laser_Selection PLS = Scene.Build<Powerup_Laser_Selection>();
         Engine.Step();
         Assert.Equal("2", PLS.T_Counter.text);
         Assert.Empty(Engine.Errors);
@@ -417,7 +378,7 @@ public class PlayModesTests
     public void BonusTimer_LockedUntilFourLevels_ThenOpen_ThenCoolsDownAfterABonusStarts()
     {
         PlayerPrefs.SetInt("Levels_Played", 3);
-        BonusTimer BT = Build<BonusTimer>(b => b.WaitingMinutes = 30);
+        BonusTimer BT = Scene.Build<BonusTimer>(b => b.WaitingMinutes = 30);
         Engine.Step();
         Assert.False(BT.IsBonusActive);
         Assert.True(BT.IconLock.activeSelf);
@@ -430,7 +391,7 @@ public class PlayModesTests
         Assert.Equal("text 237", BT.T_BonusLevel.text);
 
         // The menu's bonus button starts the level and the cooldown.
-        Main_Menu_UI MMU = Build<Main_Menu_UI>(m => m.BT = BT);
+        Main_Menu_UI MMU = Scene.Build<Main_Menu_UI>(m => m.BT = BT);
         MMU.OnClick_BonusLevel();
         Engine.Step();
         Assert.True(Main_Menu_UI.isBonusLevel);
@@ -446,7 +407,7 @@ public class PlayModesTests
     [Fact]
     public void MatchCoins_PickedUpByTheBall_AddToTheMatchBonus_FirstIsWorth15()
     {
-        PhotonMultiplayerManager PMM = Build<PhotonMultiplayerManager>(p =>
+        PhotonMultiplayerManager PMM = Scene.Build<PhotonMultiplayerManager>(p =>
         {
             p.gameObject.AddComponent<PhotonPingCalculator>().enabled = false;
             p.gameObject.AddComponent<PhotonView>();
@@ -458,7 +419,7 @@ public class PlayModesTests
         PMM.UM = UM;
         GameObject ball = new GameObject("Ball");
         ball.AddComponent<BonusTriggerDetector>();
-        MultiplayerCoinCollect[] coins = new[] { 0, 1 }.Select(id => Build<MultiplayerCoinCollect>(c =>
+        MultiplayerCoinCollect[] coins = new[] { 0, 1 }.Select(id => Scene.Build<MultiplayerCoinCollect>(c =>
         {
             c.tag = "MultiplayerCollectible";
             c.gameObject.AddComponent<SphereCollider>();

@@ -10,20 +10,6 @@ public class PowerupCameraTests
         Engine.Reset();
     }
 
-    // A scene script with its references filled by blank objects, the blank scripts inactive.
-    static T Build<T>(System.Action<T> before = null) where T : MonoBehaviour
-    {
-        GameObject g = new GameObject(typeof(T).Name);
-        g.SetActive(false);
-        T c = g.AddComponent<T>();
-        before?.Invoke(c);
-        Engine.Fill(c);
-        foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true))
-            if (mb != c) mb.gameObject.SetActive(false);
-        g.SetActive(true);
-        return c;
-    }
-
     // ---- Job 8: power-ups ----
 
     PowerUp_Controller PC;
@@ -43,16 +29,16 @@ public class PowerupCameraTests
         PlayerPrefs.SetInt("PowerUpInstructions", 1);
         new GameObject("AchievementManager").AddComponent<AchievementManager>();
         AchievementHolder AH = new GameObject("AchievementHolder").AddComponent<AchievementHolder>();
-        NM = Build<NotificationManager_PP>(n => { n.Delay_Fade = 0.2f; n.Speed_Up = 50; n.Speed_Fade = 2; });
+        NM = Scene.Build<NotificationManager_PP>(n => { n.Delay_Fade = 0.2f; n.Speed_Up = 50; n.Speed_Fade = 2; });
         Ball = new GameObject("Ball").AddComponent<Rigidbody>();
-        PC = Build<PowerUp_Controller>(p => p.SpeedScale = 5);
-        IC = Build<Input_Control>(i => i.enabled = false);
-        PLS = Build<Powerup_Laser_Selection>(s => { s.PC = PC; s.NM = NM; s.AH = AH; s.Price = 50; s.MaxTime = 2; });
-        PJS = Build<Powerup_Jump_Selection>(s => { s.PC = PC; s.NM = NM; s.AH = AH; s.Price = 40; s.MaxTime = 2; });
-        PSS = Build<Powerup_Stop_Selection>(s => { s.PC = PC; s.NM = NM; s.AH = AH; s.Price = 40; s.MaxTime = 2; });
-        PLI = Build<Powerup_Laser_InUse>(u => { u.IC = IC; u.PC = PC; u.PLS = PLS; u.AH = AH; });
-        PJI = Build<Powerup_Jump_InUse>(u => { u.PC = PC; u.PJS = PJS; u.Ball = Ball; u.JumpForce = 5; u.AH = AH; });
-        PSI = Build<Powerup_Stop_InUse>(u => { u.PC = PC; u.PJS = PSS; u.Ball = Ball; u.AH = AH; });
+        PC = Scene.Build<PowerUp_Controller>(p => p.SpeedScale = 5);
+        IC = Scene.Build<Input_Control>(i => i.enabled = false);
+        PLS = Scene.Build<Powerup_Laser_Selection>(s => { s.PC = PC; s.NM = NM; s.AH = AH; s.Price = 50; s.MaxTime = 2; });
+        PJS = Scene.Build<Powerup_Jump_Selection>(s => { s.PC = PC; s.NM = NM; s.AH = AH; s.Price = 40; s.MaxTime = 2; });
+        PSS = Scene.Build<Powerup_Stop_Selection>(s => { s.PC = PC; s.NM = NM; s.AH = AH; s.Price = 40; s.MaxTime = 2; });
+        PLI = Scene.Build<Powerup_Laser_InUse>(u => { u.IC = IC; u.PC = PC; u.PLS = PLS; u.AH = AH; });
+        PJI = Scene.Build<Powerup_Jump_InUse>(u => { u.PC = PC; u.PJS = PJS; u.Ball = Ball; u.JumpForce = 5; u.AH = AH; });
+        PSI = Scene.Build<Powerup_Stop_InUse>(u => { u.PC = PC; u.PJS = PSS; u.Ball = Ball; u.AH = AH; });
         (PC.PLI, PC.PJI, PC.PSI, IC.PJI, IC.PSI) = (PLI, PJI, PSI, PJI, PSI);
         Engine.Step();
     }
@@ -62,7 +48,7 @@ public class PowerupCameraTests
     {
         PowerupScene();
         PlayerPrefs.SetInt("Credits", 49);
-        PurchasePowerups buy = Build<PurchasePowerups>(b => { b.PowerUp = b.DefaultPowerup = PowerUp_Controller.Powerups.Laser; b.PLS = PLS; });
+        PurchasePowerups buy = Scene.Build<PurchasePowerups>(b => { b.PowerUp = b.DefaultPowerup = PowerUp_Controller.Powerups.Laser; b.PLS = PLS; });
         Engine.Step();
         Assert.False(buy.CG.interactable);
         Assert.Equal(0.6f, buy.CG.alpha);
@@ -285,7 +271,7 @@ public class PowerupCameraTests
     public void FreeCamera_DragPans_WithinBounds_PinchZooms_BackToGameRestoresTheUI()
     {
         PlayerPrefs.SetInt("Selected_Level", 2);
-        FreeCamera F = Build<FreeCamera>(f =>
+        FreeCamera F = Scene.Build<FreeCamera>(f =>
         {
             f.MinFOV = 30;
             f.MaxFOV = 60;

@@ -22,27 +22,11 @@ public class RewardsTests
         Engine.RegisterResource("BestRecord", new GameObject("BestRecord"));
 
         // The splash scene's persistent managers: loading and rewarded videos.
-        GameObject managers = new GameObject("Managers");
-        managers.SetActive(false);
-        LM = Engine.Fill(managers.AddComponent<Loading_Manager>());
-        managers.AddComponent<Ad_Rewarded>();
-        Object.DontDestroyOnLoad(managers);
-        managers.SetActive(true);
-    }
-
-    // A scene script with its references filled by blank objects, as a scene would hand them
-    // in. The blank scripts it refers to stay inactive. before runs ahead of Awake.
-    static T Build<T>(Action<T> before = null) where T : MonoBehaviour
-    {
-        GameObject g = new GameObject(typeof(T).Name);
-        g.SetActive(false);
-        T c = g.AddComponent<T>();
-        before?.Invoke(c);
-        Engine.Fill(c);
-        foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true))
-            if (mb != c) mb.gameObject.SetActive(false);
-        g.SetActive(true);
-        return c;
+        LM = Scene.Managers(m =>
+        {
+            m.AddComponent<Ad_Rewarded>();
+            Object.DontDestroyOnLoad(m);
+        });
     }
 
     // The Overall video is asked for 2 s after Ad_Rewarded starts and loads a frame later.
@@ -55,28 +39,16 @@ public class RewardsTests
     static AchievementManager SignedInAchievements()
     {
         AchievementManager AM = new GameObject("AchievementManager").AddComponent<AchievementManager>();
-        foreach (System.Reflection.FieldInfo f in typeof(AchievementManager).GetFields())
-            if (f.Name.StartsWith("ID_")) f.SetValue(AM, f.Name.Substring(3));
-        PlayGamesStandIn.AllowSignIn("Ada");
-        new GameObject("GPGS_Manager").AddComponent<GPGS_Manager>().LoginManually();
-        Engine.Step();
+        Scene.AchievementIds(AM);
+        Scene.SignIn();
         return AM;
     }
 
     // The menu's daily reward popup with five day buttons; the camera carries the translations.
     static DailyRewardManager BuildDailyReward()
     {
-        GameObject cam = new GameObject("Main Camera");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        GameObject texts = new GameObject("Translation_Manager");
-        texts.SetActive(false);
-        Translation_Manager tm = texts.AddComponent<Translation_Manager>();
-        tm.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
-        TranslationElementsList tel = cam.AddComponent<TranslationElementsList>();
-        tel.TM = tm;
-        tel.ElementList = new Translation_ID[0];
-        return Build<DailyRewardManager>(d =>
+        Scene.Translations();
+        return Scene.Build<DailyRewardManager>(d =>
         {
             d.RewardButtons = Enumerable.Range(0, 5).Select(i =>
             {
@@ -96,10 +68,10 @@ public class RewardsTests
         LM.Load_Level(2, 0.1f, true, true);
         WaitForVideos();
         Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
-        UI_Manager UM = Build<UI_Manager>(u => { u.PS = new List<GameObject>(); u.enabled = false; });
+        UI_Manager UM = Scene.UI();
         UM.Selected_Level = 4;
         UM.LevelsPlayedTotal = 4;
-        VideoAd_For_LevelSkip video = Build<VideoAd_For_LevelSkip>(v => v.UM = UM);
+        VideoAd_For_LevelSkip video = Scene.Build<VideoAd_For_LevelSkip>(v => v.UM = UM);
 
         video.ShowVideoAd();
         Engine.Run(1f);
@@ -117,7 +89,7 @@ public class RewardsTests
     {
         WaitForVideos();
         PlayerPrefs.SetInt("Levels_Played", 2);
-        VideoAd_For_LevelSkip_LevelSelection video = Build<VideoAd_For_LevelSkip_LevelSelection>();
+        VideoAd_For_LevelSkip_LevelSelection video = Scene.Build<VideoAd_For_LevelSkip_LevelSelection>();
 
         video.ShowVideoAd();
         Engine.Run(0.5f);
@@ -140,12 +112,12 @@ public class RewardsTests
             o.OfferPopups.Concat(o.OfferMessage).ToList().ForEach(p => p.SetActive(false));
         };
 
-        RandomOffer first = Build(offers);
+        RandomOffer first = Scene.Build(offers);
         Engine.Step();
         Assert.DoesNotContain(first.OfferPopups, p => p.activeSelf);
         Object.Destroy(first.gameObject);
 
-        RandomOffer RO = Build(offers);
+        RandomOffer RO = Scene.Build(offers);
         Engine.Step();
         Assert.Equal(1, RO.CurrenetOffer);
         Assert.True(RO.OfferPopups[1].activeSelf);
@@ -165,7 +137,7 @@ public class RewardsTests
         GameObject button = new GameObject("ButtonFreeCoins");
         CanvasGroup CG = button.AddComponent<CanvasGroup>();
         button.AddComponent<Check_RewardedVideo>();
-        VideoAd_For_ExtraCredits video = Build<VideoAd_For_ExtraCredits>(v => v.RewardCredits = 50);
+        VideoAd_For_ExtraCredits video = Scene.Build<VideoAd_For_ExtraCredits>(v => v.RewardCredits = 50);
         Engine.Step();
         Assert.False(CG.interactable);
 
@@ -178,8 +150,8 @@ public class RewardsTests
         Assert.Equal(50, PlayerPrefs.GetInt("Credits", 0));
 
         // Its FREE badge, once clicked, stays hidden on later visits.
-        Build<FREE_Button_Visibility>(f => f.buttonID = "FreeCoins").OnClickMe();
-        FREE_Button_Visibility free = Build<FREE_Button_Visibility>(f => f.buttonID = "FreeCoins");
+        Scene.Build<FREE_Button_Visibility>(f => f.buttonID = "FreeCoins").OnClickMe();
+        FREE_Button_Visibility free = Scene.Build<FREE_Button_Visibility>(f => f.buttonID = "FreeCoins");
         Assert.False(free.Obj.activeSelf);
         Assert.Empty(Engine.Errors);
     }
@@ -188,9 +160,9 @@ public class RewardsTests
     public void ExtraShotsForCoins_TooFewCoins_DimsTheButtonAndGivesNothing()
     {
         PlayerPrefs.SetInt("Credits", 40);
-        UI_Manager UM = Build<UI_Manager>(u => { u.PS = new List<GameObject>(); u.enabled = false; });
+        UI_Manager UM = Scene.UI();
         UM.Shots_Left = 1;
-        ExtraShotsButton ESB = Build<ExtraShotsButton>(e => { e.Cost = 50; e.RewardShots = 2; e.UM = UM; });
+        ExtraShotsButton ESB = Scene.Build<ExtraShotsButton>(e => { e.Cost = 50; e.RewardShots = 2; e.UM = UM; });
         Engine.Step();
 
         ESB.OnBuyExtraShots();
@@ -246,7 +218,7 @@ public class RewardsTests
         PlayerPrefs.SetInt("CollectedRewards", 4);
         DailyRewardManager DRM = BuildDailyReward();
         DRM.CA = null;
-        VideoAd_For_DailyBonus video = Build<VideoAd_For_DailyBonus>(v => v.DRM = DRM);
+        VideoAd_For_DailyBonus video = Scene.Build<VideoAd_For_DailyBonus>(v => v.DRM = DRM);
         Engine.Step();
         Assert.Equal(200, DRM.RewardToGive);
 
@@ -262,7 +234,7 @@ public class RewardsTests
 
     static RandomOffers BuildOfferCarousel(params string[] keys)
     {
-        return Build<RandomOffers>(r => r.Offers = keys.Select(k => new RandomOffers.OfferDetails
+        return Scene.Build<RandomOffers>(r => r.Offers = keys.Select(k => new RandomOffers.OfferDetails
         {
             OfferObj = new GameObject(k),
             isActive = k != "HalloweenGolfBalls",
@@ -342,9 +314,9 @@ public class RewardsTests
     public void SeasonalOffers_PastTheirDates_StayHidden()
     {
         PlayerPrefs.SetInt("Levels_Played", 3);
-        EveryDayOffers EDO = Build<EveryDayOffers>();
-        HappyHoursManager HHM = Build<HappyHoursManager>();
-        SpecialHalloweenOffer SHO = Build<SpecialHalloweenOffer>();
+        EveryDayOffers EDO = Scene.Build<EveryDayOffers>();
+        HappyHoursManager HHM = Scene.Build<HappyHoursManager>();
+        SpecialHalloweenOffer SHO = Scene.Build<SpecialHalloweenOffer>();
         SHO.Popup.SetActive(false);
         Engine.Step();
 

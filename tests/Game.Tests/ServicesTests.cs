@@ -32,9 +32,7 @@ public class ServicesTests
         Engine.RegisterResource("BestRecord", new GameObject("BestRecord"));
         Ad_Rewarded AR = MakeRewardedAds();
         CanvasGroup Button = MakeExtraShotsButton().GetComponent<CanvasGroup>();
-        GameObject UI = new GameObject("UI_Manager");
-        UI.SetActive(false);
-        UI_Manager UM = UI.AddComponent<UI_Manager>();
+        UI_Manager UM = Scene.Inactive<UI_Manager>();
         UM.Shots_Left = 1;
         VideoAd_For_ExtraShots Video = new GameObject("Popup_ExtraShots").AddComponent<VideoAd_For_ExtraShots>();
         Video.UM = UM;

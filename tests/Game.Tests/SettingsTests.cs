@@ -111,11 +111,9 @@ public class SettingsTests
     {
         new GameObject("SettingsManager").AddComponent<SettingsManager>();
 
-        GameObject UI = new GameObject("UI_Manager");
-        UI.SetActive(false);
-        UI_Manager UM = UI.AddComponent<UI_Manager>();
-        Input_Control IC = UI.AddComponent<Input_Control>();
-        Instruction_Manager IM = UI.AddComponent<Instruction_Manager>();
+        UI_Manager UM = Scene.Inactive<UI_Manager>();
+        Input_Control IC = UM.gameObject.AddComponent<Input_Control>();
+        Instruction_Manager IM = UM.gameObject.AddComponent<Instruction_Manager>();
 
         UM.IC = IC;
         UM.ButtonsLeft = new List<GameObject> { new GameObject("ButtonLeft") };

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -39,16 +38,15 @@ public class StartAndChatTests : System.IDisposable
     // the splash with its music, wake lock, version text and ad requests.
     static Loading_Manager BuildSplash(out GoToMainMenu GTM, out GameVersionNumber GVN)
     {
-        GameObject managers = new GameObject("Managers");
-        managers.SetActive(false);
-        managers.AddComponent<DontDestroy_OnLoad>();
-        Loading_Manager LM = Engine.Fill(managers.AddComponent<Loading_Manager>());
-        Ad_Interstitial AI = managers.AddComponent<Ad_Interstitial>();
-        AI.LM = LM;
-        Engine.Fill(AI);
-        Engine.Fill(managers.AddComponent<Ad_Rewarded>());
-        Engine.Fill(managers.AddComponent<AnalyticsManager>());
-        managers.SetActive(true);
+        Loading_Manager LM = Scene.Managers(m =>
+        {
+            m.AddComponent<DontDestroy_OnLoad>();
+            Ad_Interstitial AI = m.AddComponent<Ad_Interstitial>();
+            AI.LM = m.GetComponent<Loading_Manager>();
+            Engine.Fill(AI);
+            Engine.Fill(m.AddComponent<Ad_Rewarded>());
+            Engine.Fill(m.AddComponent<AnalyticsManager>());
+        });
 
         // The music prefab keeps itself through loads.
         GameObject music = new GameObject("Music");
@@ -175,34 +173,12 @@ public class StartAndChatTests : System.IDisposable
         Assert.Empty(Engine.Errors);
     }
 
-    // Camera.main's translation list, which DynamicTranslation reads for every status text.
-    static void Translations()
-    {
-        GameObject texts = new GameObject("Translation_Manager");
-        texts.SetActive(false);
-        Translation_Manager tm = texts.AddComponent<Translation_Manager>();
-        tm.TranslatedText = Enumerable.Range(0, 300).Select(i => "text " + i).ToArray();
-        Object.DontDestroyOnLoad(texts);
-        GameObject cam = new GameObject("Main Camera");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        TranslationElementsList tel = cam.AddComponent<TranslationElementsList>();
-        tel.ElementList = new Translation_ID[0];
-        tel.TM = tm;
-        Object.DontDestroyOnLoad(cam);
-    }
-
-    static Sprite NewSprite()
-    {
-        return Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero);
-    }
-
     // The menu's multiplayer manager beside Loading_Manager, connected as the ping calculator
     // leaves it, with the networked ball prefab it spawns in the match scene.
     Skins_Container BuildManager()
     {
         PlayerPrefs.SetInt("GameType", 1);
-        Translations();
+        Scene.Translations();
         new GameObject("GPGS_Manager").AddComponent<GPGS_Manager>();
         Skins_Container sc = new GameObject("Skins_Container").AddComponent<Skins_Container>();
         sc.TexturesBall = new Texture[] { new Texture2D(2, 2) };
@@ -210,63 +186,18 @@ public class StartAndChatTests : System.IDisposable
         sc.meshType = new Skins_Container.MeshType[1];
         sc.MeshGolf = new Mesh();
         Object.DontDestroyOnLoad(sc);
+        Scene.BallPrefab("Ball_1_Prefab", sc).gameObject.AddComponent<Ball_Fall_Control>().enabled = false;
 
-        GameObject ball = new GameObject("Ball_1_Prefab");
-        Engine.RegisterResource("Ball_1_Prefab", ball);
-        ball.AddComponent<PhotonView>();
-        ball.AddComponent<Rigidbody>();
-        ball.AddComponent<MeshFilter>();
-        ball.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
-        ball.AddComponent<SyncBall>().SC = sc;
-        ball.AddComponent<Ball_Fall_Control>().enabled = false;
-
-        GameObject managers = new GameObject("Managers");
-        Engine.Fill(managers.AddComponent<Loading_Manager>());
-        PhotonPingCalculator ppc = managers.AddComponent<PhotonPingCalculator>();
-        ppc.enabled = false;
-        managers.AddComponent<PhotonView>();
-        pmm = managers.AddComponent<PhotonMultiplayerManager>();
-        pmm.SC = sc;
-        pmm.FC = new GameObject("FlagsContainer").AddComponent<FlagsContainer>();
-        pmm.FC.Flags = new Texture[] { new Texture2D(2, 2) };
-        pmm.ProfilePics = new[] { NewSprite() };
-        pmm.S_List = new List<Sprite> { NewSprite() };
-        pmm.SequenceDelay = 0.5f;
-        pmm.DisconnectTime = 10;
-        pmm.QuitTimeOut = 10;
-        pmm.AllowMatchMaking = true;
-        pmm.RandomWaits = new[] { 3 };
-        pmm.LM = managers.GetComponent<Loading_Manager>();
-        GameObject matchOnly = new GameObject("match scene only");
-        matchOnly.SetActive(false);
-        pmm.UM = matchOnly.AddComponent<UI_Manager>();
-        pmm.CM = matchOnly.AddComponent<ChatManager>();
-        Engine.Fill(pmm);
-        pmm.UM = null;
-        pmm.CM = null;
-        Object.Destroy(matchOnly);
-        Engine.Step();
-        ppc.SendMessage("ConnectToBestRegion");
-        Engine.Step();
-        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.ReadyInLobby, pmm.Status);
+        pmm = Scene.OnlineManager(sc, 1, 1, p => p.RandomWaits = new[] { 3 });
+        Scene.Connect(pmm);
         return sc;
-    }
-
-    // What Function_JoinOrCreateRoomAdvance invokes once its internet probe passes: no open room,
-    // so the manager makes one and waits in it.
-    void WaitInARoom()
-    {
-        pmm.SendMessage("OnConnectionChecked_ForMatchmaking");
-        Engine.Step();
-        Engine.Step();
-        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.WaitingForOpponent, pmm.Status);
     }
 
     // The match scene's chat, rematch button and UI_Manager (its own Start not run: it would only
     // register itself with the manager, which the test does), the match on with a real opponent.
     UI_Manager MatchScene(Skins_Container sc)
     {
-        WaitInARoom();
+        Scene.WaitInARoom(pmm);
         PhotonServer.OpponentJoins("rival");
         Engine.Step();
         PhotonServer.OpponentSendsRpc("OnOpponentDetailReceived", "Rival", "", 18, 0);
@@ -274,17 +205,9 @@ public class StartAndChatTests : System.IDisposable
         Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
         Ball_Container.Ball = GameObject.Find("Ball_Player");
 
-        GameObject g = new GameObject("UI_Manager");
-        g.SetActive(false);
-        UI_Manager UM = g.AddComponent<UI_Manager>();
-        UM.PS = new List<GameObject>();
+        UI_Manager UM = Scene.UI();
         UM.CurrentCollectibles = new GameObject[2];
-        Engine.Fill(UM);
         UM.CD = null;
-        foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true))
-            if (mb != UM) mb.gameObject.SetActive(false);
-        UM.enabled = false;
-        g.SetActive(true);
         pmm.UM = UM;
 
         ChatManager CM = UM.CM;
@@ -408,14 +331,12 @@ public class StartAndChatTests : System.IDisposable
     public void RematchButtonAloneInTheRoom_Locks_AndChatBeforeTheMatchScene_IsDropped()
     {
         BuildManager();
-        WaitInARoom();
-        GameObject button = new GameObject("RematchButton");
-        button.SetActive(false);
-        RematchButton RB = Engine.Fill(button.AddComponent<RematchButton>());
+        Scene.WaitInARoom(pmm);
+        RematchButton RB = Engine.Fill(Scene.Inactive<RematchButton>());
         Engine.Fill(RB.SS);
-        RematchButtonStatus RBS = button.AddComponent<RematchButtonStatus>();
+        RematchButtonStatus RBS = RB.gameObject.AddComponent<RematchButtonStatus>();
         RBS.CG = RB.CG;
-        button.SetActive(true);
+        RB.gameObject.SetActive(true);
         Assert.False(RB.CG.interactable);
         Engine.Step();
         Assert.True(RBS.isinRoom);
@@ -437,7 +358,7 @@ public class StartAndChatTests : System.IDisposable
     public void BackWhileWaitingForAnOpponent_LeavesTheRoom_AndNoBotComes()
     {
         BuildManager();
-        WaitInARoom();
+        Scene.WaitInARoom(pmm);
         Assert.True(pmm.isWaitingForBot);
         pmm.OnClickBack();
         Engine.Run(4f);

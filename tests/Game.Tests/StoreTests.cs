@@ -27,20 +27,12 @@ public class StoreTests
         StoreManager.Balls_Category.Country, StoreManager.Balls_Category.Limited, StoreManager.Balls_Category.Alphabet
     };
 
-    static T Inactive<T>() where T : MonoBehaviour
-    {
-        GameObject g = new GameObject(typeof(T).Name);
-        g.SetActive(false);
-        return g.AddComponent<T>();
-    }
-
     // The store scene: StoreManager with its references filled as the scene hands them in, its
     // containers active, and an achievement holder that finds the scene's AchievementManager.
     static StoreManager BuildStore()
     {
         AchievementManager AM = Object.FindObjectOfType<AchievementManager>() ?? new GameObject("AM").AddComponent<AchievementManager>();
-        foreach (System.Reflection.FieldInfo f in typeof(AchievementManager).GetFields())
-            if (f.Name.StartsWith("ID_")) f.SetValue(AM, f.Name.Substring(3));
+        Scene.AchievementIds(AM);
         GameObject g = new GameObject("Store");
         g.SetActive(false);
         StoreManager SM = g.AddComponent<StoreManager>();
@@ -75,22 +67,6 @@ public class StoreTests
         g.SetActive(true);
         Engine.Step();
         return SM;
-    }
-
-    static Loading_Manager Managers()
-    {
-        GameObject managers = new GameObject("Managers");
-        managers.SetActive(false);
-        Loading_Manager LM = Engine.Fill(managers.AddComponent<Loading_Manager>());
-        managers.SetActive(true);
-        return LM;
-    }
-
-    static void SignIn()
-    {
-        PlayGamesStandIn.AllowSignIn("Ada");
-        new GameObject("GPGS_Manager").AddComponent<GPGS_Manager>().LoginManually();
-        Engine.Step();
     }
 
     [Fact]
@@ -193,7 +169,7 @@ public class StoreTests
     [Fact]
     public void BuyingPowerUps_FillsTheCountsThePowerUpsRead_AndStepsTheAchievement()
     {
-        SignIn();
+        Scene.SignIn();
         PlayerPrefs.SetInt("Credits", 300);
         PlayerPrefs.SetInt("TotalJumps", 2);
         StoreManager SM = BuildStore();
@@ -276,8 +252,8 @@ public class StoreTests
     [Fact]
     public void LimitedOfferPopup_OpensTheStoreOnTheSectionItAskedFor_Once()
     {
-        Managers();
-        Inactive<LimitedOfferPopup>().OnClick_CountryBalls();
+        Scene.Managers();
+        Scene.Inactive<LimitedOfferPopup>().OnClick_CountryBalls();
         Engine.Run(0.2f);
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         StoreManager SM = BuildStore();
@@ -285,7 +261,7 @@ public class StoreTests
         Assert.False(SM.FrontPanel.activeSelf);
         Assert.False(LimitedOfferPopup.ShowCountryBalls);
 
-        Inactive<LimitedOfferPopup>().OnClick_NatureBalls();
+        Scene.Inactive<LimitedOfferPopup>().OnClick_NatureBalls();
         Engine.Run(0.2f);
         SM = BuildStore();
         Assert.True(SM.SectionBall.activeSelf);
@@ -297,7 +273,7 @@ public class StoreTests
     [Fact]
     public void PlayButton_LeavesForTheMenuOnLevelSelection()
     {
-        Managers().Load_Level(2, 0.1f, false, false);
+        Scene.Managers().Load_Level(2, 0.1f, false, false);
         Engine.Run(0.2f);
         PlayerPrefs.SetInt("GameType", 1);
         BuildStore().OnClick_Play();
@@ -305,12 +281,10 @@ public class StoreTests
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(0, PlayerPrefs.GetInt("GameType", 1));
 
-        GameObject g = new GameObject("Main_Menu_UI");
-        g.SetActive(false);
-        Main_Menu_UI MMU = Engine.Fill(g.AddComponent<Main_Menu_UI>());
+        Main_Menu_UI MMU = Engine.Fill(Scene.Inactive<Main_Menu_UI>());
         MMU.BT.gameObject.SetActive(false);
         MMU.Panel_LevelSelection.SetActive(false);
-        g.SetActive(true);
+        MMU.gameObject.SetActive(true);
         Engine.Step();
 
         Assert.True(MMU.Panel_LevelSelection.activeSelf);
@@ -322,7 +296,7 @@ public class StoreTests
     [Fact]
     public void UnlockAllBought_OwnsEveryBall_AndReportsTheAllBallsAchievement()
     {
-        SignIn();
+        Scene.SignIn();
         PlayerPrefs.SetInt("Purchase_All_Balls", 1);
         StoreManager SM = BuildStore();
 

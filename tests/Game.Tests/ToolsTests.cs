@@ -229,9 +229,7 @@ public class ToolsTests
         Assert.True(SS.enabled);
         Assert.True(SS.ImShine.position.x > 0f);
 
-        GameObject UI = new GameObject("UI_Manager");
-        UI.SetActive(false);
-        UI_Manager UM = UI.AddComponent<UI_Manager>();
+        UI_Manager UM = Scene.Inactive<UI_Manager>();
         UM.Shots_Left = 5;
         Button_Blink BB = new GameObject("Button_MoreShots").AddComponent<Button_Blink>();
         BB.Interval = 0.5f;
