@@ -264,10 +264,12 @@ public class AppTests
         Assert.Empty(Engine.Errors);
     }
 
-    static UpdateChecker MakeUpdateScene(out UpdatePopup UP, out UpdateButton UB, int attempts = 3)
+    // fetched: the checker's request is answered before the popup and button start.
+    static UpdateChecker MakeUpdateScene(out UpdatePopup UP, out UpdateButton UB, int attempts = 3, bool fetched = false)
     {
         UpdateChecker UC = new GameObject("UpdateChecker").AddComponent<UpdateChecker>();
         UC.MaxAttempts = attempts;
+        if (fetched) Engine.Run(0.04f);
         GameObject DRM = new GameObject("DailyRewardManager");
         DRM.SetActive(false);
         UP = new GameObject("UpdatePopup").AddComponent<UpdatePopup>();
@@ -301,12 +303,9 @@ public class AppTests
     [Fact]
     public void UpdateAvailable_ShowsThePopupWithItsMessageOncePerRun_AndTheButtonShines()
     {
-        UpdateChecker UC = MakeUpdateScene(out UpdatePopup UP, out UpdateButton UB, 1);
-        // The server's answer "2.0\nNew levels!", as the online branch would set it.
-        UC.IsResultArrived = UC.IsUpdateAvailable = UC.HasMessage = true;
-        UC.ServerVersion = 2f;
-        UC.MessageData = "New levels!";
-        Engine.Step();
+        using LocalWeb web = new LocalWeb(url => url == "http://updates.example/minigolf/updatepopup.txt" ? "2.0\nNew levels!" : "");
+        UpdateChecker UC = MakeUpdateScene(out UpdatePopup UP, out UpdateButton UB, 1, true);
+        Assert.Equal(2f, UC.ServerVersion);
         Engine.Step();
         Assert.True(UP.PopupUpdate.activeSelf);
         Assert.Equal("New levels!", UP.T.text);
@@ -319,9 +318,8 @@ public class AppTests
 
         SceneManager.LoadScene(1);
         Engine.Step();
-        UC = MakeUpdateScene(out UP, out UB, 0);
-        UC.IsResultArrived = UC.IsUpdateAvailable = true;
-        UC.ServerVersion = 2f;
+        UC = MakeUpdateScene(out UP, out UB, 1, true);
+        Assert.True(UC.IsUpdateAvailable);
         Engine.Step();
         Assert.False(UP.PopupUpdate.activeSelf);
         Assert.Empty(Engine.Errors);
@@ -329,19 +327,23 @@ public class AppTests
 
     // Job 24
     [Fact]
-    public void ConnectionCheck_Offline_ReportsNoConnection_AndKeepsCheckingAcrossScenes()
+    public void ConnectionCheck_FollowsTheConnection_AndKeepsCheckingAcrossScenes()
     {
         ConnectionManager CM = new GameObject("ConnectionManager").AddComponent<ConnectionManager>();
-        CM.isConnected = true;
+        using (new LocalWeb())
+        {
+            Engine.Run(0.1f);
+            Assert.True(CM.isConnected);
+        }
         Engine.Run(0.1f);
         Assert.False(CM.isConnected);
 
-        CM.isConnected = true;
         SceneManager.LoadScene(1);
-        Engine.Run(0.1f);
+        using (new LocalWeb())
+            Engine.Run(0.1f);
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.True(CM);
-        Assert.False(CM.isConnected);
+        Assert.True(CM.isConnected);
         Assert.Empty(Engine.Errors);
     }
 

@@ -13,6 +13,7 @@ public class BotTests : IDisposable
     Skins_Container sc;
     Random_DP_Names rdn;
     UI_Manager um;
+    LocalWeb web;
 
     public BotTests()
     {
@@ -27,6 +28,7 @@ public class BotTests : IDisposable
 
     public void Dispose()
     {
+        web?.Dispose();
         PhotonMultiplayerManager.isBotPlaying = false;
     }
 
@@ -38,7 +40,7 @@ public class BotTests : IDisposable
     }
 
     // The menu scene's multiplayer objects (the manager lives beside the Loading_Manager, which
-    // keeps them across scene loads), connected to the server as the ping calculator leaves it.
+    // keeps them across scene loads), connected by the ping calculator with the internet on.
     void BuildMenuScene()
     {
         Scene.Translations();
@@ -69,17 +71,22 @@ public class BotTests : IDisposable
             p.RandomWaits = new[] { 3 };
         });
         um = MatchUI();
-        Scene.Connect(pmm);
+        web = Scene.Connect(pmm);
     }
 
     // The match scene's UI_Manager. Loading_Manager looks it up in the frame the match scene comes
     // up, before a test can add that scene's objects, so it is made beforehand and kept across the
     // load. Its blank scripts stay inactive, the countdown is not built and its own Start does not
-    // run.
+    // run: GameType is set as it would read it, and what the result panel uses is filled.
     static UI_Manager MatchUI()
     {
         UI_Manager UM = Scene.UI();
         UM.CD = null;
+        UM.GameType = 1;
+        foreach (Component c in new Component[] { UM.IC, UM.CA, UM.AH })
+            Engine.Fill(c);
+        UM.IC.ClickTimer = 1;
+        UM.Panel_Result_MP.AddComponent<CanvasGroup>();
         Object.DontDestroyOnLoad(UM);
         return UM;
     }
@@ -134,6 +141,7 @@ public class BotTests : IDisposable
         pb.RD = rd;
         pb.RBGP = rbgp;
         pb.UM = um;
+        um.CM = cm;
         pb.LerpSpeed = 60;
         return pb;
     }
@@ -149,8 +157,7 @@ public class BotTests : IDisposable
         return bgp;
     }
 
-    // What Function_JoinOrCreateRoomAdvance invokes once its internet probe passes: no open room,
-    // so the manager makes one and waits in it.
+    // Find Opponent: no open room, so the manager makes one and waits in it.
     void WaitInARoom()
     {
         Scene.WaitInARoom(pmm);
@@ -213,6 +220,11 @@ public class BotTests : IDisposable
         foreach (Vector3 p in recording.Positions.Where(p => p.y != 80))
             Assert.Contains(seen, s => Vector3.Distance(s, p) < 0.001f);
         Assert.True(Vector3.Distance(new Vector3(6, 0, 4.5f), bot.transform.position) < 0.001f);
+
+        // The bot finished first: with the internet on, the player gets the failed panel.
+        Engine.Step();
+        Assert.True(um.Panel_Result_MP.activeSelf);
+        Assert.True(um.HeaderLose.activeSelf);
         Assert.Empty(Engine.Errors);
     }
 

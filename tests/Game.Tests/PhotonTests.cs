@@ -8,6 +8,7 @@ public class PhotonTests : System.IDisposable
     PhotonMultiplayerManager pmm;
     PhotonPingCalculator ppc;
     Skins_Container sc;
+    LocalWeb web;
 
     public PhotonTests()
     {
@@ -19,6 +20,7 @@ public class PhotonTests : System.IDisposable
 
     public void Dispose()
     {
+        web?.Dispose();
         Ball_Container.Ball_Opponent = null;
         SyncBall.isStarted = false;
     }
@@ -40,14 +42,15 @@ public class PhotonTests : System.IDisposable
 
         pmm = Scene.OnlineManager(sc, 1, 2);
         ppc = pmm.GetComponent<PhotonPingCalculator>();
-        Scene.Connect(pmm);
+        web = Scene.Connect(pmm);
         Assert.True(PhotonNetwork.connected);
     }
 
-    // What Function_JoinOrCreateRoomAdvance invokes once its internet probe passes.
+    // Find Opponent: the internet probe passes and the manager looks for a room.
     void FindOpponent()
     {
-        pmm.SendMessage("OnConnectionChecked_ForMatchmaking");
+        pmm.Function_JoinOrCreateRoomAdvance();
+        Engine.Run(0.04f);
         Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.ConnectingToRoom, pmm.Status);
     }
 
@@ -208,17 +211,16 @@ public class PhotonTests : System.IDisposable
         Assert.True(pmm.OverlayRematch.activeSelf);
         Assert.Equal(PhotonPingCalculator.ProcessStatus.Disconnected, ppc.Status);
 
-        // PhotonPingCalculator reconnects once its internet probe passes; here the test does.
-        Assert.True(PhotonNetwork.Reconnect());
-        Engine.Step();
+        // The ping calculator's internet probe passes and it reconnects, which fails while the
+        // network is off.
+        Engine.Run(0.5f);
         Assert.False(PhotonNetwork.connected);
+        Assert.Equal(PhotonPingCalculator.ProcessStatus.Disconnected, ppc.Status);
 
-        // Back online, the reconnect lands in the same room, where the opponent still is.
+        // Back online, its reconnect lands in the same room, where the opponent still is.
         PhotonServer.NetworkOn = true;
         string roomName = pmm.CurrentRoomName;
-        Assert.True(PhotonNetwork.Reconnect());
-        Engine.Step();
-        Engine.Step();
+        Engine.Run(0.1f);
         Assert.True(PhotonNetwork.inRoom);
         Assert.Equal(roomName, PhotonNetwork.room.Name);
         Assert.Equal(2, PhotonNetwork.room.PlayerCount);

@@ -142,9 +142,8 @@ static class Scene
     {
         GameObject managers = new GameObject("Managers");
         Engine.Fill(managers.AddComponent<Loading_Manager>());
-        // Its Start probes the internet with a WWW, which fails here; Connect connects the way it
-        // does once the probe passes.
-        managers.AddComponent<PhotonPingCalculator>().enabled = false;
+        // Its Start probes the internet with a WWW and connects once the probe passes (Connect).
+        managers.AddComponent<PhotonPingCalculator>();
         managers.AddComponent<PhotonView>();
         PhotonMultiplayerManager pmm = managers.AddComponent<PhotonMultiplayerManager>();
         pmm.SC = sc;
@@ -171,22 +170,21 @@ static class Scene
         return pmm;
     }
 
-    // The manager's first frame, then connected to the server as the ping calculator leaves it.
-    public static void Connect(PhotonMultiplayerManager pmm)
+    // The manager's first frames with the internet on: the ping calculator's probe passes and it
+    // connects to the server. The internet stays on until the returned server is disposed.
+    public static LocalWeb Connect(PhotonMultiplayerManager pmm)
     {
-        Engine.Step();
-        pmm.GetComponent<PhotonPingCalculator>().SendMessage("ConnectToBestRegion");
-        Engine.Step();
+        LocalWeb web = new LocalWeb();
+        Engine.Run(0.06f);
         Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.ReadyInLobby, pmm.Status);
+        return web;
     }
 
-    // What Function_JoinOrCreateRoomAdvance invokes once its internet probe passes: no open room,
-    // so the manager makes one and waits in it.
+    // Find Opponent with the internet on: no open room, so the manager makes one and waits in it.
     public static void WaitInARoom(PhotonMultiplayerManager pmm)
     {
-        pmm.SendMessage("OnConnectionChecked_ForMatchmaking");
-        Engine.Step();
-        Engine.Step();
+        pmm.Function_JoinOrCreateRoomAdvance();
+        Engine.Run(0.08f);
         Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.WaitingForOpponent, pmm.Status);
     }
 }

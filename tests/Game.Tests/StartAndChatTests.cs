@@ -8,6 +8,7 @@ using Object = UnityEngine.Object;
 public class StartAndChatTests : System.IDisposable
 {
     PhotonMultiplayerManager pmm;
+    LocalWeb web;
 
     public StartAndChatTests()
     {
@@ -22,6 +23,7 @@ public class StartAndChatTests : System.IDisposable
 
     public void Dispose()
     {
+        web?.Dispose();
         SyncBall.isStarted = false;
         PhotonMultiplayerManager.isBotPlaying = false;
         AnalyticsManager.isFirebaseSupported = false;
@@ -173,8 +175,8 @@ public class StartAndChatTests : System.IDisposable
         Assert.Empty(Engine.Errors);
     }
 
-    // The menu's multiplayer manager beside Loading_Manager, connected as the ping calculator
-    // leaves it, with the networked ball prefab it spawns in the match scene.
+    // The menu's multiplayer manager beside Loading_Manager, connected by the ping calculator (the
+    // internet on), with the networked ball prefab it spawns in the match scene.
     Skins_Container BuildManager()
     {
         PlayerPrefs.SetInt("GameType", 1);
@@ -189,7 +191,7 @@ public class StartAndChatTests : System.IDisposable
         Scene.BallPrefab("Ball_1_Prefab", sc).gameObject.AddComponent<Ball_Fall_Control>().enabled = false;
 
         pmm = Scene.OnlineManager(sc, 1, 1, p => p.RandomWaits = new[] { 3 });
-        Scene.Connect(pmm);
+        web = Scene.Connect(pmm);
         return sc;
     }
 
