@@ -566,7 +566,7 @@ public class PhotonMultiplayerManager : MonoBehaviour {
                 CheckBackButton();
                 // With no wait set there is no bot.
                 T_Bot = 0;
-                isWaitingForBot = RandomWaits != null && RandomWaits.Length > 0;
+                isWaitingForBot = RandomWaits.Length > 0;
                 if (isWaitingForBot)
                     BotWaitingIndex = Random.Range (0, RandomWaits.Length);
             }

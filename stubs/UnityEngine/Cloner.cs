@@ -85,6 +85,20 @@ namespace UnityEngine
             }
         }
 
+        // As the serializer does for a new script: serialized arrays and lists start empty, not null.
+        internal static void EmptyCollections(Component c)
+        {
+            for (Type t = c.GetType(); t != null && !coreTypes.Contains(t) && t.Assembly != stubs; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(Fields))
+                {
+                    if (f.IsLiteral || !Serialized(f) || f.GetValue(c) != null) continue;
+                    if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                    else if (f.FieldType.IsGenericType) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+                }
+            }
+        }
+
         static bool Serialized(FieldInfo f)
         {
             if (f.IsInitOnly || f.IsNotSerialized) return false;

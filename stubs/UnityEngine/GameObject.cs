@@ -100,6 +100,7 @@ namespace UnityEngine
                 Component.constructingFor = prev;
             }
             c.owner = this;
+            Cloner.EmptyCollections(c);
             if (c is Transform t && tf == null) tf = t;
             components.Add(c);
             return c;
