@@ -145,37 +145,22 @@ public class GPGS_Manager : MonoBehaviour
     /// </summary>
     public void AutoSave_Data()
     {
-        if (!Social.localUser.authenticated)
-        {
-            ShowPopup_GPGS("Please sign in to Google Play Games to save your progress.");
-            return;
-        }
-
-        ShowOverlay("Saving your progress...");
         byte[] data = Encoding.UTF8.GetBytes(Progress_ToString());
 
-        PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(SaveFileName, DataSource.ReadCacheOrNetwork,
-            ConflictResolutionStrategy.UseLongestPlaytime, (SavedGameRequestStatus status, ISavedGameMetadata game) => {
-                if (status != SavedGameRequestStatus.Success)
+        OpenSavedGame("save", "Saving", (ISavedGameMetadata game) => {
+            SavedGameMetadataUpdate update = new SavedGameMetadataUpdate.Builder().Build();
+            PlayGamesPlatform.Instance.SavedGame.CommitUpdate(game, update, data, (SavedGameRequestStatus commitStatus, ISavedGameMetadata saved) => {
+                HideOverlay();
+                if (commitStatus == SavedGameRequestStatus.Success)
                 {
-                    HideOverlay();
-                    ShowPopup("Saving failed. Please try again.");
-                    return;
+                    ShowPopup("Your progress is saved.");
                 }
-
-                SavedGameMetadataUpdate update = new SavedGameMetadataUpdate.Builder().Build();
-                PlayGamesPlatform.Instance.SavedGame.CommitUpdate(game, update, data, (SavedGameRequestStatus commitStatus, ISavedGameMetadata saved) => {
-                    HideOverlay();
-                    if (commitStatus == SavedGameRequestStatus.Success)
-                    {
-                        ShowPopup("Your progress is saved.");
-                    }
-                    else
-                    {
-                        ShowPopup("Saving failed. Please try again.");
-                    }
-                });
+                else
+                {
+                    ShowPopup("Saving failed. Please try again.");
+                }
             });
+        });
     }
 
     /// <summary>
@@ -183,39 +168,47 @@ public class GPGS_Manager : MonoBehaviour
     /// </summary>
     public void LoadGameNow()
     {
+        OpenSavedGame("load", "Loading", (ISavedGameMetadata game) => {
+            PlayGamesPlatform.Instance.SavedGame.ReadBinaryData(game, (SavedGameRequestStatus readStatus, byte[] data) => {
+                HideOverlay();
+                if (readStatus != SavedGameRequestStatus.Success)
+                {
+                    ShowPopup("Loading failed. Please try again.");
+                }
+                else if (data == null || data.Length == 0)
+                {
+                    ShowPopup("No saved progress was found.");
+                }
+                else
+                {
+                    Progress_FromString(Encoding.UTF8.GetString(data));
+                    ShowPopup("Your progress is loaded.");
+                }
+            });
+        });
+    }
+
+    // Signed in, opens the saved game under the overlay and hands it on; otherwise asks for
+    // sign-in. A failed open hides the overlay and says so.
+    void OpenSavedGame(string Verb, string Doing, System.Action<ISavedGameMetadata> Then)
+    {
         if (!Social.localUser.authenticated)
         {
-            ShowPopup_GPGS("Please sign in to Google Play Games to load your progress.");
+            ShowPopup_GPGS("Please sign in to Google Play Games to " + Verb + " your progress.");
             return;
         }
 
-        ShowOverlay("Loading your progress...");
+        ShowOverlay(Doing + " your progress...");
 
         PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(SaveFileName, DataSource.ReadCacheOrNetwork,
             ConflictResolutionStrategy.UseLongestPlaytime, (SavedGameRequestStatus status, ISavedGameMetadata game) => {
                 if (status != SavedGameRequestStatus.Success)
                 {
                     HideOverlay();
-                    ShowPopup("Loading failed. Please try again.");
+                    ShowPopup(Doing + " failed. Please try again.");
                     return;
                 }
-
-                PlayGamesPlatform.Instance.SavedGame.ReadBinaryData(game, (SavedGameRequestStatus readStatus, byte[] data) => {
-                    HideOverlay();
-                    if (readStatus != SavedGameRequestStatus.Success)
-                    {
-                        ShowPopup("Loading failed. Please try again.");
-                    }
-                    else if (data == null || data.Length == 0)
-                    {
-                        ShowPopup("No saved progress was found.");
-                    }
-                    else
-                    {
-                        Progress_FromString(Encoding.UTF8.GetString(data));
-                        ShowPopup("Your progress is loaded.");
-                    }
-                });
+                Then(game);
             });
     }
 
@@ -291,14 +284,7 @@ public class GPGS_Manager : MonoBehaviour
 
     void ShowOverlay(string Message)
     {
-        if (Tex_Overlay)
-        {
-            Tex_Overlay.text = Message;
-        }
-        if (G_Overlay)
-        {
-            G_Overlay.SetActive(true);
-        }
+        Show(Tex_Overlay, G_Overlay, Message);
     }
 
     void HideOverlay()
@@ -311,25 +297,24 @@ public class GPGS_Manager : MonoBehaviour
 
     void ShowPopup(string Message)
     {
-        if (Tex_Popup)
-        {
-            Tex_Popup.text = Message;
-        }
-        if (G_Popup)
-        {
-            G_Popup.SetActive(true);
-        }
+        Show(Tex_Popup, G_Popup, Message);
     }
 
     void ShowPopup_GPGS(string Message)
     {
-        if (T_Popup)
+        Show(T_Popup, PopupGPGS, Message);
+    }
+
+    // The scene's text and panel are handed in by SettingsCanvas and may be missing.
+    void Show(Text T, GameObject G, string Message)
+    {
+        if (T)
         {
-            T_Popup.text = Message;
+            T.text = Message;
         }
-        if (PopupGPGS)
+        if (G)
         {
-            PopupGPGS.SetActive(true);
+            G.SetActive(true);
         }
     }
 }

@@ -62,16 +62,6 @@ public class AppTests
         return AT;
     }
 
-    static string Output(Action a)
-    {
-        TextWriter old = Console.Out;
-        StringWriter w = new StringWriter();
-        Console.SetOut(w);
-        try { a(); }
-        finally { Console.SetOut(old); }
-        return w.ToString();
-    }
-
     // Job 21
     [Fact]
     public void Translation_DetectsTheDeviceLanguage_ThenAChangeRetranslates_AndIsKeptForTheNextLaunch()
@@ -169,7 +159,7 @@ public class AppTests
     [Fact]
     public void Logs_AreWrittenWithTheirKind_AndClearLogsEmptiesItsText_OrDoesNothingWithoutOne()
     {
-        string log = Output(() => { LogManager.AddLog("saved"); LogManager.AddLog("lost", 2); });
+        string log = Scene.Output(() => { LogManager.AddLog("saved"); LogManager.AddLog("lost", 2); });
         Assert.Contains("[Log] saved", log);
         Assert.Contains("[Log 2] lost", log);
 
@@ -191,7 +181,7 @@ public class AppTests
         UI_Manager UM = Scene.Inactive<UI_Manager>();
         UM.PoupRateUs = new GameObject("Popup_RateUs");
 
-        string log = Output(() =>
+        string log = Scene.Output(() =>
         {
             Buttons.AddComponent<On_Facebook_Click>().OnPointerClick(click);
             Buttons.AddComponent<On_Twitter_Click>().OnPointerClick(click);
@@ -312,7 +302,7 @@ public class AppTests
         Assert.Equal(1f, UB.CG.alpha);
         Assert.True(UB.SS.enabled);
 
-        string log = Output(UP.OnClickUpdateNow);
+        string log = Scene.Output(UP.OnClickUpdateNow);
         Assert.False(UP.PopupUpdate.activeSelf);
         Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.minigolf", log);
 

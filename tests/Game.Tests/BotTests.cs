@@ -17,11 +17,7 @@ public class BotTests : IDisposable
 
     public BotTests()
     {
-        Engine.Reset();
-        PhotonMultiplayerManager.isBotPlaying = false;
-        Ball_Container.Ball = null;
-        Ball_Container.Ball_Opponent = null;
-        SyncBall.isStarted = false;
+        Scene.ResetMatch();
         PlayerPrefs.SetInt("GameType", 1);
         BuildMenuScene();
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
@@ -9,6 +10,27 @@ using Object = UnityEngine.Object;
 // Scene-building code that more than one test file uses.
 static class Scene
 {
+    // What a run writes to the console (Debug.Log, print).
+    public static string Output(Action a)
+    {
+        TextWriter old = Console.Out;
+        StringWriter w = new StringWriter();
+        Console.SetOut(w);
+        try { a(); }
+        finally { Console.SetOut(old); }
+        return w.ToString();
+    }
+
+    // A new world for an online match: the game's statics that outlive a scene are cleared too.
+    public static void ResetMatch()
+    {
+        Engine.Reset();
+        Ball_Container.Ball = null;
+        Ball_Container.Ball_Opponent = null;
+        SyncBall.isStarted = false;
+        PhotonMultiplayerManager.isBotPlaying = false;
+    }
+
     // A scene script with its references filled by blank objects, as a scene would hand them
     // in. The blank scripts it refers to stay inactive. before runs ahead of Awake.
     public static T Build<T>(Action<T> before = null) where T : MonoBehaviour

@@ -12,11 +12,7 @@ public class StartAndChatTests : System.IDisposable
 
     public StartAndChatTests()
     {
-        Engine.Reset();
-        Ball_Container.Ball = null;
-        Ball_Container.Ball_Opponent = null;
-        SyncBall.isStarted = false;
-        PhotonMultiplayerManager.isBotPlaying = false;
+        Scene.ResetMatch();
         AnalyticsManager.isFirebaseSupported = false;
         Main_Menu_UI.isBonusLevel = false;
     }

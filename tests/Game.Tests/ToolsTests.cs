@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -10,16 +9,6 @@ public class ToolsTests
     public ToolsTests()
     {
         Engine.Reset();
-    }
-
-    static string Output(Action a)
-    {
-        TextWriter old = Console.Out;
-        StringWriter w = new StringWriter();
-        Console.SetOut(w);
-        try { a(); }
-        finally { Console.SetOut(old); }
-        return w.ToString();
     }
 
     static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
@@ -439,7 +428,7 @@ public class ToolsTests
             Engine.RegisterResource("Track_" + i, T);
         }
 
-        string log = Output(() => new GameObject("Get_Shots_List").AddComponent<Get_Shots_List>());
+        string log = Scene.Output(() => new GameObject("Get_Shots_List").AddComponent<Get_Shots_List>());
 
         Assert.Contains("Level 3 => 5", log);
         Assert.Contains("Level 235 => 5", log);
