@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Time, Input, Application, Screen, Debug, Resources
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 namespace UnityEngine
@@ -133,7 +134,15 @@ namespace UnityEngine
     {
         public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+        public static SystemLanguage systemLanguage
+        {
+            get
+            {
+                SystemLanguage language;
+                string name = CultureInfo.CurrentUICulture.EnglishName.Split(" (")[0];
+                return Enum.TryParse(name, out language) ? language : SystemLanguage.Unknown;
+            }
+        }
         public static string version { get { return "1.0"; } }
 
         public static string persistentDataPath

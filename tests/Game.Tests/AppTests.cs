@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -13,6 +14,7 @@ public class AppTests
     public AppTests()
     {
         Engine.Reset();
+        CultureInfo.CurrentUICulture = new CultureInfo("en-GB");
         UpdatePopup.ShownUpdatePopup = false;
         Detect_Exit_Button.isVisited = false;
         lock (AndroidJavaObject.calls) AndroidJavaObject.calls.Clear();
@@ -23,7 +25,7 @@ public class AppTests
         SystemLanguage.German, SystemLanguage.Russian, SystemLanguage.Italian, SystemLanguage.Portuguese };
 
     // The translation manager with English and Dutch texts, and Camera.main's list with one label
-    // (text 1). The device language (the stand-in's English) is detected in Awake.
+    // (text 1). The device language (the test thread's UI culture) is detected in Awake.
     static Translation_Manager MakeTranslations(List<SystemLanguage> languages, out Text label)
     {
         GameObject texts = new GameObject("Translation_Manager");
@@ -91,6 +93,12 @@ public class AppTests
         Assert.Equal("Winkel", label.text);
         Engine.Run(5.1f);
         Assert.Empty(Engine.Errors);
+
+        Engine.Reset();
+        CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");
+        TM = MakeTranslations(GameLanguages, out label);
+        Assert.Equal(SystemLanguage.French, TM.CurrentLanguage);
+        Assert.Equal(3, PlayerPrefs.GetInt("LanguageIndex", -1));
     }
 
     [Fact]
