@@ -243,12 +243,12 @@ public class Ad_Rewarded : MonoBehaviour
     }
 
     //Send reward to the required function
-    //In this case we are sending reward on DailyRewardManager -> CollectDailyReward function.
+    //In this case we are sending reward on VideoAd_For_DailyBonus -> GiveReward_DoubleReward function.
     void GiveReward_DailyBonus()
     {
         // FindObjectOfType returns null if the target is not in the loaded scene, and this line
         // would then throw.
-        FindObjectOfType<DailyRewardManager>().CollectDailyReward(true);
+        FindObjectOfType<VideoAd_For_DailyBonus>().GiveReward_DoubleReward();
     }
 
     //In this case we are sending reward on VideoAd_For_ExtraCredits -> GiveReward_ExtraCredits function.

@@ -122,8 +122,16 @@ public class DailyRewardManager : MonoBehaviour {
 		DailyRewardPoup.SetActive (true);
 	}
 
+	/// <summary>
+	/// Opens the popup by itself once a run, when a reward is due by the test CompareDates makes.
+	/// </summary>
 	public void CheckFurther()
 	{
+		if (!isRequested && (TodayYear > RewardYear || TodayMonth > RewardMonth || TodayDay > RewardDay))
+		{
+			isRequested = true;
+			ShowPopup ();
+		}
 	}
 
 	public void OnUpdaetPopup_OK()

@@ -68,10 +68,16 @@ public class Main_Menu_UI : MonoBehaviour
     }
 
     /// <summary>
-    /// The bonus level is played with shots, since its pickups add shots.
+    /// The bonus level is played with shots, since its pickups add shots. While its timer says it
+    /// is locked or cooling down, the button does nothing.
     /// </summary>
     public void OnClick_BonusLevel()
     {
+        if (BT && !BT.IsBonusActive)
+        {
+            return;
+        }
+
         isBonusLevel = true;
         PlayerPrefs.SetInt("GameType", 0);
         PlayerPrefs.SetInt("GameMode", 0);

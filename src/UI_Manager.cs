@@ -1002,6 +1002,7 @@ public class UI_Manager : MonoBehaviour {
 
     public void OnClick_Share()
     { 
+        CaptureScreenshot();
     }
 
 
@@ -1213,6 +1214,15 @@ public class UI_Manager : MonoBehaviour {
         }
         else if(ButtonClicked == Button_Clicked.Restart_LvlFinish)
         {
+            Panel_Gizmos.SetActive(false);
+            Time.timeScale = 1;
+
+            FindObjectOfType<Loading_Manager>().Load_Level((SceneManager.GetActiveScene().buildIndex - 1), 0.5f, true, true);
+        }
+        else if(ButtonClicked == Button_Clicked.PlayTimeTrial)
+        {
+            PlayerPrefs.SetInt("GameMode", 1);
+            PlayerPrefs.Save();
             Panel_Gizmos.SetActive(false);
             Time.timeScale = 1;
 

@@ -247,7 +247,10 @@ public class AppTests
         string file = Path.Combine(Application.persistentDataPath, "screencapture.jpg");
         File.Delete(file);
 
-        GS.PrepareScreenshot();
+        // UI_Manager's share button takes the screenshot.
+        UI_Manager UM = Scene.UI();
+        UM.GS = GS;
+        UM.OnClick_Share();
         Engine.Run(0.1f);
         Assert.True(GS.ImObj.activeSelf);
         Assert.Equal(Screen.width, GS.Im.sprite.texture.width);

@@ -215,6 +215,14 @@ public class PlayModesTests
         Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
         Assert.False(UM);
 
+        // Play Time Trial on the level-finish screen reloads the level in time trial.
+        UM = Level(0, 5);
+        UM.On_Click_Restart_Play_TimeTrial();
+        Engine.Run(0.7f);
+        Assert.Equal(1, PlayerPrefs.GetInt("GameMode"));
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+        Assert.False(UM);
+
         UM = Level(0, MaximumLevelManager.MaxTotalLevels);
         UM.On_Click_Next_Level();
         Engine.Run(0.7f);
@@ -379,10 +387,16 @@ public class PlayModesTests
     {
         PlayerPrefs.SetInt("Levels_Played", 3);
         BonusTimer BT = Scene.Build<BonusTimer>(b => b.WaitingMinutes = 30);
+        Main_Menu_UI MMU = Scene.Build<Main_Menu_UI>(m => m.BT = BT);
         Engine.Step();
         Assert.False(BT.IsBonusActive);
         Assert.True(BT.IconLock.activeSelf);
         Assert.Equal("-", BT.T_BonusLevel.text);
+
+        // The locked button stays clickable, and the click does nothing.
+        MMU.OnClick_BonusLevel();
+        Assert.False(Main_Menu_UI.isBonusLevel);
+        Assert.False(PlayerPrefs.HasKey("NextBonus"));
 
         PlayerPrefs.SetInt("Levels_Played", 4);
         Engine.Focus(true);
@@ -391,7 +405,6 @@ public class PlayModesTests
         Assert.Equal("text 237", BT.T_BonusLevel.text);
 
         // The menu's bonus button starts the level and the cooldown.
-        Main_Menu_UI MMU = Scene.Build<Main_Menu_UI>(m => m.BT = BT);
         MMU.OnClick_BonusLevel();
         Engine.Step();
         Assert.True(Main_Menu_UI.isBonusLevel);

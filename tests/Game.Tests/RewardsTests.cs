@@ -16,6 +16,7 @@ public class RewardsTests
     public RewardsTests()
     {
         Engine.Reset();
+        DailyRewardManager.isRequested = false;
         RandomOffer.ShowOffer = false;
         StoreManager.DefaultSection = null;
         StoreManager.DefaultCategory = null;
@@ -185,9 +186,15 @@ public class RewardsTests
     {
         AchievementManager AM = SignedInAchievements();
         DailyRewardManager DRM = BuildDailyReward();
+        Scene.Build<UpdatePopup>(u => u.DRM = DRM);
         Engine.Step();
         Assert.True(DRM.CollectPanel.activeSelf);
         Assert.False(DRM.ButtonBack.activeSelf);
+        // The update popup hands over: the due reward opens by itself, once a run.
+        Assert.True(DRM.DailyRewardPoup.activeSelf);
+        DRM.DailyRewardPoup.SetActive(false);
+        DRM.CheckFurther();
+        Assert.False(DRM.DailyRewardPoup.activeSelf);
         Assert.Equal(new[] { 50, 100, 150, 200, 200 }, DRM.RewardButtons.Select(b => b.RewardValue));
         Assert.Equal("UNLOCKED", DRM.RewardButtons[0].TCollected.text);
         Assert.True(DRM.RewardButtons[1].Lock.activeSelf);
@@ -218,7 +225,7 @@ public class RewardsTests
         PlayerPrefs.SetInt("CollectedRewards", 4);
         DailyRewardManager DRM = BuildDailyReward();
         DRM.CA = null;
-        VideoAd_For_DailyBonus video = Scene.Build<VideoAd_For_DailyBonus>(v => v.DRM = DRM);
+        VideoAd_For_DailyBonus video = Scene.Build<VideoAd_For_DailyBonus>(v => { v.DRM = DRM; v.AH = DRM.AH; });
         Engine.Step();
         Assert.Equal(200, DRM.RewardToGive);
 
@@ -229,6 +236,7 @@ public class RewardsTests
         Assert.Equal(1, PlayerPrefs.GetInt("TotalLasers", 0));
         Assert.Equal(5, PlayerPrefs.GetInt("CollectedRewards", 0));
         Assert.Equal(100.0, PlayGamesStandIn.ReportedProgress["DailyRewards"]);
+        Assert.Equal(1, PlayGamesStandIn.IncrementedSteps["RewardVodep_3"]);
         Assert.Empty(Engine.Errors);
     }
 
