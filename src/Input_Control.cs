@@ -556,6 +556,10 @@ public class Input_Control : MonoBehaviour {
 
 					Get_Last_Position();
 					Do_Check = false;
+
+					if(RBGP && !IsCompleted){
+						RBGP.StopRecordingShot();
+					}
 					
 					// The extra-shots offer appears only in game type 0, once the count reaches 2,
 					// when no continue has been used and a rewarded video is loaded.

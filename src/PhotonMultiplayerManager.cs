@@ -341,6 +341,10 @@ public class PhotonMultiplayerManager : MonoBehaviour {
 			{
 				T_QUit -= Time.deltaTime;
 			}
+			else
+			{
+				ButtonQuit.SetActive (true);
+			}
 		}
 
 		if (Status == MultiplayerStatus.Playing)

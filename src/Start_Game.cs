@@ -67,6 +67,10 @@ public class Start_Game : MonoBehaviour {
 
             // The first sync position is stored before syncing starts one second later.
             Ball.GetComponent<SyncBall>().SetFirstPos();
+            if (!isBotBall)
+            {
+                SyncSkinsAmongPlayers();
+            }
             Invoke("EnableBallSyncing", 1);
 
         }

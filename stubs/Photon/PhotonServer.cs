@@ -15,6 +15,12 @@ public static class PhotonServer
         public override string ToString() { return Method + "(" + string.Join(", ", Args) + ") -> " + Target; }
     }
 
+    public sealed class SentStream
+    {
+        public PhotonView View;
+        public object[] Values;
+    }
+
     enum ClientState { Disconnected, Connecting, ConnectedToMaster, Joining, Joined, Leaving }
 
     public const float SendInterval = 0.1f;
@@ -30,6 +36,7 @@ public static class PhotonServer
     static readonly List<Room> rooms = new List<Room>();
     static readonly Queue<Action> pending = new Queue<Action>();
     static readonly List<SentRpc> sentRpcs = new List<SentRpc>();
+    static readonly List<SentStream> sentStreams = new List<SentStream>();
     static readonly List<GameObject> spawned = new List<GameObject>();
 
     internal static bool instantiating;
@@ -55,6 +62,7 @@ public static class PhotonServer
         rooms.Clear();
         pending.Clear();
         sentRpcs.Clear();
+        sentStreams.Clear();
         spawned.Clear();
         instantiating = false;
         instantiatingOwnerId = 0;
@@ -79,6 +87,9 @@ public static class PhotonServer
 
     /// <summary>The RPCs this client sent to other players, oldest first.</summary>
     public static IReadOnlyList<SentRpc> SentRpcs { get { return sentRpcs; } }
+
+    /// <summary>The values this client's observed views streamed to the other player, oldest first.</summary>
+    public static IReadOnlyList<SentStream> SentStreams { get { return sentStreams; } }
 
     /// <summary>An opponent opens a visible room that JoinRandomRoom or JoinRoom(name) finds; the opponent is its master.</summary>
     public static Room OpenRoom(string name, string opponentUserId = "Opponent")
@@ -348,6 +359,7 @@ public static class PhotonServer
             if (!v.isMine || v.Observers().Count == 0) continue;
             PhotonStream s = new PhotonStream(true, null);
             v.Serialize(s);
+            if (s.values.Count > 0) sentStreams.Add(new SentStream { View = v, Values = s.values.ToArray() });
         }
     }
 

@@ -109,7 +109,7 @@ public struct PhotonMessageInfo
 
 public class PhotonStream
 {
-    readonly List<object> values;
+    internal readonly List<object> values;
     int readIndex;
 
     internal PhotonStream(bool write, object[] incoming)

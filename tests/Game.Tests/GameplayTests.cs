@@ -228,6 +228,13 @@ public class GameplayTests
         UI_Manager UM = IC.UM;
         // No internet: the extra-shots video failed to load.
         Ad_Rewarded.instance = new GameObject("Ads").AddComponent<Ad_Rewarded>();
+        // A bot recording of the level: each shot ends with its marker once the ball is at rest.
+        RecordBot_GamePlay RBGP = IC.RBGP = Scene.Build<RecordBot_GamePlay>(r =>
+        {
+            r.isRecording = true;
+            r.FPS = 10;
+            r.SG = UM.SG;
+        });
 
         Shoot(IC, 0.04f);
         Assert.Equal(3, UM.Shots_Left);
@@ -246,6 +253,13 @@ public class GameplayTests
         Shoot(IC, 0.5f);
         ComeToRest(IC, new Vector3(1, 0, 6));
         Assert.False(UM.Panel_Level_Failed.activeSelf);
+        Assert.Equal(2, RBGP.BGP.TotalShots);
+        Assert.Equal(2, RBGP.BGP.Positions.Count(p => p.y == 80));
+        // Sampling stops after the sample already due.
+        Engine.Run(0.2f);
+        int frames = RBGP.BGP.TotalFrames;
+        Engine.Run(0.5f);
+        Assert.Equal(frames, RBGP.BGP.TotalFrames);
         Shoot(IC, 0.5f);
         Assert.Equal(0, UM.Shots_Left);
         Assert.False(UM.Panel_Level_Failed.activeSelf);

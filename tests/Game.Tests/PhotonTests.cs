@@ -120,7 +120,7 @@ public class PhotonTests : System.IDisposable
     }
 
     [Fact]
-    public void SkinSync_RoundTrip_BetweenStartGameAndOpponent()
+    public void OpponentSkinAndStream_ReachTheOpponentsBall()
     {
         BuildScene();
         PhotonServer.OpenRoom("duel");
@@ -138,15 +138,7 @@ public class PhotonTests : System.IDisposable
 
         GameObject level = new GameObject("Start_Game");
         level.AddComponent<PhotonView>();
-        Start_Game sg = level.AddComponent<Start_Game>();
-        sg.SC = sc;
-        PlayerPrefs.SetInt("Selected_Ball", 3);
-        sg.SyncSkinsAmongPlayers();
-        PhotonServer.SentRpc sent = LastSent("ApplySkinToOpponentBall");
-        Assert.Equal(PhotonTargets.Others, sent.Target);
-        Assert.Equal(new object[] { 2 }, sent.Args);
-        Assert.Same(level.GetComponent<PhotonView>(), sent.View);
-
+        level.AddComponent<Start_Game>().SC = sc;
         PhotonServer.OpponentSendsRpc("ApplySkinToOpponentBall", 1);
         Engine.Step();
         Assert.Equal(1, PlayerPrefs.GetInt("OpponentSkin"));
@@ -216,15 +208,23 @@ public class PhotonTests : System.IDisposable
         Engine.Run(0.5f);
         Assert.False(PhotonNetwork.connected);
         Assert.Equal(PhotonPingCalculator.ProcessStatus.Disconnected, ppc.Status);
+        // With the internet gone too, no reconnect restarts the quit timer: its 10 s run out and
+        // the quit button shows.
+        web.Dispose();
+        Assert.False(pmm.ButtonQuit.activeSelf);
+        Engine.Run(10.5f);
+        Assert.True(pmm.ButtonQuit.activeSelf);
 
         // Back online, its reconnect lands in the same room, where the opponent still is.
+        web = new LocalWeb();
         PhotonServer.NetworkOn = true;
         string roomName = pmm.CurrentRoomName;
-        Engine.Run(0.1f);
+        Engine.Run(0.6f);
         Assert.True(PhotonNetwork.inRoom);
         Assert.Equal(roomName, PhotonNetwork.room.Name);
         Assert.Equal(2, PhotonNetwork.room.PlayerCount);
         Assert.Equal("OnStatusRequestedByOpponent", PhotonServer.SentRpcs.Last().Method);
+        Assert.False(pmm.ButtonQuit.activeSelf);
         Assert.True(GameObject.Find("Ball_Player").GetComponent<PhotonView>().isMine);
         Assert.Empty(Engine.Errors);
     }

@@ -184,7 +184,10 @@ public class StartAndChatTests : System.IDisposable
         sc.meshType = new Skins_Container.MeshType[1];
         sc.MeshGolf = new Mesh();
         Object.DontDestroyOnLoad(sc);
-        Scene.BallPrefab("Ball_1_Prefab", sc).gameObject.AddComponent<Ball_Fall_Control>().enabled = false;
+        GameObject ball = Scene.BallPrefab("Ball_1_Prefab", sc).gameObject;
+        ball.tag = "Ball_1";
+        ball.AddComponent<Ball_Fall_Control>().enabled = false;
+        ball.AddComponent<AssignPlayerBall>();
 
         pmm = Scene.OnlineManager(sc, 1, 1, p => p.RandomWaits = new[] { 3 });
         web = Scene.Connect(pmm);
@@ -201,7 +204,6 @@ public class StartAndChatTests : System.IDisposable
         PhotonServer.OpponentSendsRpc("OnOpponentDetailReceived", "Rival", "", 18, 0);
         RunUntilScene(4, 6f);
         Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
-        Ball_Container.Ball = GameObject.Find("Ball_Player");
 
         UI_Manager UM = Scene.UI();
         UM.CurrentCollectibles = new GameObject[2];
@@ -223,11 +225,14 @@ public class StartAndChatTests : System.IDisposable
         SG.SC = sc;
         SG.CM = CM;
         Engine.Fill(SG);
+        SG.gameObject.AddComponent<PhotonView>();
         SG.R1.sharedMaterial = new Material((Shader)null);
         SG.Ball_Follower.gameObject.AddComponent<TrailRenderer>();
         SG.gameObject.SetActive(true);
         // The Input_Control that SetPlayerBallPosition finds; UM.IC stays inactive.
         new GameObject("Input_Control").AddComponent<Input_Control>().enabled = false;
+        // The match scene's Ball_Container wires and places the player's ball kept from the menu.
+        Scene.Build<Ball_Container>(b => { b.SG = SG; b.PMM = pmm; });
 
         pmm.SendMessage("OnOpponentsLevelLoaded", true);
         Engine.Run(1.1f);
@@ -246,6 +251,11 @@ public class StartAndChatTests : System.IDisposable
         UI_Manager UM = MatchScene(BuildManager());
         ChatManager CM = UM.CM;
         Assert.Same(CM, pmm.CM);
+        // The match start sends the player's skin, and the ball's pose streams to the opponent.
+        Assert.Same(UM.SG.GetComponent<PhotonView>(), LastSent("ApplySkinToOpponentBall").View);
+        Assert.Equal(new object[] { 0 }, LastSent("ApplySkinToOpponentBall").Args);
+        PhotonView ballView = Ball_Container.Ball.GetComponent<PhotonView>();
+        Assert.Equal(Ball_Container.Ball.transform.position, PhotonServer.SentStreams.Last(v => v.View == ballView).Values[0]);
         Assert.Equal("Rival", CM.T_OpponentName.text);
         Assert.Equal(0f, CM.CG_OpponentMessage.alpha);
 
