@@ -46,7 +46,7 @@ public class Ad_Interstitial : MonoBehaviour
 		// object is ever created.
 		if (PlayerPrefs.GetInt ("Purchase_No_Ads", 0) == 0) {
 			// While an ad object exists, even one still loading or not yet shown, further requests
-			// are ignored. The object is only released in the close handler.
+			// are ignored. The object is released in the close and failed-to-load handlers.
 			if (interstitial_Arcade == null) {
 				if (EnableLogs) {
 					if (T != null) {
@@ -59,6 +59,7 @@ public class Ad_Interstitial : MonoBehaviour
 				this.interstitial_Arcade.OnAdOpening += this.Interstitial_OnAdOpening_Arcade;
 				this.interstitial_Arcade.OnAdClosed += this.Interstitial_OnAdClosed_Arcade;
 				this.interstitial_Arcade.OnAdLoaded += this.Interstitial_OnAdLoaded_Arcade;
+				this.interstitial_Arcade.OnAdFailedToLoad += this.Interstitial_OnAdFailedToLoad_Arcade;
 				interstitial_Arcade.LoadAd (createAdRequest ());
 			} else {
 				if (EnableLogs) {
@@ -84,11 +85,17 @@ public class Ad_Interstitial : MonoBehaviour
 			}
 		}
 	}
+	void Interstitial_OnAdFailedToLoad_Arcade(object sender, AdFailedToLoadEventArgs e)
+	{
+		interstitial_Arcade.Destroy ();
+		interstitial_Arcade = null;
+	}
 	void Interstitial_OnAdClosed_Arcade(object sender, System.EventArgs e)
 	{
 		// Resumes the game flow first, then drops the used ad. An interstitial shows once, so the
 		// next round needs a fresh request.
 		FindObjectOfType<UI_Manager> ().OnAdClosed ();
+		interstitial_Arcade.Destroy ();
 		interstitial_Arcade = null;
 	}
 	void Interstitial_OnAdOpening_Arcade(object sender, System.EventArgs e)
@@ -107,11 +114,13 @@ public class Ad_Interstitial : MonoBehaviour
 			this.interstitial_Multiplayer.OnAdOpening -= this.Interstitial_OnAdOpening_Multiplayer;
 			this.interstitial_Multiplayer.OnAdClosed -= this.Interstitial_OnAdClosed_Multiplayer;
 			this.interstitial_Multiplayer.OnAdLoaded -= this.Interstitial_OnAdLoaded_Multiplayer;
+			this.interstitial_Multiplayer.OnAdFailedToLoad -= this.Interstitial_OnAdFailedToLoad_Multiplayer;
 		}
 		if (this.interstitial_Arcade != null) {
 			this.interstitial_Arcade.OnAdOpening -= this.Interstitial_OnAdOpening_Arcade;
 			this.interstitial_Arcade.OnAdClosed -= this.Interstitial_OnAdClosed_Arcade;
 			this.interstitial_Arcade.OnAdLoaded -= this.Interstitial_OnAdLoaded_Arcade;
+			this.interstitial_Arcade.OnAdFailedToLoad -= this.Interstitial_OnAdFailedToLoad_Arcade;
 		}
 	}
 
@@ -141,6 +150,7 @@ public class Ad_Interstitial : MonoBehaviour
 				this.interstitial_Multiplayer.OnAdOpening += this.Interstitial_OnAdOpening_Multiplayer;
 				this.interstitial_Multiplayer.OnAdClosed += this.Interstitial_OnAdClosed_Multiplayer;
 				this.interstitial_Multiplayer.OnAdLoaded += this.Interstitial_OnAdLoaded_Multiplayer;
+				this.interstitial_Multiplayer.OnAdFailedToLoad += this.Interstitial_OnAdFailedToLoad_Multiplayer;
 				interstitial_Multiplayer.LoadAd(createAdRequest());
 			}
 			else
@@ -173,9 +183,15 @@ public class Ad_Interstitial : MonoBehaviour
 			}
 		}
 	}
+	void Interstitial_OnAdFailedToLoad_Multiplayer(object sender, AdFailedToLoadEventArgs e)
+	{
+		interstitial_Multiplayer.Destroy ();
+		interstitial_Multiplayer = null;
+	}
 	void Interstitial_OnAdClosed_Multiplayer(object sender, System.EventArgs e)
 	{
 		FindObjectOfType<UI_Manager> ().OnAdClosed ();
+		interstitial_Multiplayer.Destroy ();
 		interstitial_Multiplayer = null;
 	}
 	void Interstitial_OnAdOpening_Multiplayer(object sender, System.EventArgs e)

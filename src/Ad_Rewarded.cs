@@ -30,8 +30,8 @@ public class Ad_Rewarded : MonoBehaviour
     public string RewardType;
 
     /// <summary>
-    /// Allows only one automatic retry after a failed load. A second failure leaves the slot empty
-    /// until it is closed or completed again, and neither flag is ever reset.
+    /// Set while an automatic retry after a failed load is pending; the retry clears it, so a slot
+    /// keeps retrying every 2 seconds until a load succeeds.
     /// </summary>
     private bool FailTry_Overall;
     private bool FailTry_2_Shots;
@@ -304,6 +304,7 @@ public class Ad_Rewarded : MonoBehaviour
 
     void ReauestRewardedVideoNow_Overall()
     {
+        FailTry_Overall = false;
         RequestRewardBasedVideo_Overall();
     }
 
@@ -466,6 +467,7 @@ public class Ad_Rewarded : MonoBehaviour
 
     void ReauestRewardedVideoNow_2_Shots()
     {
+        FailTry_2_Shots = false;
         RequestRewardBasedVideo_2_Shots();
     }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using UnityEngine.UI;
 
 /// <summary>
@@ -52,20 +53,20 @@ public class BonusTimer : MonoBehaviour
                     );
                 TimerObj.SetActive(true);
 
-                // Counts down seconds, borrowing a minute each time seconds run out, and borrowing
-                // an hour when minutes reach zero.
+                // Counts down seconds, borrowing a minute each time seconds run out while minutes or
+                // hours are left, and borrowing an hour when minutes run out.
                 if (Remaining_Seconds > 0 || Remaining_Hours > 0 || Remaining_Minutes > 0)
                 {
                     Remaining_Seconds -= Time.deltaTime;
 
-                    if (Remaining_Seconds <= 0)
+                    if (Remaining_Seconds <= 0 && (Remaining_Minutes > 0 || Remaining_Hours > 0))
                     {
                         // Seconds reset to 60 rather than 59, so each rollover adds about one
                         // extra second.
                         Remaining_Seconds = 60;
                         Remaining_Minutes--;
 
-                        if (Remaining_Minutes <= 0)
+                        if (Remaining_Minutes < 0)
                         {
                             Remaining_Minutes = 59;
 
@@ -142,12 +143,13 @@ public class BonusTimer : MonoBehaviour
                         else
                         {
                             // Remaining time of 1:05:30 gives hours 1, minutes 5, seconds 30; a
-                            // span of a day or more adds a "d." prefix to the hours field.
+                            // span of a day or more adds a "d." prefix to the hours field, so the
+                            // hours come from the whole span.
                             DiffArray = Difference.Split(':');
 
-                            Remaining_Hours = int.Parse(DiffArray[0]);
+                            Remaining_Hours = (int)(DT_NextBonus - DT_Current).TotalHours;
                             Remaining_Minutes = int.Parse(DiffArray[1]);
-                            Remaining_Seconds = float.Parse(DiffArray[2]);
+                            Remaining_Seconds = float.Parse(DiffArray[2], CultureInfo.InvariantCulture);
                         }
                     }
                     else

@@ -5,12 +5,13 @@ public class Check_RewardedVideo : MonoBehaviour
 {
     private CanvasGroup CG;
     private  bool isLogged;
+    private bool isChecked;
     public Ad_Rewarded.Rewarded_Type RewardedType;
 
     void OnEnable()
     {
         // Re-enabling the object turns the polling back on after MakeItEnable switched it off.
-        this.enabled = true;
+        isChecked = false;
     }
 
     void Start()
@@ -28,7 +29,10 @@ public class Check_RewardedVideo : MonoBehaviour
 
     void Update()
     {
-        CheckForVideoAd();
+        if (!isChecked)
+        {
+            CheckForVideoAd();
+        }
     }
 
     private void CheckForVideoAd()
@@ -70,7 +74,7 @@ public class Check_RewardedVideo : MonoBehaviour
         CG.alpha = 1f;
         // Once the button is enabled, polling stops, so a later loss of the ad does not dim it
         // again until OnEnable runs.
-        this.enabled = false;
+        isChecked = true;
     }
 
     void MakeItDisable()

@@ -39,8 +39,9 @@ public class CoinAnimation : MonoBehaviour
         StartAnimation = true;
         transform.localPosition = DefaultPos;
         CG.alpha = 1;
-        // A second start within four seconds leaves the first StopNow pending, which can end the
-        // later run early.
+        // A second start within four seconds replaces the first StopNow, so each run lasts its
+        // four seconds.
+        CancelInvoke("StopNow");
         Invoke("StopNow", 4.0f);
     }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -137,7 +138,7 @@ public class DailyRewardManager : MonoBehaviour {
 	public void OnUpdaetPopup_OK()
 	{
 		UpdatePopup.SetActive (false);
-		PlayerPrefs.SetFloat ("CurrentVersion", float.Parse(Application.version));
+		PlayerPrefs.SetFloat ("CurrentVersion", float.Parse(Application.version, CultureInfo.InvariantCulture));
 		PlayerPrefs.Save ();
 	}
 
@@ -173,12 +174,12 @@ public class DailyRewardManager : MonoBehaviour {
 			ButtonBack.SetActive(true);
 			SS.enabled = false;
 
-			// Nothing is due today, so the button for the next day is drawn as collected.
+			// Nothing is due today, so the button for the next day is drawn as locked.
 			for(int i = 0 ; i < RewardButtons.Count ; i ++)
 			{
 				if(RewardButtons[i].DayValue == (CollectedRewards + 1))
 				{
-					RewardButtons[i].CollectedReward();
+					RewardButtons[i].NextReward();
 				}
 			}
 		}
@@ -272,9 +273,8 @@ public class DailyRewardManager : MonoBehaviour {
 
 		for(int i = 0 ; i < RewardButtons.Count ; i ++)
 		{
-			// CollectedRewards has already been raised here, so this finds the button after the
-			// one just claimed.
-			if(RewardButtons[i].DayValue == (CollectedRewards + 1))
+			// CollectedRewards has already been raised here, so this finds the button just claimed.
+			if(RewardButtons[i].DayValue == CollectedRewards)
 			{
 				RewardButtons[i].CollectedReward();
 			}

@@ -39,7 +39,8 @@ public class GlobalShare : MonoBehaviour
 	{
 		yield return new WaitForEndOfFrame ();
 
-		// Full-screen RGB24 texture with mipmaps.
+		// Full-screen RGB24 texture with mipmaps; the one from an earlier screenshot is released.
+		if (screenTexture) Destroy (screenTexture);
 		screenTexture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
 		screenTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 		screenTexture.Apply();
@@ -56,9 +57,8 @@ public class GlobalShare : MonoBehaviour
 		// Nothing is written or shared inside the editor.
 		if (!Application.isEditor) 
 		{
-			// The data is PNG although the file and MIME type both say jpeg.
 			byte[] bytes = screenTexture.EncodeToPNG();						
-			destination = Path.Combine (Application.persistentDataPath, "screencapture.jpg");
+			destination = Path.Combine (Application.persistentDataPath, "screencapture.png");
 			File.WriteAllBytes(destination, bytes);		
 			// The short delay comes before opening the Android share sheet.
 			Invoke ("OpenSharDialogue", 0.2f);
@@ -73,7 +73,7 @@ public class GlobalShare : MonoBehaviour
 		AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
 		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + destination);
 		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
-		intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+		intentObject.Call<AndroidJavaObject>("setType", "image/png");
 		AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 		currentActivity.Call("startActivity", intentObject);

@@ -17,7 +17,7 @@ public class MoreShotsGlow : MonoBehaviour
 		} 
 		else
 		{
-            SS.enabled = false;
+            SS.enabled = true;
 			BB.enabled = false;
 		}
 	}

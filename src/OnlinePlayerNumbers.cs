@@ -41,7 +41,7 @@ public class OnlinePlayerNumbers : MonoBehaviour
 	}
 	IEnumerator CheckInternet()
 	{
-		WWW w = new WWW ("https://www.google.com/");
+		using WWW w = new WWW ("https://www.google.com/");
 		yield return w;
 		if (w.error == null) 
 		{

@@ -50,6 +50,8 @@ public class PhotonAllPings : MonoBehaviour {
 
     void ConnectToNextRegion()
     {
+        // A region whose connection fails keeps this reading, so it is never chosen as the best.
+        PingCounts[CurrentRegion] = int.MaxValue;
         PhotonNetwork.ConnectToRegion(PhotonRegions[CurrentRegion], "Multiplayer_1");
     }
 

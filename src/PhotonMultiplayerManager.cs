@@ -196,12 +196,17 @@ public class PhotonMultiplayerManager : MonoBehaviour {
 		{
 			Status = MultiplayerStatus.ReadyInLobby;
 		}
+		else if (!PhotonNetwork.connected)
+		{
+			Status = MultiplayerStatus.WaitingForPing;
+		}
 
 		LoadingOverlay.SetActive(false);
 
 		ScreenMatchMaking.SetActive(true);
-		// Only lobby or offline states start a new random join. Other states wait for the ping
-		// pass, and CheckForStuck retries once a second until the client is connected.
+		// Only lobby or offline states start a new random join. A client that is not connected was
+		// set to wait above: it waits for the ping pass, and CheckForStuck retries once a second
+		// until it is connected.
 		if (Status == MultiplayerStatus.ReadyInLobby || Status == MultiplayerStatus.NotConnected) 
 		{
 			Status = MultiplayerStatus.ConnectingToRoom;
@@ -684,7 +689,7 @@ public class PhotonMultiplayerManager : MonoBehaviour {
     void OnPhotonPlayerDisconnected(PhotonPlayer P)
     {
         print("Player Disconnected");
-		// StopTimer sets IsWaitingRematch to true and CurrentT to 0.
+		// StopTimer sets IsWaitingRematch to false and CurrentT to 0.
 		StopTimer ();
 
 		if (Status == MultiplayerStatus.Loading) 
@@ -1060,7 +1065,7 @@ public class PhotonMultiplayerManager : MonoBehaviour {
 			AnalyticsManager.LogEvent_GA ("Multiplayer", "Reconnected_To_Game", "Opponent_Left_TheRoom");
 
 			T_Title.text = DynamicTranslation.TranslateTextOnIndex(101);
-			T_Rematch.text += DynamicTranslation.TranslateTextOnIndex(114);
+			T_Rematch.text = DynamicTranslation.TranslateTextOnIndex(114);
 			ButtonOK.SetActive (true);
 			LeaveRoomManually (false);
 		}
@@ -1099,7 +1104,7 @@ public class PhotonMultiplayerManager : MonoBehaviour {
 
 	void StopTimer()
 	{
-		IsWaitingRematch = true;
+		IsWaitingRematch = false;
 		CurrentT = 0;
 	}
 

@@ -220,7 +220,7 @@ public class RandomOffers : MonoBehaviour
 	{
 		// The overlay covers the UI while the request is running.
 		Overlay.SetActive (true);
-		WWW w = new WWW ("https://www.google.com/");
+		using WWW w = new WWW ("https://www.google.com/");
 		yield return w;
 		Overlay.SetActive (false);
 		if (w.error == null) 

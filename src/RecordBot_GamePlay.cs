@@ -18,7 +18,7 @@ public class RecordBot_GamePlay : MonoBehaviour
     void Start()
     {
         PerFrameDelay = 1f / FPS;
-        Ball = GameObject.FindWithTag("Ball_1").transform;
+        Ball = GameObject.FindWithTag("Ball_1")?.transform;
         if (!Ball)
         {
             print("Ball is not assigned. Cannot record gameplay");                                                                                              
@@ -73,12 +73,13 @@ public class RecordBot_GamePlay : MonoBehaviour
 
     public void StopRecordingShot()
     {
+        isBallMoving = false;
+        CancelInvoke("StoreBallState");
         if (isRecording)
         {
             // This frame is the end-of-shot marker. Playback checks only its y value.
             BGP.Positions.Add(Vector3.one * 80);
             BGP.Rotations.Add(Vector3.one * 80);
-            isBallMoving = false;
             BGP.TotalFrames++;
             BGP.TotalShots++;
         }

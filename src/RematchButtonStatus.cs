@@ -31,6 +31,7 @@ public class RematchButtonStatus : MonoBehaviour
                     CG.interactable = false;
                     CG.alpha = 0.6f;
                     enabled = false;
+                    CancelInvoke("CheckNow");
                 }
             }
         }

@@ -773,8 +773,7 @@ public class StoreManager : MonoBehaviour
 	// This function checks if the player has all golf balls so as to status an achievement
 	private void CheckAchievements_Ball ()
 	{
-		// The counter is filled in Start; a purchase does not add to it, so a ball bought now is
-		// counted on the next visit.
+		// The counter is filled in Start, and each purchase adds to it.
 		if (TotalBallsPurchased>=SKC.TexturesBall.Length)
 		{
 			AH.AM.SubmitAchievement_BallSkinPurchase_All();
@@ -1079,8 +1078,7 @@ public class StoreManager : MonoBehaviour
 		CurrentBall = IDs_Alphabet[CurrentAlphabetBall];
 		BallCategory  = Balls_Category.Alphabet;
 		ShowBall();
-		// This logs the same event label as the Special tab.
-		AnalyticsManager.LogEvent_GA("Store", "GolfBalls_Special", "Viewed");
+		AnalyticsManager.LogEvent_GA("Store", "GolfBalls_Alphabet", "Viewed");
 
 		// Check the panning position in the UI so as to adjust it to eliminate an type of error
 		if(Pan.position.x > Pos_AZ.position.x)
@@ -1706,6 +1704,7 @@ public class StoreManager : MonoBehaviour
 		AnalyticsManager.LogEvent_GA("Skins_In_Store", "Golf_Balls", SKC.BallNames[CurrentBall]);
 
 		// Check if the player has purchased all balls
+		TotalBallsPurchased ++;
 		CheckAchievements_Ball();
 
 		// Automatically select the ball after purchasng it
@@ -1913,6 +1912,7 @@ public class StoreManager : MonoBehaviour
 			// Call achievement manager to send an achievement that the user made a purchase for the first time
 			AH.AM.SubmitAchievement_TrackSkinPurchase_First();
 			// The "first purchase" achievement is sent on every track purchase.
+			TotalTrackPurchased ++;
 			CheckAchievements_Track();
 			
 			// Automatically select the track after purchasng it

@@ -385,6 +385,7 @@ public class Store_Script : MonoBehaviour
             
             // Send an achievement event
             Camera.main.GetComponent<AchievementHolder>().AM.SubmitAchievement_BallSkinPurchase_First();
+            TotalBallsPurchased++;
             CheckAchievements_Ball();
             // A purchase also selects the ball, which saves it and redraws the buttons.
             OnClick_Select_Ball();
@@ -551,6 +552,7 @@ public class Store_Script : MonoBehaviour
             
             // Send an achievement event
             Camera.main.GetComponent<AchievementHolder>().AM.SubmitAchievement_TrackSkinPurchase_First();
+            TotalTrackPurchased++;
             CheckAchievements_Track();
             // A purchase also selects the track, saving it and refreshing the buttons.
             OnClick_Select_Track();

@@ -35,8 +35,9 @@ public class TextAnimation : MonoBehaviour
         StartAnimation = true;
         transform.localPosition = DefaultPos;
         CG.alpha = 1;
-        // A second call within four seconds leaves the first StopNow pending, which cuts the new
-        // run short.
+        // A second call within four seconds replaces the first StopNow, so the new run lasts its
+        // four seconds.
+        CancelInvoke("StopNow");
         Invoke("StopNow", 4);
     }
 

@@ -1309,7 +1309,7 @@ public class UI_Manager : MonoBehaviour {
         }
         PJI.T = 0;
         PSI.T = 0;
-        PJI.T = 0;
+        PLI.T = 0;
     }
 
     void OnLevelFail_SinglePlayer()
@@ -1456,7 +1456,7 @@ public class UI_Manager : MonoBehaviour {
         IC.TouchAreaOut();
         PJI.T = 0;
         PSI.T = 0;
-        PJI.T = 0;
+        PLI.T = 0;
 
         if (PBGP)
         {
@@ -1555,7 +1555,8 @@ public class UI_Manager : MonoBehaviour {
                 Level_Credits = Half_Credits;
             }
 
-            if (PlayerPrefs.GetInt("Levels_Played", 0) < Selected_Level)
+            bool isNewLevel = PlayerPrefs.GetInt("Levels_Played", 0) < Selected_Level;
+            if (isNewLevel)
             {
                 PlayerPrefs.SetInt("Levels_Played", Selected_Level);
                 PlayerPrefs.Save();
@@ -1638,9 +1639,9 @@ public class UI_Manager : MonoBehaviour {
             AH.AM.CounterArcadeFail = 0;
             AH.AM.SubmitAchievement_ArcadeWin_Progress();
 
-            // This check runs after Levels_Played was already raised to Selected_Level above, so
-            // its condition does not hold at this point.
-            if(PlayerPrefs.GetInt("Levels_Played", 0) < Selected_Level)
+            // Levels_Played was already raised above, so the streak counts on the level being new
+            // before that.
+            if(isNewLevel)
             {
                 AH.AM.CounterArcadeWin = AH.AM.CounterArcadeWin + 1;
                 AH.AM.SubmitAchievement_ArcadeInARow(AH.AM.CounterArcadeWin);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class UpdateButton : MonoBehaviour {
 
@@ -18,7 +19,7 @@ public class UpdateButton : MonoBehaviour {
 	void Update () {
 		if (UC) {
 			if (UC.IsResultArrived) {
-				if (UC.ServerVersion > float.Parse (Application.version)) {
+				if (UC.ServerVersion > float.Parse (Application.version, CultureInfo.InvariantCulture)) {
 					CG.alpha = 1;
 					CG.interactable = true;
 					SS.enabled = true;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class UpdateChecker : MonoBehaviour {
 	public bool IsUpdateAvailable = false;
@@ -32,8 +33,8 @@ public class UpdateChecker : MonoBehaviour {
 			// At most two parts: the first line is the version, and everything after it, later
 			// newlines included, becomes the message.
 			Data = W.text.Split(C,2);
-			ServerVersion = float.Parse (Data [0]);
-			if(ServerVersion > float.Parse(Application.version)){
+			ServerVersion = float.Parse (Data [0], CultureInfo.InvariantCulture);
+			if(ServerVersion > float.Parse(Application.version, CultureInfo.InvariantCulture)){
 				IsUpdateAvailable = true;
 				if(Data.Length > 1){
 					HasMessage = true;

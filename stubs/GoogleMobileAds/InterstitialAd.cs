@@ -11,6 +11,7 @@ namespace GoogleMobileAds.Api
         private bool loaded;
 
         public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
 
@@ -24,6 +25,7 @@ namespace GoogleMobileAds.Api
             if (AdsStandIn.LoadFails)
             {
                 UnityEngine.Debug.Log("Interstitial " + adUnitId + " failed to load: " + AdsStandIn.FailureMessage);
+                events.Enqueue(() => OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = AdsStandIn.FailureMessage }));
                 return;
             }
             events.Enqueue(() =>
@@ -36,6 +38,12 @@ namespace GoogleMobileAds.Api
         public bool IsLoaded()
         {
             return loaded;
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
+            events.Clear();
         }
 
         public void Show()

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 public enum CloudRegionCode
 {
+    eu,
     us
 }
 

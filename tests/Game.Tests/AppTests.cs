@@ -15,6 +15,7 @@ public class AppTests
     {
         Engine.Reset();
         CultureInfo.CurrentUICulture = new CultureInfo("en-GB");
+        CultureInfo.CurrentCulture = new CultureInfo("en-GB");
         UpdatePopup.ShownUpdatePopup = false;
         Detect_Exit_Button.isVisited = false;
         lock (AndroidJavaObject.calls) AndroidJavaObject.calls.Clear();
@@ -244,7 +245,7 @@ public class AppTests
     {
         GlobalShare GS = Engine.Fill(new GameObject("GlobalShare").AddComponent<GlobalShare>());
         GS.ImObj.SetActive(false);
-        string file = Path.Combine(Application.persistentDataPath, "screencapture.jpg");
+        string file = Path.Combine(Application.persistentDataPath, "screencapture.png");
         File.Delete(file);
 
         // UI_Manager's share button takes the screenshot.
@@ -260,7 +261,7 @@ public class AppTests
         Engine.Run(0.1f);
         Assert.DoesNotContain(AndroidJavaObject.calls, c => c.Contains("startActivity"));
         Engine.Run(0.15f);
-        Assert.Contains("android.content.Intent.setType(image/jpeg)", AndroidJavaObject.calls);
+        Assert.Contains("android.content.Intent.setType(image/png)", AndroidJavaObject.calls);
         Assert.Contains(AndroidJavaObject.calls, c => c.EndsWith("startActivity(android.content.Intent)"));
         Assert.Empty(Engine.Errors);
     }
@@ -304,6 +305,8 @@ public class AppTests
     [Fact]
     public void UpdateAvailable_ShowsThePopupWithItsMessageOncePerRun_AndTheButtonShines()
     {
+        // The device writes decimals with a comma; versions keep their dot.
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
         using LocalWeb web = new LocalWeb(url => url == "http://updates.example/minigolf/updatepopup.txt" ? "2.0\nNew levels!" : "");
         UpdateChecker UC = MakeUpdateScene(out UpdatePopup UP, out UpdateButton UB, 1, true);
         Assert.Equal(2f, UC.ServerVersion);
@@ -316,6 +319,9 @@ public class AppTests
         string log = Scene.Output(UP.OnClickUpdateNow);
         Assert.False(UP.PopupUpdate.activeSelf);
         Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.minigolf", log);
+        UP.DRM.UpdatePopup = UP.PopupUpdate;
+        UP.DRM.OnUpdaetPopup_OK();
+        Assert.Equal(1f, PlayerPrefs.GetFloat("CurrentVersion", 0));
 
         SceneManager.LoadScene(1);
         Engine.Step();

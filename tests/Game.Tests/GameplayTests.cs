@@ -216,6 +216,7 @@ public class GameplayTests
         Assert.True(UM.Panel_Level_Completed.activeSelf);
         Assert.Equal(50, PlayerPrefs.GetInt("Credits"));
         Assert.Equal(1, PlayerPrefs.GetInt("Levels_Played"));
+        Assert.Equal(1, UM.AH.AM.CounterArcadeWin);
         Assert.Equal(1, PlayerPrefs.GetInt("Best_Shots_1"));
         Assert.NotNull(GameObject.Find("BestRecord(Clone)"));
         Assert.Empty(Engine.Errors);
@@ -249,14 +250,15 @@ public class GameplayTests
         Assert.False(IC.ExtraShotsPrompt.activeSelf);
         Assert.Equal(new Vector3(1, 0, 4), IC.Last_Position);
         Assert.True(IC.BPr.IsActive);
+        Assert.Equal(1, RBGP.BGP.TotalShots);
+        Assert.Equal(1, RBGP.BGP.Positions.Count(p => p.y == 80));
 
+        // Recording is switched off during a shot: its sampling still stops once the ball rests.
         Shoot(IC, 0.5f);
+        RBGP.StopRecordingGamePlay();
         ComeToRest(IC, new Vector3(1, 0, 6));
         Assert.False(UM.Panel_Level_Failed.activeSelf);
-        Assert.Equal(2, RBGP.BGP.TotalShots);
-        Assert.Equal(2, RBGP.BGP.Positions.Count(p => p.y == 80));
-        // Sampling stops after the sample already due.
-        Engine.Run(0.2f);
+        Assert.Equal(1, RBGP.BGP.TotalShots);
         int frames = RBGP.BGP.TotalFrames;
         Engine.Run(0.5f);
         Assert.Equal(frames, RBGP.BGP.TotalFrames);

@@ -105,6 +105,35 @@ public class LoadingTests
         Assert.Empty(Engine.Errors);
     }
 
+    // A level scene's request for its interstitial: arcade for GameType 0, else multiplayer.
+    static void RequestInterstitialInLevel()
+    {
+        new GameObject("Ad_Request").AddComponent<Ad_Request_Interstitial>();
+        Engine.Step();
+        Engine.Step();
+    }
+
+    [Fact]
+    public void Interstitial_ThatFailsToLoad_IsRequestedAfreshByTheNextLevel()
+    {
+        PlayerPrefs.SetInt("Levels_Played", 5);
+        AdsStandIn.LoadFails = true;
+        RequestInterstitialInLevel();
+        Assert.Null(AI.interstitial_Arcade);
+        AdsStandIn.LoadFails = false;
+        RequestInterstitialInLevel();
+        Assert.True(AI.interstitial_Arcade.IsLoaded());
+
+        PlayerPrefs.SetInt("GameType", 1);
+        AdsStandIn.LoadFails = true;
+        RequestInterstitialInLevel();
+        Assert.Null(AI.interstitial_Multiplayer);
+        AdsStandIn.LoadFails = false;
+        RequestInterstitialInLevel();
+        Assert.True(AI.interstitial_Multiplayer.IsLoaded());
+        Assert.Empty(Engine.Errors);
+    }
+
     [Fact]
     public void SkippableVideo_WithNoAdLoaded_EndsInOnAdClosed()
     {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -116,6 +117,45 @@ public class PhotonTests : System.IDisposable
         Assert.NotNull(ball);
         Assert.True(ball.GetComponent<PhotonView>().isMine);
         Assert.Equal(PhotonTargets.Others, LastSent("OnOpponentsLevelLoaded").Target);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void FindOpponent_WhileTheServerIsUnreachable_WaitsWithBackShown_ThenMakesARoomOnceConnected()
+    {
+        BuildScene();
+        PhotonServer.NetworkOn = false;
+        Engine.Step();
+        pmm.Function_JoinOrCreateRoomAdvance();
+        Engine.Run(0.04f);
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.WaitingForPing, pmm.Status);
+        Assert.True(pmm.ButtonBack.activeSelf);
+
+        PhotonServer.NetworkOn = true;
+        Engine.Run(1.5f);
+        Assert.True(PhotonNetwork.inRoom);
+        Assert.Equal(PhotonMultiplayerManager.MultiplayerStatus.WaitingForOpponent, pmm.Status);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void RegionScan_SavesTheRegionWithTheLowestPing_NotOneThatFailedToConnect()
+    {
+        web = new LocalWeb();
+        PhotonServer.Ping = 120;
+        PhotonAllPings pings = Scene.Build<PhotonAllPings>(p =>
+        {
+            p.PhotonRegions = new List<CloudRegionCode> { CloudRegionCode.eu, CloudRegionCode.us };
+            p.PingCounts = new List<int> { 0, 0 };
+        });
+        for (int frame = 0; frame < 50 && pings.PingCounts[0] != 120; frame++)
+            Engine.Step();
+        PhotonServer.NetworkOn = false;
+        Engine.Run(0.1f);
+
+        Assert.Equal(PhotonAllPings.ProcessStatus.Done, pings.Status);
+        Assert.Equal(CloudRegionCode.eu, pings.LowestPingRegion);
+        Assert.Equal(0, PlayerPrefs.GetInt("BestPingRegion", -1));
         Assert.Empty(Engine.Errors);
     }
 

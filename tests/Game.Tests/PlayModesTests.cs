@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -385,6 +386,9 @@ public class PlayModesTests
     [Fact]
     public void BonusTimer_LockedUntilFourLevels_ThenOpen_ThenCoolsDownAfterABonusStarts()
     {
+        // A device that writes decimals with a comma.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
         PlayerPrefs.SetInt("Levels_Played", 3);
         BonusTimer BT = Scene.Build<BonusTimer>(b => b.WaitingMinutes = 30);
         Main_Menu_UI MMU = Scene.Build<Main_Menu_UI>(m => m.BT = BT);
@@ -414,6 +418,15 @@ public class PlayModesTests
         Assert.Equal(29, BT.Remaining_Minutes);
         Engine.Run(0.7f);
         Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+
+        // Back in the menu, the cooldown counts down to its end and the bonus opens.
+        BT = Scene.Build<BonusTimer>(b => b.WaitingMinutes = 30);
+        Engine.Step();
+        Assert.Equal(29, BT.Remaining_Minutes);
+        Engine.Run(1801f, 1f);
+        Assert.True(BT.IsBonusActive);
+        Assert.Equal(0, BT.Remaining_Hours);
+        CultureInfo.CurrentCulture = culture;
         Assert.Empty(Engine.Errors);
     }
 

@@ -44,15 +44,22 @@ public class ServicesTests
         Assert.True(AR.rewardBasedVideo_2_Shots.IsLoaded());
         Assert.True(Button.interactable);
 
+        Button.gameObject.SetActive(false);
         Video.ShowVideoAd();
-        Engine.Run(1f);
+        Engine.Step();
+        // Shown again while its video still plays, the button is dimmed until the next one loads.
+        Button.gameObject.SetActive(true);
+        Engine.Step();
+        Assert.False(Button.interactable);
+        Engine.Run(1.5f);
 
         Assert.Equal(4, UM.Shots_Left);
+        Assert.True(Button.interactable);
         Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void RewardedVideo_FailingToLoad_LeavesTheButtonDimmed_AndRetriesOnce()
+    public void RewardedVideo_FailingToLoad_LeavesTheButtonDimmed_AndRetriesUntilItLoads()
     {
         AdsStandIn.LoadFails = true;
         Ad_Rewarded AR = MakeRewardedAds();
@@ -71,8 +78,8 @@ public class ServicesTests
         AdsStandIn.LoadFails = false;
         Engine.Run(3f);
 
-        Assert.Null(AR.rewardBasedVideo_2_Shots);
-        Assert.False(Button.interactable);
+        Assert.True(AR.rewardBasedVideo_2_Shots.IsLoaded());
+        Assert.True(Button.interactable);
         Assert.Empty(Engine.Errors);
     }
 

@@ -225,14 +225,16 @@ public class ToolsTests
         Make<MoreShotsGlow>("MoreShotsGlow", m => { m.UM = UM; m.SS = SS; m.BB = BB; m.MinShots = 2; });
         Engine.Step();
         Assert.False(BB.enabled);
-        Assert.False(SS.enabled);
-        Assert.Equal(0f, SS.ImShine.position.x);
+        Assert.True(SS.enabled);
         UM.Shots_Left = 2;
         Engine.Step();
         Assert.True(BB.enabled);
+        Assert.False(SS.enabled);
+        Assert.Equal(0f, SS.ImShine.position.x);
         UM.Shots_Left = 0;
         Engine.Step();
         Assert.False(BB.enabled);
+        Assert.True(SS.enabled);
         Assert.Empty(Engine.Errors);
     }
 

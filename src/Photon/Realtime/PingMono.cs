@@ -43,6 +43,10 @@ namespace Photon.Realtime
             catch (Exception e)
             {
                 // A null socket makes Done report completion with Successful left unset.
+                if (this.sock != null)
+                {
+                    this.sock.Close();
+                }
                 this.sock = null;
 
                 System.Console.WriteLine(e);
