@@ -35,10 +35,10 @@ public class AssignStartBlock : MonoBehaviour
 		{
 			StartObj = tempObj.transform.parent.parent.parent;
 		}
-		tempObj.transform.parent = StartObj;
 		
 		if (StartObj != null && StartObj.name.Contains ("Start"))
 		{
+			tempObj.transform.parent = StartObj;
 			// The copy keeps the prefab name so the scene hierarchy does not show Clone.
 			GameObject SP = Instantiate (Piece) as GameObject;
 			SP.name = Piece.name;

@@ -30,9 +30,8 @@ public class BonusItem : MonoBehaviour
         T.text = "x" + myValue.ToString();
         SC = this.GetComponent<SphereCollider>();
 
-        // Registration is delayed one second so UM references are in place before totals are
-        // counted.
-        Invoke("AddInCollection", 1f);
+        // Registered at once, so the totals are in place before any item can be collected.
+        AddInCollection();
     }
 
     /// <summary>
@@ -103,8 +102,7 @@ public class BonusItem : MonoBehaviour
             }
         }
 
-        // The level completes once every registered item is collected; items collected before
-        // registration can make this fire early.
+        // The level completes once every registered item is collected.
         if (UM && UM.CollectedCollectables >= UM.TotalCollectables)
         {
             UM.Open_Panel_Level_Completed(0, false);

@@ -18,12 +18,10 @@ public class Bridge : MonoBehaviour
 
     void Start()
     {
-        // OpenIt sets State to 1 and schedules the close, but State is then set to 0. The bridge
-        // starts closing right away and opens at the DurationClose call... no, it opens when
-        // CloseIt runs after DurationOpen and later swaps.
-        OpenIt();
-
+        // Opens at once, closes after DurationOpen, then OpenIt and CloseIt swap in turn.
         State = 0; //close
+
+        OpenIt();
     }
 
     void Update()

@@ -6,6 +6,7 @@ public class Center_Point_Scanner : MonoBehaviour
 	public bool Start_Scaning;
 	public bool Edge_Started;
 	RaycastHit H;
+	RaycastHit Hit;
 	public bool Scan_Completed;
 
 	public enum Axis
@@ -32,8 +33,9 @@ public class Center_Point_Scanner : MonoBehaviour
 		{
 			this.transform.Translate (0, 0, Speed * Time.deltaTime);
 
-			if (Physics.Raycast (this.transform.position, -Vector3.up, out H)) 
+			if (Physics.Raycast (this.transform.position, -Vector3.up, out Hit)) 
 			{
+				H = Hit;
 				if (!Edge_Started) 
 				{
 					Edge_Started = true;
@@ -69,7 +71,7 @@ public class Center_Point_Scanner : MonoBehaviour
 			}
 			else 
 			{
-				// The first frame without a hit ends the scan.
+				// The first frame without a hit ends the scan; H still holds the last hit.
 				if (Edge_Started)
 				{
 

@@ -14,6 +14,7 @@ public class CountDown : MonoBehaviour
 		CanvasCounter.SetActive (true);
 		InGameUI.SetActive (false);
 
+		StopAllCoroutines ();
 		StartCoroutine (CountNow());
 	}
 
@@ -39,8 +40,7 @@ public class CountDown : MonoBehaviour
 	}
 	void Update()
 	{
-		// The space bar can restart the countdown at any time, running a second coroutine beside
-		// the first.
+		// The space bar can restart the countdown at any time.
 		if (Input.GetKeyUp(KeyCode.Space))
 			StartCountDown ();
 	}

@@ -36,9 +36,10 @@ public class Enable_Track : MonoBehaviour
 		} 
 		else 
 		{
-			// Level outside the multiplayer range: no track is loaded and GO stays null, so the
-			// next line throws.
+			// Level outside the multiplayer range: no track is loaded, so there is no level data
+			// to hand on.
 			FindObjectOfType<PhotonMultiplayerManager> ().WhenPlayerDisconnectedWhileLoading ();
+			return;
 		}
 
 		UM.LD = GO.GetComponent<Track_Data> ().LD;

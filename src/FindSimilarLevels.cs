@@ -26,7 +26,10 @@ public class FindSimilarLevels : MonoBehaviour
 			}
 		}
 
-		Numbers.Add (0);
+		if (Levels205.Count > 0)
+		{
+			Numbers.Add (0);
+		}
 		// Indices are removed from highest to lowest, so earlier removals do not move later ones.
 		Numbers.Sort ();
 		Numbers.Reverse ();

@@ -465,11 +465,11 @@ public class Input_Control : MonoBehaviour {
 				}
 				else{
 					if(Input.touchCount > 0){
-						// When a finger lifts mid-swipe the touch count drops, so the index falls
-						// back by one; with SwipeTouchCount of 1 and no touch left this branch is
-						// not reached because touchCount is 0.
+						// When fingers lift mid-swipe the touch count drops, so the last touch left
+						// is read; with no touch left this branch is not reached because
+						// touchCount is 0.
 						if(Input.touchCount < SwipeTouchCount){
-							SwipeCurrentPos = SwipeCamera.ScreenToWorldPoint(Input.GetTouch(SwipeTouchCount - 2).position);
+							SwipeCurrentPos = SwipeCamera.ScreenToWorldPoint(Input.GetTouch(Input.touchCount - 1).position);
 						}
 						else{
 							SwipeCurrentPos = SwipeCamera.ScreenToWorldPoint(Input.GetTouch(SwipeTouchCount - 1).position);
@@ -491,9 +491,11 @@ public class Input_Control : MonoBehaviour {
 				SwipeDistanceH = SwipeCurrentPos.x - SwipeTargetPos.x;
 
 
-				// Only the positive side is clamped; a leftward gap has no limit.
 				if(SwipeDistanceH > SwipeDistanceHMax){
 					SwipeDistanceH = SwipeDistanceHMax;
+				}
+				else if(SwipeDistanceH < -SwipeDistanceHMax){
+					SwipeDistanceH = -SwipeDistanceHMax;
 				}
 
 
@@ -523,6 +525,9 @@ public class Input_Control : MonoBehaviour {
 
 						if(SwipeDistanceV > SwipeDistanceVMax){
 							SwipeDistanceV = SwipeDistanceVMax;
+						}
+						else if(SwipeDistanceV < -SwipeDistanceVMax){
+							SwipeDistanceV = -SwipeDistanceVMax;
 						}
 
 						

@@ -120,7 +120,7 @@ public class Powerup_Jump_Selection : MonoBehaviour
                 NM.ShowNotification("Maximum 2 power ups can be selected at a time!");
             }
         }
-        else
+        else if(JumpState == Powerup_State.Empty)
         {
             NM.ShowNotification("Jump power up is empty!");
         }

@@ -37,9 +37,9 @@ public class Rotating_Obstacle : MonoBehaviour
 
         if (RotatingAxis == Rotating_Axis.X)
         {
-            // Repeated euler writes on the X axis can flip the other angles near ±90, since Unity
-            // re-derives them from the rotation.
-            NewRot.x -= Speed * Time.deltaTime;
+            // Turned about the local X axis through the rotation itself, since euler angles
+            // re-derived past ±90 flip the other angles and would turn X back.
+            NewRot = (Quaternion.Euler(NewRot.x, NewRot.y, NewRot.z) * Quaternion.Euler(-Speed * Time.deltaTime, 0, 0)).eulerAngles;
         }
 
         else if (RotatingAxis == Rotating_Axis.Y)

@@ -68,13 +68,13 @@ public class UpdatePrefab : MonoBehaviour
             }
 
             // The copy's children are moved up to this object. The copy is then removed only if it
-            // is left empty, so a copy with its own mesh stays.
+            // has no mesh of its own, so a copy with its own mesh stays.
             foreach (Transform t in T)
             {
                 t.SetParent(transform);
             }
 
-            if (G.transform.childCount == 0)
+            if (!G.GetComponent<MeshFilter>())
             {
                 DestroyImmediate(G);
             }

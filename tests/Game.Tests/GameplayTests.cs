@@ -473,6 +473,10 @@ public class GameplayTests
         RO.Obj = RO.transform;
         RO.SpeedMin = RO.SpeedMax = 30;
         RO.RotatingAxis = Rotating_Obstacle.Rotating_Axis.Y;
+        Rotating_Obstacle RX = new GameObject("Rotating_Obstacle_X").AddComponent<Rotating_Obstacle>();
+        RX.Obj = RX.transform;
+        RX.SpeedMin = RX.SpeedMax = 100;
+        RX.RotatingAxis = Rotating_Obstacle.Rotating_Axis.X;
 
         Engine.Run(1.6f);
         // Platforms part opposite ways, the door is back down, the bridge is on its second quarter.
@@ -481,6 +485,8 @@ public class GameplayTests
         Assert.InRange(door.Door.localPosition.y, 0.4f, 0.6f);
         Assert.InRange(bridge.Bridge.localEulerAngles.y, 179.9f, 180.1f);
         Assert.Equal(48, Mathf.Abs(Mathf.DeltaAngle(0, RO.transform.localEulerAngles.y)), 0);
+        // 160 degrees round the X axis, past the upright.
+        Assert.InRange(RX.transform.up.y, -0.95f, -0.92f);
 
         Engine.Run(1.2f);
         Assert.Equal(0, MP.Platform1.localPosition.x, 3);

@@ -376,7 +376,7 @@ public class ToolsTests
     }
 
     [Fact]
-    public void ReplaceTools_SwapThePlaceholderForItsPrefab_OrLeaveItWhenThePrefabIsMissing()
+    public void ReplaceTools_SwapThePlaceholderForItsPrefab_OrLeaveItWhenThePrefabIsMissing_UpdatePrefabKeepsTheRootMesh()
     {
         Transform Level = new GameObject("Level").transform;
         GameObject Prefab = new GameObject("Prefab_Rock");
@@ -413,6 +413,16 @@ public class ToolsTests
         Engine.Step();
         Assert.False(Old);
         Assert.Equal(new Vector3(2, -2, 2), Level.Find("Prefab_TrackBeachCurve_02").localScale);
+
+        GameObject Mill = Asset("Prefab_Mill");
+        Mill.AddComponent<MeshFilter>();
+        new GameObject("Blades").transform.SetParent(Mill.transform);
+        UpdatePrefab UP = new GameObject("Mill").AddComponent<UpdatePrefab>();
+        UP.TargetPrefab = Mill;
+        Transform Root = UP.transform;
+        Engine.Step();
+        Assert.NotNull(Root.Find("Blades"));
+        Assert.NotNull(Root.GetComponentInChildren<MeshFilter>());
         Assert.Empty(Engine.Errors);
     }
 
