@@ -65,7 +65,6 @@ public class AppTests
         return AT;
     }
 
-    // Job 21
     [Fact]
     public void Translation_DetectsTheDeviceLanguage_ThenAChangeRetranslates_AndIsKeptForTheNextLaunch()
     {
@@ -115,7 +114,6 @@ public class AppTests
         Assert.Empty(Engine.Errors);
     }
 
-    // Job 22 (issue 2's erase flow)
     [Fact]
     public void ClearAllData_EmptiesThePrefs_ClearsAgainAfterASecond_AndQuitsTwoSecondsLater()
     {
@@ -181,7 +179,6 @@ public class AppTests
         Assert.Empty(Engine.Errors);
     }
 
-    // Job 23
     [Fact]
     public void SocialLinks_AndRateUs_OpenTheirPages_AndRateUsSavesTheAnswer()
     {
@@ -332,7 +329,6 @@ public class AppTests
         Assert.Empty(Engine.Errors);
     }
 
-    // Job 24
     [Fact]
     public void ConnectionCheck_FollowsTheConnection_AndKeepsCheckingAcrossScenes()
     {

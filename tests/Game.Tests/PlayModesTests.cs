@@ -69,7 +69,7 @@ public class PlayModesTests
         return AR;
     }
 
-    // ---- Job 4: time trial ----
+    // ---- time trial ----
 
     [Fact]
     public void TimeTrial_TimeRunsOut_FailsTheLevel_ThenTheContinueVideoGives45Seconds()
@@ -155,7 +155,7 @@ public class PlayModesTests
         Assert.Empty(Engine.Errors);
     }
 
-    // ---- Job 6: pause, resume, restart, next level, main menu, store ----
+    // ---- pause, resume, restart, next level, main menu, store ----
 
     [Fact]
     public void Pause_StopsTheClock_Resume_RunsIt_Restart_ThenTheLoseCadenceAsksForAnAdAtItsTarget()
@@ -256,7 +256,7 @@ public class PlayModesTests
         Assert.Empty(Engine.Errors);
     }
 
-    // ---- Job 9: bonus level ----
+    // ---- bonus level ----
 
     static BonusItem Item(Transform parent, BonusItemManager.Item_Types type, int value)
     {

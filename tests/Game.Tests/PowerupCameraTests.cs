@@ -10,7 +10,7 @@ public class PowerupCameraTests
         Engine.Reset();
     }
 
-    // ---- Job 8: power-ups ----
+    // ---- power-ups ----
 
     PowerUp_Controller PC;
     Input_Control IC;
@@ -153,7 +153,7 @@ public class PowerupCameraTests
         Assert.Empty(Engine.Errors);
     }
 
-    // ---- Jobs 10 and 11: cameras, first-time instructions and control choice ----
+    // ---- cameras, first-time instructions and control choice ----
 
     // The level's UI object with UI_Manager, Input_Control, Instruction_Manager and
     // Camera_Animation; the first two do not run their own Start and Update here.

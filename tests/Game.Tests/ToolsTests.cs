@@ -27,7 +27,7 @@ public class ToolsTests
         return C;
     }
 
-    // Job 25: UI effects
+    // UI effects
     [Fact]
     public void CoinAnimation_RisesAndFadesForFourSeconds_AndAReplayStartsOverWithoutAZeroReward()
     {
@@ -238,7 +238,7 @@ public class ToolsTests
         Assert.Empty(Engine.Errors);
     }
 
-    // Job 26: level-building tools
+    // level-building tools
     static GameObject Asset(string name)
     {
         GameObject G = new GameObject(name);
