@@ -77,33 +77,33 @@ public class RandomOffer : MonoBehaviour
 	{
 		// Matches on OfferNames strings such as "Coins_140", not on OffersList; any other name
 		// grants nothing but still shows the message.
-		string temp = OfferNames [CurrenetOffer];
-		if (temp == "Coins_140") 
+		string offerName = OfferNames [CurrenetOffer];
+		if (offerName == "Coins_140") 
 		{
 			PlayerPrefs.SetInt ("Credits", PlayerPrefs.GetInt ("Credits", 0) + 140);
 			PlayerPrefs.Save ();
 		}
-		else if (temp == "Coins_150") 
+		else if (offerName == "Coins_150") 
 		{
 			PlayerPrefs.SetInt ("Credits", PlayerPrefs.GetInt ("Credits", 0) + 150);
 			PlayerPrefs.Save ();
 		}
-		else if (temp == "Coins_160") 
+		else if (offerName == "Coins_160") 
 		{
 			PlayerPrefs.SetInt ("Credits", PlayerPrefs.GetInt ("Credits", 0) + 160);
 			PlayerPrefs.Save ();
 		} 
-		else if (temp == "Laser") 
+		else if (offerName == "Laser") 
 		{
 			PlayerPrefs.SetInt ("TotalLasers", PlayerPrefs.GetInt ("TotalLasers", 0) + 1);
 			PlayerPrefs.Save ();
 		}
-		else if (temp == "Jump") 
+		else if (offerName == "Jump") 
 		{
 			PlayerPrefs.SetInt ("TotalJumps", PlayerPrefs.GetInt ("TotalJumps", 0) + 1);
 			PlayerPrefs.Save ();
 		}
-		else if (temp == "Stop") 
+		else if (offerName == "Stop") 
 		{
 			PlayerPrefs.SetInt ("TotalStops", PlayerPrefs.GetInt ("TotalStops", 0) + 1);
 			PlayerPrefs.Save ();
