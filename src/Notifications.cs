@@ -18,7 +18,7 @@ public class Notifications : MonoBehaviour, IPointerClickHandler
         }
     }
 
-    public void OnPointerClick(PointerEventData A)
+    public void OnPointerClick(PointerEventData eventData)
     {
         // Saved straight away so the cleared badge stays cleared after a crash or quit.
         PlayerPrefs.SetInt(Key, 1);

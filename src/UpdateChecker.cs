@@ -11,7 +11,7 @@ public class UpdateChecker : MonoBehaviour {
 	public bool ShowLogs;
 	public float ServerVersion;
 	public string [] Data;
-	char [] C = {'\n'};
+	char [] LineSeparator = {'\n'};
 
 	// Use this for initialization
 	void Start () {
@@ -32,7 +32,7 @@ public class UpdateChecker : MonoBehaviour {
 			IsResultArrived = true;
 			// At most two parts: the first line is the version, and everything after it, later
 			// newlines included, becomes the message.
-			Data = W.text.Split(C,2);
+			Data = W.text.Split(LineSeparator,2);
 			ServerVersion = float.Parse (Data [0], CultureInfo.InvariantCulture);
 			if(ServerVersion > float.Parse(Application.version, CultureInfo.InvariantCulture)){
 				IsUpdateAvailable = true;
