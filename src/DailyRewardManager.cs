@@ -62,14 +62,14 @@ public class DailyRewardManager : MonoBehaviour {
 		RewardYear = PlayerPrefs.GetInt ("RewardYear", 2017);
 		CollectedRewards = PlayerPrefs.GetInt ("CollectedRewards", 0);
 
-		int ttempValue = 0;
+		int firstDayValue = 0;
 		// Buttons start at the first day of the current five-day block: with 7 rewards collected,
 		// (7/5)*5+1 gives 6, so the buttons show days 6 to 10.
-		ttempValue = (CollectedRewards / 5) * 5 + 1;
+		firstDayValue = (CollectedRewards / 5) * 5 + 1;
 
 		for(int i = 0; i<RewardButtons.Count;i++ )
 		{
-			RewardButtons [i].DayValue = ttempValue + i;
+			RewardButtons [i].DayValue = firstDayValue + i;
 			RewardButtons [i].T_Day.text = DynamicTranslation.TranslateTextOnIndex (12) + "  "+RewardButtons[i].DayValue.ToString();
 
 			// Days 1 to 4 pay 50, 100, 150 and 200; every later day pays 300, or 200 on a button
@@ -268,7 +268,7 @@ public class DailyRewardManager : MonoBehaviour {
 			AnalyticsManager.LogEvent_GA ("DailyRewards", "Collected","Day_"+SimplifyNumber.Simplify(CollectedRewards));
 		}
 
-		GameObject tempObj = Instantiate(Resources.Load("BestRecord") as GameObject) as GameObject;
+		GameObject tempObj = Instantiate(Resources.Load("BestRecord") as GameObject);
 		tempObj.transform.position = ParticlePos.position;
 
 		for(int i = 0 ; i < RewardButtons.Count ; i ++)
