@@ -18,8 +18,8 @@ public class AnalyticsCode : MonoBehaviour
 
     void Start()
     {
-        // MaxTotalLevels is read once at start-up, and the added + 0 has no effect.
-        MaxLevels = MaximumLevelManager.MaxTotalLevels + 0;
+        // MaxTotalLevels is read once at start-up.
+        MaxLevels = MaximumLevelManager.MaxTotalLevels;
         LevelNumber = PlayerPrefs.GetInt("Selected_Level", 1);
 
         // Only Manual derives the screen name from prefs; Auto logs ManualName as it stands.
@@ -57,7 +57,7 @@ public class AnalyticsCode : MonoBehaviour
                     {
                         // Multiplayer levels are numbered from an offset of 10. For example, level
                         // 12 is logged as MultiPlayer_Level_ plus Simplify(2).
-                        AnalyticsManager.LogScreen_GA("MultiPlayer_Level_" + SimplifyNumber.Simplify((LevelNumber - 10)));
+                        AnalyticsManager.LogScreen_GA("MultiPlayer_Level_" + SimplifyNumber.Simplify(LevelNumber - 10));
                     }
                     else
                     {

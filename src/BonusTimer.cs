@@ -47,10 +47,7 @@ public class BonusTimer : MonoBehaviour
             else
             {
                 ButtonBonusLevel.interactable = false;
-                T_BonusLevel.text = DynamicTranslation.TranslateTextOnIndex(
-
-                    236
-                    );
+                T_BonusLevel.text = DynamicTranslation.TranslateTextOnIndex(236);
                 TimerObj.SetActive(true);
 
                 // Counts down seconds, borrowing a minute each time seconds run out while minutes or
@@ -85,11 +82,7 @@ public class BonusTimer : MonoBehaviour
         {
             TimerObj.SetActive(false);
             ButtonBonusLevel.interactable = true;
-            T_BonusLevel.text = DynamicTranslation.TranslateTextOnIndex(
-                
-
-                237
-                );
+            T_BonusLevel.text = DynamicTranslation.TranslateTextOnIndex(237);
         }
     }
 
