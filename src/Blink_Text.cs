@@ -12,7 +12,7 @@ public class Blink_Text : MonoBehaviour
     public Color Col_Blank;
     public bool Start_On_Start;
     public float Speed;
-    private Text Tex;
+    private Text T;
     private bool Activate;
     public int Dir;       //0 for Up
 
@@ -20,8 +20,8 @@ public class Blink_Text : MonoBehaviour
     {
         // Disabled until Start_Blink so Update costs nothing while idle.
         enabled = false;
-        Tex = GetComponent<Text>();
-        Tex.color = Col_Blank;
+        T = GetComponent<Text>();
+        T.color = Col_Blank;
 
         if (Start_On_Start)
         {
@@ -36,20 +36,20 @@ public class Blink_Text : MonoBehaviour
         {
             if (Dir == 0)
             {
-                Tex.color = Color.Lerp(Tex.color, Max_Col, Speed * Time.deltaTime);
+                T.color = Color.Lerp(T.color, Max_Col, Speed * Time.deltaTime);
 
                 // Lerp only approaches its target, so a 0.05 alpha margin is needed for the flip
                 // to ever happen.
-                if (Tex.color.a >= Max_Col.a - 0.05f)
+                if (T.color.a >= Max_Col.a - 0.05f)
                 {
                     Dir = 1;
                 }
             }
             else
             {
-                Tex.color = Color.Lerp(Tex.color, Min_Col, Speed * Time.deltaTime);
+                T.color = Color.Lerp(T.color, Min_Col, Speed * Time.deltaTime);
 
-                if (Tex.color.a <= Min_Col.a + 0.05f)
+                if (T.color.a <= Min_Col.a + 0.05f)
                 {
                     Dir = 0;
                 }
@@ -62,7 +62,7 @@ public class Blink_Text : MonoBehaviour
         Dir = 0;
         enabled = true;
         // Starts from Min_Col so every blink cycle begins at the low end.
-        Tex.color = Min_Col;
+        T.color = Min_Col;
         Activate = true;
     }
 
@@ -70,6 +70,6 @@ public class Blink_Text : MonoBehaviour
     {
         enabled = false;
         Activate = false;
-        Tex.color = Col_Blank;
+        T.color = Col_Blank;
     }
 }
