@@ -110,10 +110,10 @@ public class SyncBall : Photon.MonoBehaviour
                 print("Player Ball Skin");
                 // Selected_Ball is 1-based, so it is offset by one. For example, skin 3 reads
                 // meshType[2] and TexturesBall[2].
-                int cset = PlayerPrefs.GetInt("Selected_Ball", 1);
+                int SelectedBall = PlayerPrefs.GetInt("Selected_Ball", 1);
 
 
-                if (SC.meshType[cset - 1] == 0)
+                if (SC.meshType[SelectedBall - 1] == Skins_Container.MeshType.MeshGolf)
                 {
                     GetComponent<MeshFilter>().mesh = SC.MeshGolf;
                 }
@@ -121,7 +121,7 @@ public class SyncBall : Photon.MonoBehaviour
                 {
                     GetComponent<MeshFilter>().mesh = SC.MeshSports;
                 }
-                GetComponent<Renderer>().material.mainTexture = SC.TexturesBall[cset - 1];
+                GetComponent<Renderer>().material.mainTexture = SC.TexturesBall[SelectedBall - 1];
 
             }
             else
@@ -129,8 +129,8 @@ public class SyncBall : Photon.MonoBehaviour
                 print("Opponent skin");
                 // OpponentSkin is used as a direct index with no offset, unlike the player's own
                 // skin.
-                int cset = PlayerPrefs.GetInt("OpponentSkin", 1);
-                if (SC.meshType[cset] == 0)
+                int OpponentSkin = PlayerPrefs.GetInt("OpponentSkin", 1);
+                if (SC.meshType[OpponentSkin] == Skins_Container.MeshType.MeshGolf)
                 {
                     GetComponent<MeshFilter>().mesh = SC.MeshGolf;
                 }
@@ -138,7 +138,7 @@ public class SyncBall : Photon.MonoBehaviour
                 {
                     GetComponent<MeshFilter>().mesh = SC.MeshSports;
                 }
-                GetComponent<Renderer>().material.mainTexture = SC.TexturesBall[cset];
+                GetComponent<Renderer>().material.mainTexture = SC.TexturesBall[OpponentSkin];
             }
         }
     }
