@@ -480,7 +480,7 @@ public class PhotonMultiplayerManager : MonoBehaviour {
             ScreenMatchMaking.SetActive (false);
 		    PlayerPrefs.SetInt("FirstControls",1);
             // Each client spawns its own networked ball, one ball per player.
-            GameObject NT = isBotPlaying ? Instantiate (Resources.Load ("Ball_1_Prefab")) as GameObject : PhotonNetwork.Instantiate ("Ball_1_Prefab", Vector3.zero, Quaternion.identity, 0);
+            GameObject PlayerBall = isBotPlaying ? Instantiate (Resources.Load ("Ball_1_Prefab")) as GameObject : PhotonNetwork.Instantiate ("Ball_1_Prefab", Vector3.zero, Quaternion.identity, 0);
             if (isBotPlaying)
             {
                 // The player's ball is made while this side still owns the room, so it stays this
@@ -587,7 +587,7 @@ public class PhotonMultiplayerManager : MonoBehaviour {
 			// that happened meanwhile can be shown here.
 			if (PhotonNetwork.room.PlayerCount == 2)
 			{
-                GameObject NT = PhotonNetwork.Instantiate ("Ball_1_Prefab", Vector3.zero, Quaternion.identity, 0);
+                PhotonNetwork.Instantiate ("Ball_1_Prefab", Vector3.zero, Quaternion.identity, 0);
 				AskOpponentForStatus ();
 			}
 			else
