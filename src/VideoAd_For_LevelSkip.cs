@@ -14,7 +14,7 @@ public class VideoAd_For_LevelSkip : MonoBehaviour
     
     public void GiveReward_SkipLevel()
     {
-        GameObject OK = Instantiate(Resources.Load("BestRecord") as GameObject);
+        Instantiate(Resources.Load("BestRecord") as GameObject);
         // Increasing number of levels played by 1. (Skipping it)
         PlayerPrefs.SetInt("Levels_Played", UM.LevelsPlayedTotal + 1);
         PlayerPrefs.SetInt("Selected_Level", UM.Selected_Level + 1);
