@@ -9,7 +9,7 @@ using UnityEngine;
 public class Finalizing_Level : MonoBehaviour 
 {
 	GameObject G;
-	float Temp_X=2,Temp_Y=2,Temp_Z=2;
+	float Scale_X=2,Scale_Y=2,Scale_Z=2;
 
 	void Update () 
 	{
@@ -70,23 +70,23 @@ public class Finalizing_Level : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Sets each axis to ±2 while keeping its sign; a zero axis keeps the previous Temp value,
+	/// Sets each axis to ±2 while keeping its sign; a zero axis keeps the previous Scale value,
 	/// which starts at 2.
 	/// </summary>
 	void SetScale(GameObject G)
 	{
 		if (G.transform.localScale.x > 0)
-			Temp_X = 2f;
+			Scale_X = 2f;
 		else if (G.transform.localScale.x < 0)
-			Temp_X = -2;
+			Scale_X = -2;
 		if (G.transform.localScale.y > 0)
-			Temp_Y = 2f;
+			Scale_Y = 2f;
 		else if (G.transform.localScale.y < 0)
-			Temp_Y = -2;
+			Scale_Y = -2;
 		if (G.transform.localScale.z > 0)
-			Temp_Z = 2f;
+			Scale_Z = 2f;
 		else if (G.transform.localScale.z < 0)
-			Temp_Z = -2;
-		G.transform.localScale = new Vector3 (Temp_X, Temp_Y, Temp_Z);
+			Scale_Z = -2;
+		G.transform.localScale = new Vector3 (Scale_X, Scale_Y, Scale_Z);
 	}
 }

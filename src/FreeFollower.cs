@@ -7,14 +7,14 @@ public class FreeFollower : MonoBehaviour
 {
 	public Transform Target;
 
-	Vector3 Temp;
+	Vector3 NewRot;
 	void Update () 
 	{
 		transform.position = Target.position;
-		Temp = transform.eulerAngles;
-		Temp.x	 = 0;
-		Temp.y		 = Target.eulerAngles.y;
-		Temp.z	 = 0;
-		transform.eulerAngles = Temp;
+		NewRot = transform.eulerAngles;
+		NewRot.x	 = 0;
+		NewRot.y		 = Target.eulerAngles.y;
+		NewRot.z	 = 0;
+		transform.eulerAngles = NewRot;
 	}
 }

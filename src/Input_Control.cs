@@ -200,8 +200,8 @@ public class Input_Control : MonoBehaviour {
 
 
 		ContinueAfterFail = false;
-		GameObject Gtemp = Instantiate(Audio_Hit, Vector3.zero, Quaternion.identity);
-		Hit_Sound = Gtemp.GetComponent<AudioSource>();
+		GameObject hitSoundObj = Instantiate(Audio_Hit, Vector3.zero, Quaternion.identity);
+		Hit_Sound = hitSoundObj.GetComponent<AudioSource>();
 
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Power_Parent.SetActive(false);
@@ -439,24 +439,24 @@ public class Input_Control : MonoBehaviour {
 
 
 		if(Ball && BallR){
-			Vector3 Temp = Ball_Follower.eulerAngles;
+			Vector3 followerEuler = Ball_Follower.eulerAngles;
 
 			CurveValue = PowerCurve.Evaluate(GivenValue);
 			Vel = BallR.velocity.magnitude;
 
 			if(inputType == Input_Type.Buttons){
 				if(isUp){
-					Temp.x = Mathf.MoveTowardsAngle(Temp.x, UpAngle, UpSpeed * Time.deltaTime);
+					followerEuler.x = Mathf.MoveTowardsAngle(followerEuler.x, UpAngle, UpSpeed * Time.deltaTime);
 				}
 				else if(isDown){
-					Temp.x = Mathf.MoveTowardsAngle(Temp.x, -UpAngle, UpSpeed * Time.deltaTime);
+					followerEuler.x = Mathf.MoveTowardsAngle(followerEuler.x, -UpAngle, UpSpeed * Time.deltaTime);
 				}
 
 				if(isRight){
-					Temp.y += Rotation_Sensitivity * Time.deltaTime * 0.6f;
+					followerEuler.y += Rotation_Sensitivity * Time.deltaTime * 0.6f;
 				}
 				else if(isLeft){
-					Temp.y -= Rotation_Sensitivity * Time.deltaTime * 0.6f;
+					followerEuler.y -= Rotation_Sensitivity * Time.deltaTime * 0.6f;
 				}
 			}
 			else if(inputType == Input_Type.Swipe && isSwipeArea){
@@ -504,10 +504,10 @@ public class Input_Control : MonoBehaviour {
 				
 
 					if(SwipeDistanceH > MinSwipeH){	
-						Temp.y += Rotation_Sensitivity * Time.deltaTime * SwipeDistanceH * 0.3f;
+						followerEuler.y += Rotation_Sensitivity * Time.deltaTime * SwipeDistanceH * 0.3f;
 					}
 					else if(SwipeDistanceH < -MinSwipeH){
-						Temp.y -= Rotation_Sensitivity * Time.deltaTime * -SwipeDistanceH * 0.3f;
+						followerEuler.y -= Rotation_Sensitivity * Time.deltaTime * -SwipeDistanceH * 0.3f;
 					}
 
 					if(IsAllowedVerticalSwipe){
@@ -533,15 +533,15 @@ public class Input_Control : MonoBehaviour {
 						
 
 						if(SwipeDistanceV > MinSwipeV){
-							Temp.x = Mathf.MoveTowardsAngle(Temp.x, -UpAngle, UpSpeed * Time.deltaTime * SwipeDistanceV * 0.3f);
+							followerEuler.x = Mathf.MoveTowardsAngle(followerEuler.x, -UpAngle, UpSpeed * Time.deltaTime * SwipeDistanceV * 0.3f);
 						}
 						else if(SwipeDistanceV < -MinSwipeV){
-							Temp.x = Mathf.MoveTowardsAngle(Temp.x, UpAngle, UpSpeed * Time.deltaTime * -SwipeDistanceV * 0.3f);
+							followerEuler.x = Mathf.MoveTowardsAngle(followerEuler.x, UpAngle, UpSpeed * Time.deltaTime * -SwipeDistanceV * 0.3f);
 						}
 					}
 			}
 
-			Ball_Follower.eulerAngles = Temp;
+			Ball_Follower.eulerAngles = followerEuler;
 
 			if(BallR.IsSleeping()){
 				if(isPredctionLine && !IsCompleted){
@@ -824,12 +824,12 @@ public class Input_Control : MonoBehaviour {
 		// Only layer mask 512 (layer 9) is hit; within GuidedLineMax the line bends at the hit
 		// point, otherwise it runs straight for GuidedLineMin.
 		if(Physics.Raycast(BallVector.position, BallVector.forward, out RH1, GuidedLineMax, 512)){
-			Vector3 Temp = Vector3.Reflect(BallVector.forward, RH1.normal);
+			Vector3 reflected = Vector3.Reflect(BallVector.forward, RH1.normal);
 
 
 			// Yaw of the reflected ray on the ground plane: 0 means +z, 90 means +x; a reflection
 			// along +x gives 90 - 0 = 90.
-			ReflY = 90f - Mathf.Atan2(Temp.z, Temp.x)*Mathf.Rad2Deg;
+			ReflY = 90f - Mathf.Atan2(reflected.z, reflected.x)*Mathf.Rad2Deg;
 
 			HitDetector.position = RH1.point;
 			HitDetector.LookAt(BallVector);
