@@ -53,7 +53,7 @@ public class AssignAndGenerateWalkthroughPath : MonoBehaviour
 
         // The parent is placed 1.5 above the first piece, then raised by PathHeight; TrackObjs
         // must not be empty.
-        goParent = Instantiate(PrefabPath, new Vector3(TrackObjs[0].position.x,TrackObjs[0].position.y + 1.5f,TrackObjs[0].position.z) , Quaternion.identity) as GameObject;
+        goParent = Instantiate(PrefabPath, new Vector3(TrackObjs[0].position.x,TrackObjs[0].position.y + 1.5f,TrackObjs[0].position.z) , Quaternion.identity);
         goParent.transform.SetParent(this.transform);
         goParent.name = "_WalkthroughPath_" + TrackNumber.ToString();
 
@@ -61,7 +61,7 @@ public class AssignAndGenerateWalkthroughPath : MonoBehaviour
 
         for (int i = 0; i < TrackObjs.Count; i++)
         {
-            GameObject G = Instantiate(ObjPath, TrackObjs[i].position,Quaternion.identity) as GameObject;
+            GameObject G = Instantiate(ObjPath, TrackObjs[i].position,Quaternion.identity);
             G.transform.SetParent(goParent.transform);
             PathObjs.Add(G);
 

@@ -23,7 +23,7 @@ public class Set_Cam_Angle : MonoBehaviour
         euler.x = Default_X;
         transform.localEulerAngles = euler;
 
-        Target_Euler.x = 25;
+        Target_Euler.x = Default_X;
     }
 
     void OnTriggerEnter(Collider C)
