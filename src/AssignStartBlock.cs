@@ -40,7 +40,7 @@ public class AssignStartBlock : MonoBehaviour
 		{
 			tempObj.transform.parent = StartObj;
 			// The copy keeps the prefab name so the scene hierarchy does not show Clone.
-			GameObject SP = Instantiate (Piece) as GameObject;
+			GameObject SP = Instantiate (Piece);
 			SP.name = Piece.name;
 			SP.transform.parent = StartObj;
 			SP.transform.localPosition = LocalPos;

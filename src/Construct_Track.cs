@@ -59,7 +59,7 @@ public class Construct_Track : MonoBehaviour
         Total_Tracks = TL.Track_Objs.Count;
         Total_Ends = TL.End_Objss.Count;
 
-        GameObject G = Instantiate(TL.EmptyObject, Vector3.zero, Quaternion.identity) as GameObject;        
+        GameObject G = Instantiate(TL.EmptyObject, Vector3.zero, Quaternion.identity);        
         Track_Parent = G.transform;
         Track_Parent.name = "Track_" + Track_Number.ToString();
     }
@@ -68,7 +68,7 @@ public class Construct_Track : MonoBehaviour
     {
         Current_Track_Number++;
 
-        GameObject G = Instantiate(TL.Start_Obj, Track_Parent.position, Track_Parent.rotation) as GameObject;
+        GameObject G = Instantiate(TL.Start_Obj, Track_Parent.position, Track_Parent.rotation);
         G.transform.SetParent(Track_Parent);
         G.name = "_" + TL.Start_Obj.name;
         Current_Track_Objs.Add(G.transform);
@@ -80,7 +80,7 @@ public class Construct_Track : MonoBehaviour
     {
         Current_Track_Number++;
         int num = Random.Range(0, Total_Ends);
-        GameObject G = Instantiate(TL.End_Objss[num], Current_Parent.position, Current_Parent.rotation) as GameObject;
+        GameObject G = Instantiate(TL.End_Objss[num], Current_Parent.position, Current_Parent.rotation);
         G.transform.SetParent(Track_Parent);
         G.name = "_" + TL.End_Objss[num].name;
         Current_Track_Objs.Add(G.transform);
@@ -98,7 +98,7 @@ public class Construct_Track : MonoBehaviour
     {
         Current_Track_Number++;
         int num = Random.Range(0, Total_Tracks);
-        GameObject G = Instantiate(TL.Track_Objs[num], Current_Parent.position, Current_Parent.rotation) as GameObject;
+        GameObject G = Instantiate(TL.Track_Objs[num], Current_Parent.position, Current_Parent.rotation);
         G.transform.SetParent(Track_Parent);
         G.name = TL.Track_Objs[num].name;        
         Current_Track_Objs.Add(G.transform);

@@ -52,7 +52,7 @@ public class ReplaceObject : MonoBehaviour
             }
         }
 
-        GO = Instantiate(ResObj) as GameObject;
+        GO = Instantiate(ResObj);
         GO.name = ResObj.name;
 
         GO.transform.SetParent(transform.parent);

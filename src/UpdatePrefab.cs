@@ -52,7 +52,7 @@ public class UpdatePrefab : MonoBehaviour
                 DestroyImmediate(GetComponent<MeshCollider>());
             }
 
-            GameObject G = Instantiate(TargetPrefab) as GameObject;
+            GameObject G = Instantiate(TargetPrefab);
             G.transform.SetParent(transform);
             G.transform.localEulerAngles = Vector3.zero;
             G.transform.localPosition = Vector3.zero;
