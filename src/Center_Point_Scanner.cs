@@ -5,7 +5,7 @@ public class Center_Point_Scanner : MonoBehaviour
 	public float Speed;
 	public bool Start_Scaning;
 	public bool Edge_Started;
-	RaycastHit H;
+	RaycastHit LastHit;
 	RaycastHit Hit;
 	public bool Scan_Completed;
 
@@ -35,47 +35,47 @@ public class Center_Point_Scanner : MonoBehaviour
 
 			if (Physics.Raycast (this.transform.position, -Vector3.up, out Hit)) 
 			{
-				H = Hit;
+				LastHit = Hit;
 				if (!Edge_Started) 
 				{
 					Edge_Started = true;
 
 					if (Global_Axis == Axis.X) 
 					{
-						Start_Point = H.point.x;
+						Start_Point = LastHit.point.x;
 					}
 					else if (Global_Axis == Axis.Y) 
 					{
-						Start_Point = H.point.y;
+						Start_Point = LastHit.point.y;
 					}
 					else if (Global_Axis == Axis.Z) 
 					{
-						Start_Point = H.point.z;
+						Start_Point = LastHit.point.z;
 					}
 
-					Instantiate (Prefab_Obj, H.point, Quaternion.identity);
+					Instantiate (Prefab_Obj, LastHit.point, Quaternion.identity);
 				}
 
 				if (Global_Axis == Axis.X) 
 				{
-					End_Point = H.point.x;
+					End_Point = LastHit.point.x;
 				}
 				else if (Global_Axis == Axis.Y) 
 				{
-					End_Point = H.point.y;
+					End_Point = LastHit.point.y;
 				}
 				else if (Global_Axis == Axis.Z) 
 				{
-					End_Point = H.point.z;
+					End_Point = LastHit.point.z;
 				}
 			}
 			else 
 			{
-				// The first frame without a hit ends the scan; H still holds the last hit.
+				// The first frame without a hit ends the scan; LastHit keeps the hit of the frame before.
 				if (Edge_Started)
 				{
 
-					Instantiate (Prefab_Obj, H.point, Quaternion.identity);
+					Instantiate (Prefab_Obj, LastHit.point, Quaternion.identity);
 					Scan_Completed = true;
 					Edge_Started = false;
 					Start_Scaning = false;
@@ -88,19 +88,19 @@ public class Center_Point_Scanner : MonoBehaviour
 						// Set_My_Position reads.
 						PlayerPrefs.SetFloat ("X_" + this.name, Center_Point);
 						PlayerPrefs.Save ();
-						Instantiate (Prefab_Obj, new Vector3 (Center_Point, H.point.y, H.point.z), Quaternion.identity);
+						Instantiate (Prefab_Obj, new Vector3 (Center_Point, LastHit.point.y, LastHit.point.z), Quaternion.identity);
 					}
 					else if (Global_Axis == Axis.Y) 
 					{
 						PlayerPrefs.SetFloat ("Y_" + this.name, Center_Point);
 						PlayerPrefs.Save ();
-						Instantiate (Prefab_Obj, new Vector3 (H.point.x, Center_Point, H.point.z), Quaternion.identity);
+						Instantiate (Prefab_Obj, new Vector3 (LastHit.point.x, Center_Point, LastHit.point.z), Quaternion.identity);
 					}
 					else if (Global_Axis == Axis.Z) 
 					{
 						PlayerPrefs.SetFloat ("Z_" + this.name, Center_Point);
 						PlayerPrefs.Save ();
-						Instantiate (Prefab_Obj, new Vector3 (H.point.x, H.point.y, Center_Point), Quaternion.identity);
+						Instantiate (Prefab_Obj, new Vector3 (LastHit.point.x, LastHit.point.y, Center_Point), Quaternion.identity);
 					}
 				}
 			}

@@ -3,7 +3,7 @@ using UnityEngine;
 [ExecuteInEditMode]
 public class CheckFor_MissingMeshFilter : MonoBehaviour
 {
-	CapsuleCollider[] MR;
+	CapsuleCollider[] Colliders;
 	public int TotalMesh;
 	public int MissingMesh;
 	
@@ -20,28 +20,28 @@ public class CheckFor_MissingMeshFilter : MonoBehaviour
 	{
 		TotalMesh = 0;
 		MissingMesh = 0;
-		MR = GameObject.FindObjectsOfType<CapsuleCollider> ();
-		print ("Found Total : "+MR.Length);
+		Colliders = GameObject.FindObjectsOfType<CapsuleCollider> ();
+		print ("Found Total : "+Colliders.Length);
 
-		foreach (CapsuleCollider R in MR) 
+		foreach (CapsuleCollider Col in Colliders) 
 		{
-			if (!R.isTrigger) 
+			if (!Col.isTrigger) 
 			{
-				if (R.material == null) 
+				if (Col.material == null) 
 				{
 					MissingMesh += 1;
-					print (R.name);
+					print (Col.name);
 				}
-				else if (R.material.name == "Default (Instance)") 
+				else if (Col.material.name == "Default (Instance)") 
 				{
 					MissingMesh += 1;
-					R.material = null;
-					print (R.name);
+					Col.material = null;
+					print (Col.name);
 				}
 			}
 		}
 
-		TotalMesh = MR.Length;
+		TotalMesh = Colliders.Length;
 
 		this.enabled = false;
 	}

@@ -79,10 +79,10 @@ public class Construct_Track : MonoBehaviour
     void Set_End_Object()
     {
         Current_Track_Number++;
-        int num = Random.Range(0, Total_Ends);
-        GameObject G = Instantiate(TL.End_Objss[num], Current_Parent.position, Current_Parent.rotation);
+        int Index = Random.Range(0, Total_Ends);
+        GameObject G = Instantiate(TL.End_Objss[Index], Current_Parent.position, Current_Parent.rotation);
         G.transform.SetParent(Track_Parent);
-        G.name = "_" + TL.End_Objss[num].name;
+        G.name = "_" + TL.End_Objss[Index].name;
         Current_Track_Objs.Add(G.transform);
         Current_Parent = G.GetComponent<My_Ends>().Ends[0];
         // Finishing a track disables the generator, so each enable builds exactly one track.
@@ -97,10 +97,10 @@ public class Construct_Track : MonoBehaviour
     void Generate_Other_Objects()
     {
         Current_Track_Number++;
-        int num = Random.Range(0, Total_Tracks);
-        GameObject G = Instantiate(TL.Track_Objs[num], Current_Parent.position, Current_Parent.rotation);
+        int Index = Random.Range(0, Total_Tracks);
+        GameObject G = Instantiate(TL.Track_Objs[Index], Current_Parent.position, Current_Parent.rotation);
         G.transform.SetParent(Track_Parent);
-        G.name = TL.Track_Objs[num].name;        
+        G.name = TL.Track_Objs[Index].name;        
         Current_Track_Objs.Add(G.transform);
         Current_Parent = G.GetComponent<My_Ends>().Ends[0];
 

@@ -30,9 +30,9 @@ public class CorrectPathDirection : MonoBehaviour
 				for (int i = 1; i <= TotalNodes; i++) 
 				{
 					GameObject Ob = null;
-					string N1 = string.Empty;
-					N1 = "0000 (" + i + ")";
-					Ob = GameObject.Find (N1);
+					string NodeName = string.Empty;
+					NodeName = "0000 (" + i + ")";
+					Ob = GameObject.Find (NodeName);
 
 					if (Ob != null) 
 					{
@@ -40,8 +40,8 @@ public class CorrectPathDirection : MonoBehaviour
 					}
 					else 
 					{
-						N1 = "0001 (" + i + ")";
-						Ob = GameObject.Find (N1);
+						NodeName = "0001 (" + i + ")";
+						Ob = GameObject.Find (NodeName);
 
 						if (Ob != null) 
 						{
@@ -55,18 +55,18 @@ public class CorrectPathDirection : MonoBehaviour
 				for (int i = 0; i < TotalNodes; i++) 
 				{
 					GameObject Ob = null;
-					string N1 = string.Empty;
+					string NodeName = string.Empty;
 
 					if (i < 10) 
 					{
-						N1 = "000" + i;
+						NodeName = "000" + i;
 					}
 					else 
 					{
-						N1 = "00" + i;
+						NodeName = "00" + i;
 					}
 
-					Ob = GameObject.Find (N1);
+					Ob = GameObject.Find (NodeName);
 
 					if (Ob != null) 
 					{

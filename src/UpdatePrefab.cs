@@ -6,7 +6,7 @@ public class UpdatePrefab : MonoBehaviour
 {
     public GameObject TargetPrefab;
 
-    List<Transform> T = new List<Transform>();
+    List<Transform> Children = new List<Transform>();
     /// <summary>
     /// Runs once per enable in the editor. It ends by removing this component, or it disables
     /// itself when no prefab is set.
@@ -15,16 +15,16 @@ public class UpdatePrefab : MonoBehaviour
     {
         if (TargetPrefab != null)
         {
-            int A = transform.childCount;
+            int ChildCount = transform.childCount;
 
-            for (int i = 0; i < A; i++)
+            for (int i = 0; i < ChildCount; i++)
             {
-                T.Add(transform.GetChild(i));
+                Children.Add(transform.GetChild(i));
             }
 
             // Children are gathered first and then destroyed, because destroying while indexing
             // the hierarchy would shift the indices.
-            foreach (Transform t in T)
+            foreach (Transform t in Children)
             {
                 if (t.name == "Start")
                 {
@@ -32,7 +32,7 @@ public class UpdatePrefab : MonoBehaviour
                 }
             }
 
-            T.Clear();
+            Children.Clear();
 
 
             // The old mesh components go before the prefab copy is added, so its own mesh parts
@@ -60,16 +60,16 @@ public class UpdatePrefab : MonoBehaviour
             G.transform.localScale = Vector3.one * 100.0f;
 
 
-            A = G.transform.childCount;
+            ChildCount = G.transform.childCount;
 
-            for (int i = 0; i < A; i++)
+            for (int i = 0; i < ChildCount; i++)
             {
-                T.Add(G.transform.GetChild(i));
+                Children.Add(G.transform.GetChild(i));
             }
 
             // The copy's children are moved up to this object. The copy is then removed only if it
             // has no mesh of its own, so a copy with its own mesh stays.
-            foreach (Transform t in T)
+            foreach (Transform t in Children)
             {
                 t.SetParent(transform);
             }
