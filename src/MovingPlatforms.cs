@@ -38,44 +38,44 @@ public class MovingPlatforms : MonoBehaviour
 	void Update () 
     {
         //Platform 1==================================
-        Vector3 V2 = Platform1.localPosition;
+        Vector3 Pos_1 = Platform1.localPosition;
 
         if (State_1 == 1)
         {
-            V2.x = Mathf.MoveTowards(V2.x, X_Right, Speed * Time.deltaTime);
+            Pos_1.x = Mathf.MoveTowards(Pos_1.x, X_Right, Speed * Time.deltaTime);
         }
 
         else if (State_1 == -1)
         {
-            V2.x = Mathf.MoveTowards(V2.x, X_Left, Speed * Time.deltaTime);
+            Pos_1.x = Mathf.MoveTowards(Pos_1.x, X_Left, Speed * Time.deltaTime);
         }
 
         else
         {
-            V2.x = Mathf.MoveTowards(V2.x, X_Default, Speed * Time.deltaTime);
+            Pos_1.x = Mathf.MoveTowards(Pos_1.x, X_Default, Speed * Time.deltaTime);
         }
 
-        Platform1.localPosition = V2;
+        Platform1.localPosition = Pos_1;
 
 
         //Platform 2=====================================
-        Vector3 V3 = Platform2.localPosition;
+        Vector3 Pos_2 = Platform2.localPosition;
 
         if (State_2 == -1)
         {
-            V3.x = Mathf.MoveTowards(V3.x, X_Left, Speed * Time.deltaTime);
+            Pos_2.x = Mathf.MoveTowards(Pos_2.x, X_Left, Speed * Time.deltaTime);
         }
         else if (State_2 == 1)
         {
-            V3.x = Mathf.MoveTowards(V3.x, X_Right, Speed * Time.deltaTime);
+            Pos_2.x = Mathf.MoveTowards(Pos_2.x, X_Right, Speed * Time.deltaTime);
         }
 
         else
         {
-            V3.x = Mathf.MoveTowards(V3.x, X_Default, Speed * Time.deltaTime);
+            Pos_2.x = Mathf.MoveTowards(Pos_2.x, X_Default, Speed * Time.deltaTime);
         }
 
-        Platform2.localPosition = V3;
+        Platform2.localPosition = Pos_2;
 	}
 
     /// <summary>

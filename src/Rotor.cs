@@ -6,11 +6,11 @@ public class Rotor : MonoBehaviour
 
     void Update()
     {
-        Vector3 V1 = transform.localEulerAngles;
+        Vector3 NewEuler = transform.localEulerAngles;
         // Spins at Speed degrees per second, positive z.
-        V1.z += Speed * Time.deltaTime;
+        NewEuler.z += Speed * Time.deltaTime;
 
-        transform.localEulerAngles = V1;
+        transform.localEulerAngles = NewEuler;
     }
 
 }
