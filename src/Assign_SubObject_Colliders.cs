@@ -39,9 +39,7 @@ public class Assign_SubObject_Colliders : MonoBehaviour
 				// frame loop.
 				if (ColObj.transform.childCount > 0) 
 				{				
-					string tempName = this.name;
-					tempName = tempName.Replace ("mesh_", "Prefab_");
-					this.name = tempName;
+					this.name = this.name.Replace ("mesh_", "Prefab_");
 					print ("Done");
 					this.gameObject.SetActive (false);
 				}

@@ -16,9 +16,7 @@ public class RenameObject : MonoBehaviour
 	/// </summary>
 	void Update () 
 	{
-		string tempName = this.name;
-		tempName = tempName.Replace (ReplaceFrom, ReplaceTo);
-		this.name = tempName;
+		this.name = this.name.Replace (ReplaceFrom, ReplaceTo);
 		DestroyImmediate (this);
 	}
 }
